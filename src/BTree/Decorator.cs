@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace BTree {
+	public abstract class Decorator : Behavior {
+
+		public Behavior child;
+
+		public bool autoAssignChild = true;
+
+		public override void InitialStart(Transform t) {
+			base.InitialStart(t);
+			if(child) {
+				child.InitialStart(t);
+			}
+		}
+
+		protected override void OnAwake () {
+			// With no assigned child, the first child object's Behavior is used.
+			if(!child && autoAssignChild && transform.childCount > 0) {
+				child = transform.GetChild(0).GetComponent<Behavior>();
+			}
+		}
+	}
+}

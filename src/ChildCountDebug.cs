@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChildCountDebug : MonoBehaviour {
+
+	void Start () {
+	
+		// Logs direct children only, not grandchildren.
+		print("Children: " + transform.childCount);
+	
+	}
+}

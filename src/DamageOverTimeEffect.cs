@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Every tick sends the same hit to the unit, so total damage grows with the number of ticks.
+/// </summary>
+public class DamageOverTimeEffect : UnitEffect {
+	
+	public HitMessage damagePerTick;
+
+	protected override void OnTick () {
+		base.OnTick();
+		if (gameUnit) {
+			gameUnit.OnGameUnitHit(damagePerTick);
+		}
+	}
+}

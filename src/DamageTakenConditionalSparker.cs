@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Sparks when health drops below the value read on enable.
+/// </summary>
+public class DamageTakenConditionalSparker : ConditionalSparker 
+{
+	float _lastHealth;
+	public UnitStats _unitStats;
+
+	/// <summary>
+	/// Left empty so base Start is skipped; the spark methods do nothing while the base conditional
+	/// reference stays unset.
+	/// </summary>
+	protected override void Start ()
+	{
+	}
+
+	void OnEnable ()
+	{
+		_unitStats = transform.GetComponentInAncestors<UnitStats>();
+
+		if(_unitStats)
+		{
+			_lastHealth = _unitStats.GetStat( UnitStat.Health );
+			_unitStats.GetOnChangeObserver( UnitStat.Health ).Register( OnHealthChange );
+		}	
+	}
+
+	void OnHealthChange( float val )
+	{
+		// _lastHealth is never updated here, so each change below the enable-time value sparks.
+		if( val < _lastHealth )
+			SparkConditional();
+	}
+
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+
+		if( _unitStats )
+			_unitStats.GetOnChangeObserver( UnitStat.Health ).Unregister( OnHealthChange );
+	}
+}

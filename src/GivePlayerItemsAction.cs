@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class GivePlayerItemsAction : MonoBehaviour, IAction {
+	public ItemCount[] items;
+	public bool showInfoText = true;
+
+	public bool DoAction(object o) {
+		foreach(ItemCount ic in items) {
+			Inventory.instance.AddItem(ic);
+
+			if(showInfoText) {
+				// The message uses the title from the Item component on each prefab, one message
+				// per entry.
+				GUIMaster.ShowInfoText(ic.itemPrefab.GetComponent<Item>().title + " received");
+			}
+		}
+
+		return true;
+	}
+}

@@ -1,0 +1,119 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ItemContainerGUI : GUIObject
+{
+	//	Use this member inside the editor, or always use the itemContainer property.
+	public ItemContainer initialTargetContainer;
+	private ItemContainer _itemContainer;
+	List<ItemIcon> _itemIcons = new List<ItemIcon>();
+	public event System.Action updateGUIEvent;
+
+	public ItemContainer itemContainer
+	{
+		get	{ return _itemContainer; }
+		set
+		{
+			// The old container is unregistered first so that it stops rebuilding this GUI after
+			// the switch.
+			if(_itemContainer)	{ _itemContainer.onUpdateContainer.Unregister(GenerateIcons); }
+			
+			_itemContainer = value;
+			// A null container leaves the old icons in place and nothing is registered.
+			if(value != null)
+			{
+				GenerateIcons();
+				value.onUpdateContainer.Register(GenerateIcons);
+			}
+		}
+	}
+
+	public float itemColumnHeight
+	{
+		get
+		{
+			// Each icon takes 42 pixels (32 for the icon plus a gap), and there is always at least
+			// one per row.
+			int itemIconsPerColumn = Mathf.FloorToInt(position.pixelInset.width / 42.0f);
+			if (itemIconsPerColumn < 1)
+				itemIconsPerColumn = 1;
+				
+			int count = _itemIcons.Count;
+			// This rounds down, so a partial last row adds no height; for example, 5 icons at 2
+			// per row gives 2 rows, which is 84.
+			int columns = Mathf.FloorToInt( (float) count / (float) (itemIconsPerColumn));
+			return columns * 42;
+		}
+	}		
+
+	protected override void OnAwake()
+	{
+		SetTargetContainer(initialTargetContainer);
+	}
+
+	//	Use this instead of setting the member for runtime.
+	public void SetTargetContainer(ItemContainer targetContainer)
+	{
+		itemContainer = targetContainer;
+	}
+	
+	private void GenerateIcons()
+	{
+		if(!itemContainer)
+			Debug.LogError(name + "does not have an item container reference when trying to generate icons");
+
+		// The icons are copied to an array before destroying them, and then all of them are
+		// rebuilt whenever the container changes.
+		ItemIcon[] allIcons = _itemIcons.ToArray();
+		foreach(ItemIcon i in allIcons)
+		{
+			Destroy(i.gameObject);	
+		}
+		
+		_itemIcons.Clear();
+		
+		foreach(Item i in _itemContainer.items)
+		{
+			GameObject iconGameObject = new GameObject(i.name);
+			iconGameObject.transform.parent = transform;
+			ItemIcon icon = iconGameObject.AddComponent<ItemIcon>();
+			icon.associatedItem = i;
+
+			_itemIcons.Add(icon);
+				
+			icon.position.ignoreTransformPosition = true;
+			icon.appearance.texture = i.icon;
+			icon.position.pixelInset.width = 32;
+			icon.position.pixelInset.height = 32;
+		}
+		
+		PositionItemIcons();
+		
+		// Listeners such as ScrollableWindow change their size from itemColumnHeight after each
+		// rebuild.
+		if(updateGUIEvent != null)
+		{
+			updateGUIEvent();
+		}
+	}
+	
+	protected virtual void PositionItemIcons()
+	{
+		int itemIconsPerColumn = Mathf.FloorToInt(position.pixelInset.width / 42.0f);
+		if (itemIconsPerColumn < 1)
+			itemIconsPerColumn = 1;
+		
+		int index = 0;
+		foreach(ItemIcon i in _itemIcons)
+		{
+			// Index 5 with 3 per row goes to row 1, column 2, which is x 84 and y 42.
+			int y = index / itemIconsPerColumn;	
+			int x = index % itemIconsPerColumn;
+			
+			i.position.pixelInset.x = x * 42;
+			i.position.pixelInset.y = y * 42;
+			
+			index++;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class LearningForLoop : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+		bool flag = false;
+	
+		for (int i = 0; i < 10; i++)
+		{
+			
+			
+			print(i);
+			
+			// Resetting i once prints 0 to 5, then 1 to 9, since the increment runs after the
+			// reset.
+			if (i == 5 && flag == false)
+			{
+				i = 0;
+				flag = true;
+			}
+	   }
+	
+	}
+}

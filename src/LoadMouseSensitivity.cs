@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[RequireComponent(typeof(MouseLook))]
+public class LoadMouseSensitivity : MonoBehaviour 
+{
+	void Start()
+	{
+		// Applied once now, then again each time options change.
+		OnOptionsUpdated();
+		GameOptionsMaster.instance.onOptionsUpdated += OnOptionsUpdated;
+	}
+
+	void OnOptionsUpdated()
+	{
+		MouseLook m = GetComponent<MouseLook>();
+		float sens = GameOptionsMaster.instance.mouseSensitivity;
+		m.sensitivityX = sens;
+		m.sensitivityY = sens;
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MinotroTest : MonoBehaviour {
+
+	public int testVaraible = 5;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behaviour.
+/// </summary>
+public class NearestInRange : MonoBehaviour {
+
+	void Start() {}
+	
+	void Update() {}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class NormalDistTest : MonoBehaviour {
+
+	public int iterations = 1000;
+	
+	void Start () {
+		RandomLibraryIterator rl = new RandomLibraryIterator(0,0);
+		
+		// Min and max start at opposite infinities, so the first sample sets both; with zero
+		// iterations they print as infinities.
+		float max = float.NegativeInfinity;
+		float min = float.PositiveInfinity;
+		
+		for(int i=0;i<iterations;i++){
+			float val = rl.NextNormalDistribution();
+			if(val > max){
+				max = val;
+			}
+			
+			if(val < min){
+				min = val;
+			}
+		}
+		
+		print("min: "+min+" max: "+max);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// This class adds no behavior of its own to SaltSideWindow.
+/// </summary>
+public class PauseMenuGUI : SaltSideWindow
+{
+
+}

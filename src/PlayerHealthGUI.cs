@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class PlayerHealthGUI : MonoBehaviour
+{
+	public GUIFader fader;
+	public GUIProgressBar progressBar;
+	UnitStats _playerStats;
+	
+	public void OnHealthChange(float currentHealth)
+	{
+		float maxHealth = _playerStats.GetStat(UnitStat.MaxHealth);
+		// A max health of 0 leaves the bar as it is, which avoids dividing by zero.
+		if(maxHealth != 0)
+		{
+			float p = currentHealth / maxHealth;
+			progressBar.percent = p;
+			fader.Poke();
+		}
+	}
+	
+	void Start()
+	{
+		_playerStats = Player.instance.transform.GetComponent<UnitStats>();
+		_playerStats.GetOnChangeObserver(UnitStat.Health).Register(OnHealthChange);
+		// The bar is filled once at start, without waiting for the first change.
+		OnHealthChange(_playerStats.GetStat(UnitStat.Health));
+		
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PopluateGameSeedText : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+		GUIObject obj = GetComponent<GUIObject>();
+		// Reads the seed in Start, so the save master must already have its seed by then.
+		obj.text.text = "Seed: " + SaveMaster.instance.gameSeed;
+	}
+}

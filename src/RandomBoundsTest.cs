@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This class declares no members, so attaching it does nothing.
+/// </summary>
+public class RandomBoundsTest : MonoBehaviour {
+}

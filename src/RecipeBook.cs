@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RecipeBook : MonoBehaviour
+{
+  List< CraftingRecipe > _recipeList;
+  public List< CraftingRecipe > recipeList {
+    get {
+      // Child recipes are collected once; later-added children are missed.
+      if(_recipeList == null) {
+        CraftingRecipe[] cr = GetComponentsInChildren< CraftingRecipe >();
+        _recipeList = new List< CraftingRecipe >(cr);
+      }
+      return _recipeList;
+    }
+  }
+
+  /// <summary>
+  /// Returns the first matching recipe in child order, or null.
+  /// </summary>
+  public CraftingRecipe FindMatchingRecipe (List< CraftingItem > requiredComponents)
+  {
+    foreach (var r in recipeList) {
+      if (r.HaveRequiredItems(requiredComponents)) {
+        return r;
+      }
+    }
+    return null;
+  }
+
+  public List< CraftingRecipe > FindMatchingRecipes(List< CraftingItem > requiredComponents) {
+    List< CraftingRecipe > results = new List< CraftingRecipe >();
+    foreach(var r in recipeList) {
+      if(r.HaveRequiredItems(requiredComponents)) {
+        results.Add(r);
+      }
+    }
+    return results;
+  }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Two scaling modes; any switch over this type must handle both.
+/// </summary>
+public enum ScaleType
+{
+	Linear,
+	Spherical
+}

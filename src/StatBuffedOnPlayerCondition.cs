@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class StatBuffedOnPlayerCondition : Condition {
+  public UnitStat stat;
+  public bool not = true;
+
+  /// <summary>
+  /// Only buffs on the player's immediate children are checked, not deeper descendants.
+  /// </summary>
+  public override bool OnCheckCondition(object o) {
+    var statuses = Player.instance.transform.GetComponentsInImmediateChildren<BuffStats>();
+    foreach (var s in statuses) {
+      if (s.HasStatBuff(stat)) {
+        return !not;
+      }
+    }
+    // Reached when no buff has the stat, so not=true passes here.
+    return not;
+  }
+}

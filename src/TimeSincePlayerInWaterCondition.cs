@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class TimeSincePlayerInWaterCondition : Condition {
+    public CompareType compareType;
+    public float threshold;
+
+    /// <summary>
+    /// Fails when the player has no PlayerSwim component.
+    /// </summary>
+    public override bool OnCheckCondition(object o)
+    {
+        PlayerSwim ps = Player.instance.GetComponent< PlayerSwim >();
+        if (ps && CompareHelper.Compare(ps.timeSinceInWater, threshold, compareType))
+        {
+            return true;
+        }
+
+        return false;
+    }
+}

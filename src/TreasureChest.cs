@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class TreasureChest : MonoBehaviour
+{
+	public GameObject[] contents;
+	public ItemContainer itemContainer;
+	
+	void Start()
+	{
+		if (!itemContainer)
+		{
+			itemContainer = GetComponentInChildren<ItemContainer>();
+		}
+		
+		// Each entry is a copy of the prefab, and an entry without an Item stays spawned in the
+		// world but is not added.
+		foreach (var item in contents)
+		{
+			GameObject sampleObject = Instantiate(item) as GameObject;
+			Item sampleItem = sampleObject.GetComponent<Item>();
+			if (sampleItem)
+			{
+				itemContainer.AddItem(sampleItem);
+			}
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Only one tag exists; new tags should be appended to keep stored values stable.
+/// </summary>
+public enum UnitEffectTag
+{
+	FireResistance
+}

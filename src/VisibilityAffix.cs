@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behaviour of its own.
+/// </summary>
+public class VisibilityAffix : MonoBehaviour
+{
+    private void Start() {
+    }
+
+    private void Update() {
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class WorldGridDistanceCondition : Condition {
+  public CompareType compareType;
+  public int threshold;
+  public WorldDirection direction;
+
+  public override bool OnCheckCondition(object o)
+	{
+    // Falls back to this object when the argument is not a GameObject.
+    GameObject go = o as GameObject;
+    if (go == null) {
+      go = gameObject;
+    }
+
+    GridPosition gp = IslandPlacement.instance.WorldToGrid(go.transform.GetVirtualPosition());
+
+    int dist = 0;
+    switch (direction) {
+    case WorldDirection.North:
+      // Directional cases give signed distance, so the opposite side yields negatives.
+      dist = gp.y;
+      break;
+    case WorldDirection.South:
+      dist = -gp.y;
+      break;
+    case WorldDirection.East:
+      dist = gp.x;
+      break;
+    case WorldDirection.West:
+      dist = -gp.x;
+      break;
+    default:
+      // Any other direction uses the larger axis offset, e.g. grid (3,-5) gives 5.
+      dist = Mathf.Max(Mathf.Abs(gp.x), Mathf.Abs(gp.y));
+      break;
+    }
+
+		return CompareHelper.Compare(dist, threshold, compareType);
+	}
+}
