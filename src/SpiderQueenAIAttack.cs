@@ -17,7 +17,7 @@ public class SpiderQueenAIAttack : SpiderAIAttack
 	public override void OnDealDamage ()
 	{
 		base.OnDealDamage ();
-		if(Random.value <= spawnSpiderChance)
+		if(UnityEngine.Random.value <= spawnSpiderChance)
 			SpawnSpider();
 	}
 

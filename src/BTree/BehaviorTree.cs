@@ -1,8 +1,6 @@
 using UnityEngine;
 
 namespace BTree {
-	public enum BTStatus {Invalid, Failure, Success, Running};
-
 	public class Behavior : MonoBehaviour {
 
 		[HideInInspector]

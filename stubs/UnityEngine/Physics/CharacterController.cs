@@ -1,0 +1,72 @@
+// Stand-in for UnityEngine.CharacterController and CollisionFlags: a capsule moved by Move that stops at the surface of the terrain under it.
+using System;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum CollisionFlags { None = 0, Sides = 1, CollidedSides = 1, Above = 2, CollidedAbove = 2, Below = 4, CollidedBelow = 4 }
+
+	public class CharacterController : Collider
+	{
+		public Vector3 center { get; set; } = Vector3.zero;
+		public float radius { get; set; } = 0.5f;
+		public float height { get; set; } = 2f;
+		public float slopeLimit { get; set; } = 45f;
+		public float stepOffset { get; set; } = 0.3f;
+		public bool detectCollisions { get; set; } = true;
+
+		[NonSerialized] bool _grounded;
+		[NonSerialized] Vector3 _velocity;
+		[NonSerialized] CollisionFlags _flags;
+		[NonSerialized] float _fallSpeed;
+
+		public bool isGrounded { get { return _grounded; } }
+		public Vector3 velocity { get { return _velocity; } }
+		public CollisionFlags collisionFlags { get { return _flags; } }
+
+		internal override bool LocalBox(out Vector3 c, out Vector3 s)
+		{
+			c = center;
+			float d = radius * 2f;
+			s = new Vector3(d, Math.Max(height, d), d);
+			return true;
+		}
+
+		// Moves the transform by motion; if the bottom of the capsule would end below the terrain under it, it is put on the surface and is grounded.
+		public CollisionFlags Move(Vector3 motion)
+		{
+			if(!enabled || gameObject == null || !gameObject.activeInHierarchy) return CollisionFlags.None;
+			Transform t = transform;
+			Vector3 s = t.lossyScale;
+			float halfHeight = Math.Max(height * Math.Abs(s.y), radius * 2f * Math.Max(Math.Abs(s.x), Math.Abs(s.z))) * 0.5f;
+			Vector3 start = t.position;
+			Vector3 bodyCenter = t.TransformPoint(center) + motion;
+			float bottom = bodyCenter.y - halfHeight;
+			_flags = CollisionFlags.None;
+			_grounded = false;
+			Terrain terrain = Terrain.Under(bodyCenter);
+			if(terrain != null)
+			{
+				float ground = terrain.transform.position.y + terrain.SampleHeight(bodyCenter);
+				if(bottom <= ground + 1e-4f)
+				{
+					motion.y += ground - bottom;
+					_grounded = true;
+					_flags = CollisionFlags.Below;
+				}
+			}
+			t.position = start + motion;
+			_velocity = Time.deltaTime > 0f ? (t.position - start) / Time.deltaTime : Vector3.zero;
+			return _flags;
+		}
+
+		// Moves at speed (units per second, y ignored) with gravity added; returns whether it is grounded.
+		public bool SimpleMove(Vector3 speed)
+		{
+			float dt = Time.deltaTime;
+			_fallSpeed = _grounded ? Physics.gravity.y * dt : _fallSpeed + Physics.gravity.y * dt;
+			Move(new Vector3(speed.x, _fallSpeed, speed.z) * dt);
+			return _grounded;
+		}
+	}
+}
