@@ -12,8 +12,8 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 		// seed can be a string or an int
 		if (customSeedToggle.currentIndex == 1) {
 			newSaveParams.seedString = seedbox.text.text;
-			// seed is an hash of the string
-			int seed = seedbox.text.text.GetHashCode();
+			// seed is a stable hash of the string
+			int seed = Animator.StringToHash(seedbox.text.text);
 			newSaveParams.seed = seed;
 		}
 		else {

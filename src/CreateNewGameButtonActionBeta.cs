@@ -20,9 +20,8 @@ public class CreateNewGameButtonActionBeta : MonoBehaviour
 		if( customSeedToggle.isOn )
 		{
 			newSaveParams.seedString = seedbox.text.text;
-			// The seed is the string's hash code, so the same text gives the same seed on the same
-			// runtime.
-			int seedInt = seedbox.text.text.GetHashCode();
+			// The seed is a stable hash of the text, so the same text gives the same seed in every run.
+			int seedInt = Animator.StringToHash(seedbox.text.text);
 			newSaveParams.seed = seedInt;	
 			Debug.Log("Custom seed: " + seedbox.text.text);
 		}

@@ -63,8 +63,7 @@ public class LoadGameController : MonoBehaviour
         dialogBox.okayButton.GetComponentInChildren<Text>().text = "Delete";
         Debug.Log("About to enable dialog");
         Debug.Log("About to set button action");
-        // The listener is added each time the dialog opens and is never removed here, so earlier
-        // listeners stay attached to the same button.
+        // The listener is added each time the dialog opens; EnableDialog clears the earlier ones.
         dialogBox.okayButton.onClick.AddListener(() =>
         {
             DeleteGame(saveNumber);

@@ -81,7 +81,7 @@ namespace UnityEngine
 					sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(raw)).Append('\n');
 				}
 				Directory.CreateDirectory(Application.persistentDataPath);
-				File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+				File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
 			}
 		}
 

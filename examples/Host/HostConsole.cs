@@ -1,0 +1,108 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The player's input lines: wait, press, hold, axis, click, type, screen, add and quit.
+public class HostConsole
+{
+	readonly TextWriter output;
+
+	public HostConsole(TextWriter output)
+	{
+		this.output = output;
+	}
+
+	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	// Runs one line; false once the line was quit.
+	public bool Execute(string line)
+	{
+		line = line.Trim();
+		if(line == "" || line.StartsWith("#")) return true;
+		var parts = line.Split(' ', 2);
+		string command = parts[0], rest = parts.Length > 1 ? parts[1].Trim() : "";
+		string lastWord = rest.Contains(' ') ? rest.Substring(rest.LastIndexOf(' ') + 1) : "";
+		string allButLast = rest.Contains(' ') ? rest.Substring(0, rest.LastIndexOf(' ')) : rest;
+		switch(command)
+		{
+			case "wait": Engine.Run(Number(rest)); break;
+			case "press": Input.Press(rest); Engine.RunFrame(); break;
+			case "hold":
+				Input.Hold(allButLast, Mathf.Max(1, Mathf.RoundToInt(Number(lastWord) / Engine.frameStep)));
+				Engine.Run(Number(lastWord));
+				break;
+			case "axis": Input.SetAxis(allButLast, Number(lastWord)); break;
+			case "click":
+				if(!Click(rest)) output.WriteLine("nothing to click: " + rest);
+				Engine.RunFrame();
+				break;
+			case "type":
+				if(!Type(rest)) output.WriteLine("no text field: " + rest);
+				Engine.RunFrame();
+				break;
+			case "screen": Screen(); break;
+			case "add":
+				var go = new GameObject(rest);
+				if(go.AddComponent(rest) == null) UnityEngine.Object.Destroy(go);
+				Engine.RunFrame();
+				break;
+			case "quit": Application.Quit(); return false;
+			default: output.WriteLine("unknown command: " + line); break;
+		}
+		return true;
+	}
+
+	static T Named<T>(string name) where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy);
+	}
+
+	// A uGUI Button or Toggle, the game's GUIButton or GUIToggle by name or shown text, else an OnGUI button by its text.
+	public static bool Click(string name)
+	{
+		var button = Named<Button>(name);
+		if(button != null) return button.Press();
+		var toggle = Named<Toggle>(name);
+		if(toggle != null) { toggle.Press(); return true; }
+		var guiButton = UnityEngine.Object.FindObjectsOfType<GUIButton>()
+			.Where(b => b.appearance.draw && b.enabled)
+			.OrderBy(b => b.name == name ? 0 : 1)
+			.FirstOrDefault(b => b.name == name || b.text.text == name);
+		if(guiButton != null) { guiButton.Press(); return true; }
+		if(GUI.drawnText.Contains(name)) { GUI.Click(name); return true; }
+		return false;
+	}
+
+	// "NAME TEXT": an InputField, a Slider (a number) or the game's GUIObject text.
+	public static bool Type(string rest)
+	{
+		foreach(int cut in Enumerable.Range(1, rest.Length).Where(i => i == rest.Length || rest[i] == ' ').Reverse())
+		{
+			string name = rest.Substring(0, cut), text = cut < rest.Length ? rest.Substring(cut + 1) : "";
+			var field = Named<InputField>(name);
+			if(field != null) { field.value = text; return true; }
+			var slider = Named<Slider>(name);
+			if(slider != null) { slider.value = Number(text); return true; }
+			var gui = Named<GUIObject>(name);
+			if(gui != null) { gui.text.text = text; return true; }
+		}
+		return false;
+	}
+
+	// What the player would see: the scene, the drawn GUI, the shown uGUI texts and controls, the open windows.
+	void Screen()
+	{
+		output.WriteLine("scene: " + Application.loadedLevelName);
+		foreach(var text in GUI.drawnText) output.WriteLine("gui: " + text);
+		foreach(var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text != ""))
+			output.WriteLine("text " + text.name + ": " + text.text.Replace("\n", " / "));
+		foreach(var b in UnityEngine.Object.FindObjectsOfType<Button>()) output.WriteLine("button " + b.name + (b.enabled && b.interactable ? "" : " (disabled)"));
+		foreach(var t in UnityEngine.Object.FindObjectsOfType<Toggle>()) output.WriteLine("toggle " + t.name + ": " + (t.isOn ? "on" : "off"));
+		foreach(var s in UnityEngine.Object.FindObjectsOfType<Slider>()) output.WriteLine("slider " + s.name + ": " + s.value.ToString(CultureInfo.InvariantCulture));
+		foreach(var f in UnityEngine.Object.FindObjectsOfType<InputField>()) output.WriteLine("field " + f.name + ": " + f.value);
+		foreach(var w in UnityEngine.Object.FindObjectsOfType<GUIWindow>().Where(w => w.isOpen)) output.WriteLine("window " + w.name + " open");
+	}
+}

@@ -1,0 +1,5 @@
+public enum InputModeType
+{
+	Default,
+	Gui
+}
