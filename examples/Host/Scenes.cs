@@ -159,7 +159,15 @@ public static partial class Scenes
 	static void BuildGame()
 	{
 		BuildSystems();
-		BuildCamera();
+		var camera = BuildCamera().gameObject;
+		camera.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
+		camera.AddComponent<LoadMouseSensitivity>();
+		camera.AddComponent<LoadYInversionOption>();
+		var ocean = Make("Ocean");
+		ocean.AddComponent<MeshRenderer>();
+		var oceanOption = ocean.AddComponent<OceanShaderOption>();
+		oceanOption.oldOceanMat = new Material(Shader.Find("Diffuse")) { name = "Simple Ocean" };
+		oceanOption.newOceanMat = new Material(Shader.Find("Ocean")) { name = "Ocean" };
 		var seed = OldText("Seed", null, "", new Rect(10, 10, 300, 24));
 		seed.gameObject.AddComponent<PopluateGameSeedText>();
 		var pause = Make<EscapableGUIWindow>("Pause Menu");

@@ -145,6 +145,7 @@ public class OptionsTests : HostTest
 	public void AppliedOptionsAreSavedAppliedAndReadBackNextRun()
 	{
 		Input("press Space", "click Options", "click Bloom", "type Field of View 75", "type Master Volume 0.5");
+		Input("click Invert Y Axis", "type Mouse Sensitivity 5", "click Old Ocean Graphics");
 		Assert.False(PlayerPrefs.HasKey("SaltGlobalOptionsbloom"));
 		Input("click Apply");
 		Assert.Equal(0, PlayerPrefs.GetInt("SaltGlobalOptionsbloom"));
@@ -160,6 +161,14 @@ public class OptionsTests : HostTest
 		var screen = Screen();
 		Assert.Contains("toggle Bloom: off", screen);
 		Assert.Contains("slider Master Volume: 0.5", screen);
+
+		SaveMaster.AddSave(new NewSaveParams { name = "Game" });
+		SaveMaster.currentSaveID = 0;
+		Input("click Continue", "wait 0.05");
+		var look = Camera.main.GetComponent<MouseLook>();
+		Assert.Equal(5f, look.sensitivityY);
+		Assert.Equal(-1f, look.inversionScalar);
+		Assert.Equal("Simple Ocean", GameObject.Find("Ocean").renderer.sharedMaterial.name);
 	}
 }
 
