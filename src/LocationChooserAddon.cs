@@ -109,7 +109,7 @@ public class LocationChooserAddon : IslandGenPossibleNode {
       Vector3 virtualPosition = transform.GetVirtualPosition();
       // Adding the virtual position makes the same string give different points at different
       // places.
-      rand = new RandomLibraryIterator(randomizeString.GetHashCode() + virtualPosition.x, halfString.GetHashCode() + virtualPosition.z);
+      rand = new RandomLibraryIterator(Animator.StringToHash(randomizeString) + virtualPosition.x, Animator.StringToHash(halfString) + virtualPosition.z);
     } else {
       rand = islandGenScript.randomIterator;
     }    

@@ -42,6 +42,14 @@ public static class VirtualPositionTransformExtensions
         transform.SetVirtualPosition(new Vector3(x, y, z));
     }
 
+    /// <summary>
+    /// Returns the transform's position in virtual space.
+    /// </summary>
+    public static Vector3 WorldToVirtual(this Transform transform)
+    {
+        return VirtualPosition.WorldToVirtual(transform.position);
+    }
+
 
     /// <summary>
     /// Transforms position from local space to world space, then to virtual space.

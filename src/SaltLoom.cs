@@ -1,0 +1,120 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+/// <summary>
+/// Runs work off the main thread and hands results back to it. Unity objects may only be touched
+/// on the main thread, so a worker passes its result on through QueueOnMainThread.
+/// </summary>
+public static class SaltLoom
+{
+	static readonly object _lock = new object();
+	static List<KeyValuePair<int, Action>> _queue = new List<KeyValuePair<int, Action>>();
+	static MainThreadDispatcher _dispatcher;
+
+	[ThreadStatic]
+	static bool _isWorkerThread;
+
+	/// <summary>
+	/// Runs action on a worker thread; an exception it throws is logged.
+	/// </summary>
+	public static void RunAsync(Action action)
+	{
+		EnsureDispatcher();
+		ThreadPool.QueueUserWorkItem(state =>
+		{
+			_isWorkerThread = true;
+			try
+			{
+				action();
+			}
+			catch(Exception e)
+			{
+				Debug.LogException(e);
+			}
+			finally
+			{
+				_isWorkerThread = false;
+			}
+		});
+	}
+
+	/// <summary>
+	/// Runs action on the main thread in a later frame, never at once, even when called from the
+	/// main thread. Actions run in the order they were queued.
+	/// </summary>
+	public static void QueueOnMainThread(Action action)
+	{
+		if(!_isWorkerThread)
+		{
+			EnsureDispatcher();
+		}
+		lock(_lock)
+		{
+			_queue.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
+		}
+	}
+
+	/// <summary>
+	/// Called once a frame by the dispatcher: runs every action queued before this frame.
+	/// </summary>
+	internal static void RunQueued()
+	{
+		List<Action> due = new List<Action>();
+		lock(_lock)
+		{
+			int frame = Time.frameCount;
+			List<KeyValuePair<int, Action>> waiting = new List<KeyValuePair<int, Action>>();
+			foreach(KeyValuePair<int, Action> queued in _queue)
+			{
+				if(queued.Key < frame)
+				{
+					due.Add(queued.Value);
+				}
+				else
+				{
+					waiting.Add(queued);
+				}
+			}
+			_queue = waiting;
+		}
+		foreach(Action action in due)
+		{
+			try
+			{
+				action();
+			}
+			catch(Exception e)
+			{
+				Debug.LogException(e);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The dispatcher is gone with the scene it served, so its waiting work goes too.
+	/// </summary>
+	internal static void DispatcherDestroyed(MainThreadDispatcher dispatcher)
+	{
+		lock(_lock)
+		{
+			if(ReferenceEquals(_dispatcher, dispatcher))
+			{
+				_dispatcher = null;
+				_queue.Clear();
+			}
+		}
+	}
+
+	// Main thread only: creating a GameObject is not allowed elsewhere.
+	static void EnsureDispatcher()
+	{
+		if(!_dispatcher)
+		{
+			GameObject go = new GameObject("MainThreadDispatcher");
+			UnityEngine.Object.DontDestroyOnLoad(go);
+			_dispatcher = go.AddComponent<MainThreadDispatcher>();
+		}
+	}
+}
