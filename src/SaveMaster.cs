@@ -19,6 +19,7 @@ public class SaveMaster : MonoBehaviour
 	/// </summary>
 	public static bool isLoading;
 
+	public PrefabRefTable itemReferenceTable;
 	public bool isHardcore;
 	public int gameSeed;
 	public string gameSeedString = "";

@@ -6,7 +6,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		[NonSerialized] internal GameObject _gameObject;
-		[NonSerialized] internal bool awoken, started, enabledCalled;
+		[NonSerialized] internal bool awoken, started, enabledCalled, destroyMessagesSent;
 
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject != null ? _gameObject.transform : null; } }

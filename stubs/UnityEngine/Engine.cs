@@ -228,6 +228,8 @@ namespace UnityEngine
 			if(obj is GameObject go)
 			{
 				foreach(var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				// The messages run while the whole object is still there, its transform included.
+				foreach(var c in go.components.ToArray()) SendDestroyMessages(c);
 				foreach(var c in go.components.ToArray()) DestroyComponent(c);
 				go.destroyed = true;
 				if(go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
@@ -245,11 +247,18 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
+		static void SendDestroyMessages(Component c)
+		{
+			if(c.destroyed || c.destroyMessagesSent) return;
+			c.destroyMessagesSent = true;
+			if(c.enabledCalled) { c.enabledCalled = false; Messages.TryCall(c, "OnDisable"); }
+			if(c.awoken) Messages.TryCall(c, "OnDestroy");
+		}
+
 		static void DestroyComponent(Component c)
 		{
 			if(c.destroyed) return;
-			if(c.enabledCalled) { c.enabledCalled = false; Messages.TryCall(c, "OnDisable"); }
-			if(c.awoken) Messages.TryCall(c, "OnDestroy");
+			SendDestroyMessages(c);
 			c.destroyed = true;
 			_scripts.Remove(c);
 			if(c is MonoBehaviour mb) { StopCoroutines(mb, co => true); CancelInvokes(mb, null); }
