@@ -26,7 +26,7 @@ public class WeightedSelector<T>
 	/// <summary>
 	/// r is a point in 0..GetTotalWeight(): the entry whose share of the running total holds r is
 	/// chosen, so with weights 1, 2 and 3, r = 2.5 gives the second. r at or past the total gives
-	/// the last entry.
+	/// the last entry that has a weight, since Random.Range can return its maximum.
 	/// </summary>
 	public T Select(float r)
 	{
@@ -36,6 +36,7 @@ public class WeightedSelector<T>
 		}
 
 		float cumulative = 0f;
+		int last = _items.Count - 1;
 		for(int i = 0; i < _items.Count; i++)
 		{
 			cumulative += _weights[i];
@@ -43,8 +44,12 @@ public class WeightedSelector<T>
 			{
 				return _items[i];
 			}
+			if(_weights[i] > 0f)
+			{
+				last = i;
+			}
 		}
-		return _items[_items.Count - 1];
+		return _items[last];
 	}
 
 	public T Select()
