@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Every tick sends the same hit to the unit, so total damage grows with the number of ticks.
+/// Every tick sends a copy of the same hit to the unit, so total damage grows with the number of ticks.
 /// </summary>
 public class DamageOverTimeEffect : UnitEffect {
 	
@@ -10,7 +10,7 @@ public class DamageOverTimeEffect : UnitEffect {
 	protected override void OnTick () {
 		base.OnTick();
 		if (gameUnit) {
-			gameUnit.OnGameUnitHit(damagePerTick);
+			gameUnit.OnGameUnitHit(damagePerTick.Copy());
 		}
 	}
 }

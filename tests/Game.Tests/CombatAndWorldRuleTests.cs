@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CombatAndWorldRuleTests : EngineTest
+{
+	// A creature as a scene holds it: a GameUnit with its UnitStats and a model with a hitable surface.
+	static GameUnit Unit(float health, params UnitStatValue[] extraStats)
+	{
+		var go = new GameObject("Crab");
+		go.SetActive(false);
+		var model = new GameObject("Model");
+		model.transform.parent = go.transform;
+		model.AddComponent<HitableSurface>();
+		var unit = go.AddComponent<GameUnit>();
+		unit.model = model;
+		var stats = new List<UnitStatValue> { new UnitStatValue(UnitStat.MaxHealth, 100), new UnitStatValue(UnitStat.Health, health) };
+		stats.AddRange(extraStats);
+		go.GetComponent<UnitStats>().initialStats = stats.ToArray();
+		go.SetActive(true);
+		Engine.RunFrame();
+		return unit;
+	}
+
+	static float Health(GameUnit unit) { return unit.unitStats.GetStat(UnitStat.Health); }
+
+	// A weapon's swing reaches the unit through the surface it hits.
+	static void Slash(GameUnit unit, float power)
+	{
+		var hit = new HitMessage();
+		hit.AddPower(HitMessageTag.Slash, power);
+		unit.model.GetComponent<HitableSurface>().OnHit(hit);
+	}
+
+	[Fact]
+	public void HitMessageFiltersLetHitsThroughOrBlockThemWhileTheirEffectLasts()
+	{
+		var unit = Unit(100);
+		Slash(unit, 10);
+		Assert.Equal(90, Health(unit), 3);
+
+		// A filter that passes, added by an effect as AddHitFilterEffect does.
+		var pass = new GameObject("Watchful").AddComponent<AddHitFilterEffect>();
+		Assert.NotNull(pass.Transfer(unit.transform));
+		Slash(unit, 10);
+		Assert.Equal(80, Health(unit), 3);
+
+		// An invulnerability filter for one second, as a dodge gives.
+		var dodge = new GameObject("Dodge");
+		dodge.AddComponent<InvulnerabilityHitMessageFilter>();
+		var shield = dodge.AddComponent<AddHitFilterEffect>();
+		shield.duration = 1f;
+		Assert.NotNull(shield.Transfer(unit.transform));
+		Assert.Equal(2, unit.hitMessageFilters.Count);
+		Slash(unit, 10);
+		Assert.Equal(80, Health(unit), 3);
+
+		Engine.Run(1.5f);
+		Assert.Single(unit.hitMessageFilters);
+		Slash(unit, 10);
+		Assert.Equal(70, Health(unit), 3);
+	}
+
+	[Fact]
+	public void DurationEffectsTickOverTheirDurationAndEndOrLastUntilRemoved()
+	{
+		// Healing of 10 over 5 seconds in 2 second ticks: 4, 4, then 2 for the last second.
+		var unit = Unit(50);
+		var potion = new GameObject("Potion");
+		var heal = new GameObject("Heal").AddComponent<HealOverTime>();
+		heal.transform.parent = potion.transform;
+		heal.duration = 5f;
+		heal.tickLength = 2f;
+		Effect.Transfer(potion.transform, unit.transform);
+		var applied = unit.GetComponentsInChildren<HealOverTime>().Single();
+		Engine.Run(1f);
+		Assert.Equal(50, Health(unit), 3);
+		Engine.Run(2f);
+		Assert.Equal(54, Health(unit), 3);
+		Engine.Run(3f);
+		Assert.Equal(60, Health(unit), 3);
+		Assert.True(applied == null);
+		Engine.Run(2f);
+		Assert.Equal(60, Health(unit), 3);
+
+		// Poison with no duration ticks each second until it is removed; armour 2 takes 2 off each tick.
+		var victim = Unit(100, new UnitStatValue(UnitStat.Armor, 2));
+		var fang = new GameObject("Fang");
+		var poison = new GameObject("Poison").AddComponent<DamageOverTimeEffect>();
+		poison.transform.parent = fang.transform;
+		poison.damagePerTick.AddPower(HitMessageTag.Poison, 10);
+		Effect.Transfer(fang.transform, victim.transform);
+		Engine.Run(3.5f);
+		Assert.Equal(100 - 3 * 8, Health(victim), 3);
+		Assert.NotNull(victim.GetComponentInChildren<DamageOverTimeEffect>());
+
+		Effect.RemoveChildEffects(victim.transform);
+		Engine.Run(2f);
+		Assert.Equal(76, Health(victim), 3);
+		Assert.Null(victim.GetComponentInChildren<DamageOverTimeEffect>());
+	}
+
+	// The game scene's world pieces: the save's seed, the options, the world root, the player and
+	// the island placement with two kinds of island.
+	static IslandPlacement World(int seed)
+	{
+		var root = new GameObject("Systems");
+		root.SetActive(false);
+		root.AddComponent<SaveMaster>();
+		root.AddComponent<GameOptionsMaster>();
+		new GameObject("World").AddComponent<VirtualPosition>();
+		var player = new GameObject("Player");
+		player.SetActive(false);
+		var hands = player.AddComponent<Player>();
+		hands.hand = hands.handPosition = hands.offhandPosition = new GameObject("Hand").transform;
+		var placement = new GameObject("IslandPlacement");
+		placement.SetActive(false);
+		var islands = placement.AddComponent<IslandPlacement>();
+		islands.inverseIslandChance = 0f;
+		islands.dropoffFactor = 0f;
+		foreach(var kind in new[] { "Rocky", "Sandy" })
+		{
+			var prefab = new GameObject(kind);
+			prefab.SetActive(false);
+			var generator = prefab.AddComponent<IslandGenerator>();
+			generator.terrainGenStartAddon = prefab.AddComponent<AsyncTree>();
+			generator.normalGenTree = prefab.AddComponent<AsyncTree>();
+			generator.terrainDimensions = new Vector3(32, 50, 32);
+			generator.heightmapResolution = 33;
+			var constraint = new GameObject(kind + " Constraint").AddComponent<IslandSpawnConstraints>();
+			constraint.transform.parent = placement.transform;
+			constraint.islandGenPrefab = prefab;
+		}
+		root.SetActive(true);
+		SaveMaster.instance.gameSeed = seed;
+		player.SetActive(true);
+		placement.SetActive(true);
+		return islands;
+	}
+
+	static string[] SpawnedIslands(IslandPlacement islands)
+	{
+		var folder = islands.transform.Find("IslandFolder");
+		return Enumerable.Range(0, folder.childCount).Select(i => folder.GetChild(i).name).OrderBy(n => n).ToArray();
+	}
+
+	// Each world starts from an empty engine, as a new run of the game scene does.
+	static string[] LayoutOfSeed(int seed)
+	{
+		var islands = World(seed);
+		Engine.RunFrame();
+		var layout = SpawnedIslands(islands);
+		Engine.Reset();
+		return layout;
+	}
+
+	[Fact]
+	public void TheWorldSeedDecidesTheIslandLayoutAndEachCellSpawnsOnce()
+	{
+		var first = LayoutOfSeed(7);
+		Assert.Equal(first, LayoutOfSeed(7));
+		Assert.NotEqual(first, LayoutOfSeed(8));
+		// Both kinds of island appear, each cell's name marking the kind chosen for it.
+		Assert.Contains(first, n => n.StartsWith("Rocky(Clone)("));
+		Assert.Contains(first, n => n.StartsWith("Sandy(Clone)("));
+
+		// The player moves one cell east: the cells already spawned are not spawned again.
+		var islands = World(7);
+		Engine.RunFrame();
+		Player.instance.transform.position = new Vector3(islands.gridSquareSize * 1.5f, 0, islands.gridSquareSize * 0.5f);
+		Engine.Run(5.5f);
+		var after = SpawnedIslands(islands);
+		Assert.True(after.Length > first.Length);
+		Assert.Subset(after.ToHashSet(), first.ToHashSet());
+		Assert.Equal(after.Length, after.Select(n => n.Substring(n.LastIndexOf('('))).Distinct().Count());
+	}
+}
