@@ -1,13 +1,11 @@
 /// <summary>
-/// Item sets counted by ItemSetMaster. Values serialize as integers in Unity assets, so append new
-/// sets at the end.
+/// Item sets counted by ItemSetMaster; the sets themselves are named in the item data. Values
+/// serialize as integers in Unity assets, so append new sets at the end.
 /// </summary>
 public enum ItemSetEnum
 {
 	None,
-	Pelt,
-	MonsterHide,
-	Ironite,
-	Silver,
-	Pirate
+	Set1,
+	Set2,
+	Set3
 }
