@@ -60,7 +60,8 @@ public class HostConsole
 		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy);
 	}
 
-	// A uGUI Button or Toggle, the game's GUIButton or GUIToggle by name or shown text, else an OnGUI button by its text.
+	// A uGUI Button or Toggle, the game's GUIButton or GUIToggle by name or shown text, an item icon by
+	// its item, else an OnGUI button by its text.
 	public static bool Click(string name)
 	{
 		var button = Named<Button>(name);
@@ -72,6 +73,9 @@ public class HostConsole
 			.OrderBy(b => b.name == name ? 0 : 1)
 			.FirstOrDefault(b => b.name == name || b.text.text == name);
 		if(guiButton != null) { guiButton.Press(); return true; }
+		var icon = UnityEngine.Object.FindObjectsOfType<ItemIcon>()
+			.FirstOrDefault(i => i.appearance.draw && i.associatedItem && (i.associatedItem.name == name || i.associatedItem.title == name));
+		if(icon != null) { icon.Press(); return true; }
 		if(GUI.drawnText.Contains(name)) { GUI.Click(name); return true; }
 		return false;
 	}
@@ -92,7 +96,8 @@ public class HostConsole
 		return false;
 	}
 
-	// What the player would see: the scene, the drawn GUI, the shown uGUI texts and controls, the open windows.
+	// What the player would see: the scene, the drawn GUI, the shown uGUI texts and controls, the open
+	// windows, and the player's position and stats.
 	void Screen()
 	{
 		output.WriteLine("scene: " + Application.loadedLevelName);
@@ -104,5 +109,12 @@ public class HostConsole
 		foreach(var s in UnityEngine.Object.FindObjectsOfType<Slider>()) output.WriteLine("slider " + s.name + ": " + s.value.ToString(CultureInfo.InvariantCulture));
 		foreach(var f in UnityEngine.Object.FindObjectsOfType<InputField>()) output.WriteLine("field " + f.name + ": " + f.value);
 		foreach(var w in UnityEngine.Object.FindObjectsOfType<GUIWindow>().Where(w => w.isOpen)) output.WriteLine("window " + w.name + " open");
+		if(Player.instance)
+		{
+			output.WriteLine("player at " + Player.instance.transform.position);
+			var stats = Player.instance.GetComponent<UnitStats>();
+			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina })
+				output.WriteLine("player " + stat + ": " + stats.GetStat(stat).ToString("0.#", CultureInfo.InvariantCulture));
+		}
 	}
 }
