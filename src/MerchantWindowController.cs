@@ -11,7 +11,6 @@ public class MerchantWindowController : MonoBehaviour
 	public GUIWindow guiWindow;
 	public ItemContainerGUI[] icGUIs;
 	public ItemContainer transferContainer; //where bought items go; the inventory's inactive container when unset
-	public GUIObject questText; //shows the text of a quest not yet completed, if set
 	public float autoCloseInterfaceSqrDistance = 100f;
 
 	[HideInInspector]
@@ -63,28 +62,16 @@ public class MerchantWindowController : MonoBehaviour
 
 	void CompleteQuests()
 	{
-		string text = string.Empty;
-		if(currentMerchantGameobject)
+		if(!currentMerchantGameobject)
 		{
-			foreach(Quest quest in currentMerchantGameobject.GetComponentsInChildren<Quest>())
-			{
-				if(!quest.isQuestAvailable)
-				{
-					continue;
-				}
-				if(quest.CompleteQuest())
-				{
-					GUIMaster.ShowInfoText(quest.questName + " completed");
-				}
-				else if(text == string.Empty && quest.questText)
-				{
-					text = quest.questText.text;
-				}
-			}
+			return;
 		}
-		if(questText)
+		foreach(Quest quest in currentMerchantGameobject.GetComponentsInChildren<Quest>())
 		{
-			questText.text.text = text;
+			if(quest.isQuestAvailable && quest.CompleteQuest())
+			{
+				GUIMaster.ShowInfoText(quest.questName + " completed");
+			}
 		}
 	}
 
