@@ -13,7 +13,6 @@ using UnityEngine;
 public static class LayerMaskMaster
 {
 	public const int playerLayer = 8;
-	public const int terrainLayer = 12;
 
 	const int ignoreRaycastLayer = 2;
 	const int waterLayer = 4;

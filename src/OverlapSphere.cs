@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 /// <summary>
 /// A sphere of radius around this transform, used to ask what lies inside it, for example whether
@@ -9,10 +10,10 @@ public class OverlapSphere : MonoBehaviour
 	public float radius = 1f;
 
 	/// <summary>
-	/// Uses the default raycast layers, so colliders on the Ignore Raycast layer are left out.
+	/// Every layer counts, except the colliders of the object this sphere belongs to.
 	/// </summary>
 	public Collider[] GetCollidersInSphere()
 	{
-		return Physics.OverlapSphere(transform.position, radius);
+		return Physics.OverlapSphere(transform.position, radius).Where(c => c.transform.root != transform.root).ToArray();
 	}
 }

@@ -10,8 +10,7 @@ public static class PerformanceMaster
 {
 	public enum OperationType
 	{
-		Fast,
-		Normal
+		Fast
 	}
 
 	public enum ExpensiveOperations
@@ -24,19 +23,19 @@ public static class PerformanceMaster
 	/// Units of work allowed in one frame. An ordinary step costs 2, a fast one 1, an expensive
 	/// one 10.
 	/// </summary>
-	public static int budgetPerFrame = 20000;
+	const int budgetPerFrame = 20000;
 
 	static int _frame = -1;
 	static int _spent;
 
 	public static bool PermissionForOperation()
 	{
-		return PermissionForOperation(OperationType.Normal);
+		return PermissionForOperation(2);
 	}
 
 	public static bool PermissionForOperation(OperationType type)
 	{
-		return PermissionForOperation(type == OperationType.Fast ? 1 : 2);
+		return PermissionForOperation(1);
 	}
 
 	public static bool PermissionForOperation(ExpensiveOperations type)

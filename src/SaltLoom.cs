@@ -12,6 +12,7 @@ public static class SaltLoom
 	static readonly object _lock = new object();
 	static List<KeyValuePair<int, Action>> _queue = new List<KeyValuePair<int, Action>>();
 	static MainThreadDispatcher _dispatcher;
+	static int _dispatches;
 
 	[ThreadStatic]
 	static bool _isWorkerThread;
@@ -41,7 +42,7 @@ public static class SaltLoom
 	}
 
 	/// <summary>
-	/// Runs action on the main thread in a later frame, never at once, even when called from the
+	/// Runs action on the main thread at the dispatcher's next update, never at once, even when called from the
 	/// main thread. Actions run in the order they were queued.
 	/// </summary>
 	public static void QueueOnMainThread(Action action)
@@ -52,19 +53,19 @@ public static class SaltLoom
 		}
 		lock(_lock)
 		{
-			_queue.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
+			_queue.Add(new KeyValuePair<int, Action>(_dispatches, action));
 		}
 	}
 
 	/// <summary>
-	/// Called once a frame by the dispatcher: runs every action queued before this frame.
+	/// Called once a frame by the dispatcher: runs every action queued before this call.
 	/// </summary>
 	internal static void RunQueued()
 	{
 		List<Action> due = new List<Action>();
 		lock(_lock)
 		{
-			int frame = Time.frameCount;
+			int frame = ++_dispatches;
 			List<KeyValuePair<int, Action>> waiting = new List<KeyValuePair<int, Action>>();
 			foreach(KeyValuePair<int, Action> queued in _queue)
 			{
@@ -93,7 +94,8 @@ public static class SaltLoom
 	}
 
 	/// <summary>
-	/// The dispatcher is gone with the scene it served, so its waiting work goes too.
+	/// The dispatcher outlives scene loads, so it goes only when everything is torn down; its waiting
+	/// work goes with it.
 	/// </summary>
 	internal static void DispatcherDestroyed(MainThreadDispatcher dispatcher)
 	{
