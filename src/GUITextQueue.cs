@@ -15,9 +15,7 @@ public class GUITextQueue : MonoBehaviour
 
 	public void AddText(string text)
 	{
-		var go = new GameObject("Text Queue Item");
-		go.transform.parent = transform;
-		GUITextQueueItem item = go.AddComponent<GUITextQueueItem>();
+		GUITextQueueItem item = gameObject.AddComponent<GUITextQueueItem>();
 		item.textQueue = this;
 		item.duration = duration;
 		item.fadeSpeedScalar = fadeSpeedScalar;

@@ -320,7 +320,7 @@ namespace UnityEngine
 		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> match)
 		{
 			foreach(var co in _coroutines.ToArray())
-				if((owner == null || ReferenceEquals(co.owner, owner)) && match(co)) Finish(co);
+				if((ReferenceEquals(owner, null) || ReferenceEquals(co.owner, owner)) && match(co)) Finish(co);
 		}
 
 		// ---- Invoke ----
