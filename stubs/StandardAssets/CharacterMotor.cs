@@ -109,7 +109,11 @@ public class CharacterMotor : MonoBehaviour
 			grounded = false;
 		}
 
-		movement.collisionFlags = _controller.Move(v * dt);
+		// While grounded it also pushes down by a step, so walking downhill keeps it on the ground.
+		Vector3 offset = v * dt;
+		float pushDown = grounded && _controller.enabled ? Mathf.Max(_controller.stepOffset, new Vector3(offset.x, 0f, offset.z).magnitude) : 0f;
+		movement.collisionFlags = _controller.Move(offset - pushDown * Vector3.up);
+		if(pushDown > 0f && !_controller.isGrounded) transform.position += pushDown * Vector3.up;
 		bool wasJumpingUp = jumping.jumping && v.y > 0f;
 		grounded = _controller.isGrounded && !wasJumpingUp;
 		if(grounded) { v.y = 0f; jumping.jumping = false; }

@@ -14,7 +14,8 @@ public class FPSInputController : MonoBehaviour
 		if(_motor == null) _motor = GetComponent<CharacterMotor>();
 		if(_motor == null) return;
 		Vector3 direction = new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical"));
-		direction = direction.normalized;
+		float length = Mathf.Min(1f, direction.magnitude);
+		direction = direction.normalized * length * length;
 		_motor.inputMoveDirection = transform.rotation * direction;
 		_motor.inputJump = Input.GetButton("Jump");
 	}

@@ -71,6 +71,8 @@ namespace UnityEngine
 			Screen.Reset();
 			QualitySettings.Reset();
 			RenderSettings.Reset();
+			AudioListener.volume = 1f;
+			AudioListener.pause = false;
 			quitCalled = false;
 			openedURLs.Clear();
 			Application.loadedLevelName = "";

@@ -34,6 +34,7 @@ namespace UnityEngine
 		public static void Press(string name) { Hold(name, 1); }
 		public static void SetAxis(string name, float value) { _axes[name] = value; }
 		internal static IEnumerable<string> downThisFrame { get { return _down; } }
+		internal static IEnumerable<string> upThisFrame { get { return _up; } }
 
 		internal static void BeginFrame()
 		{

@@ -38,7 +38,7 @@ namespace UnityEngine
 			_armedClicks.Clear();
 			_armedClicks.AddRange(_clickRequests);
 			_clickRequests.Clear();
-			var events = Input.downThisFrame.Select(InputEvent).ToList();
+			var events = Input.downThisFrame.Select(InputEvent).Concat(Input.upThisFrame.Select(UpEvent)).ToList();
 			var mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			try
 			{
@@ -84,6 +84,15 @@ namespace UnityEngine
 			var e = new Event { type = EventType.KeyDown, keyCode = ParseKey(name) };
 			if(name.Length == 1 && char.IsLetterOrDigit(name[0])) e.character = char.ToLowerInvariant(name[0]);
 			else if(e.keyCode == KeyCode.Space) e.character = ' ';
+			return e;
+		}
+
+		// The release of a key or mouse button: KeyUp or MouseUp.
+		static Event UpEvent(string name)
+		{
+			var e = InputEvent(name);
+			e.type = e.type == EventType.MouseDown ? EventType.MouseUp : EventType.KeyUp;
+			e.character = '\0';
 			return e;
 		}
 
