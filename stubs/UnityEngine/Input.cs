@@ -22,6 +22,8 @@ namespace UnityEngine
 		static readonly HashSet<string> _held = new HashSet<string>(Cmp);
 		static readonly HashSet<string> _down = new HashSet<string>(Cmp);
 		static readonly HashSet<string> _up = new HashSet<string>(Cmp);
+		// Pressed again while still down: released and pressed in the same frame.
+		static readonly HashSet<string> _fresh = new HashSet<string>(Cmp);
 		static readonly Dictionary<string, float> _axes = new Dictionary<string, float>(Cmp);
 
 		public static Vector3 mousePosition;
@@ -30,7 +32,7 @@ namespace UnityEngine
 		static string Key(KeyCode key) { return key.ToString(); }
 
 		// Host entry: the named button or key is down from the next frame for the given number of frames.
-		public static void Hold(string name, int frames) { _framesLeft[Key(name)] = Math.Max(1, frames); }
+		public static void Hold(string name, int frames) { _framesLeft[Key(name)] = Math.Max(1, frames); _fresh.Add(Key(name)); }
 		public static void Press(string name) { Hold(name, 1); }
 		public static void SetAxis(string name, float value) { _axes[name] = value; }
 		internal static IEnumerable<string> downThisFrame { get { return _down; } }
@@ -39,8 +41,9 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			_down.Clear(); _up.Clear();
+			foreach(var name in _held.ToArray()) if(!_framesLeft.ContainsKey(name) || _fresh.Contains(name)) { _held.Remove(name); _up.Add(name); }
 			foreach(var name in _framesLeft.Keys) if(_held.Add(name)) _down.Add(name);
-			foreach(var name in _held.ToArray()) if(!_framesLeft.ContainsKey(name)) { _held.Remove(name); _up.Add(name); }
+			_fresh.Clear();
 		}
 
 		internal static void EndFrame()
@@ -50,7 +53,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			_framesLeft.Clear(); _held.Clear(); _down.Clear(); _up.Clear(); _axes.Clear();
+			_framesLeft.Clear(); _fresh.Clear(); _held.Clear(); _down.Clear(); _up.Clear(); _axes.Clear();
 			mousePosition = Vector3.zero;
 		}
 

@@ -9,20 +9,23 @@ namespace UnityEngine
 		public static float maximumDeltaTime = 0.3333333f;
 		public static int frameCount;
 		internal static bool inFixedStep;
+		// Summed in double, so timers land on whole frames.
+		static double _time, _unscaledTime;
 
 		internal static void BeginFrame(float step)
 		{
 			frameCount++;
 			unscaledDeltaTime = step;
-			unscaledTime += step;
-			realtimeSinceStartup += step;
+			unscaledTime = (float)(_unscaledTime += step);
+			realtimeSinceStartup = unscaledTime;
 			deltaTime = step * timeScale;
-			time += deltaTime;
+			time = (float)(_time += deltaTime);
 			timeSinceLevelLoad += deltaTime;
 		}
 
 		internal static void Reset()
 		{
+			_time = _unscaledTime = 0;
 			time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
 			timeScale = 1f;
 			fixedDeltaTime = 0.02f;

@@ -12,9 +12,10 @@ namespace UnityEngine
 		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
+	[Serializable]
 	public class AnimationCurve
 	{
-		readonly List<Keyframe> m_Keys = new List<Keyframe>();
+		List<Keyframe> m_Keys = new List<Keyframe>();
 
 		public AnimationCurve(params Keyframe[] keys) { if (keys != null) SetKeys(keys); }
 		public AnimationCurve() { }
