@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public bool isActiveAndEnabled { get { return _enabled && gameObject != null && gameObject.activeInHierarchy; } }
 
-		internal bool runsUpdates { get { return _enabled && !destroyed && gameObject != null && gameObject.activeInHierarchy; } }
 		internal bool enabledRaw { get { return _enabled; } set { _enabled = value; } }
 	}
 }

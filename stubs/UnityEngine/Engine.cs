@@ -85,8 +85,6 @@ namespace UnityEngine
 			for(int i = 0; i < frames; i++) RunFrame();
 		}
 
-		public static void RunFrames(int count) { for(int i = 0; i < count; i++) RunFrame(); }
-
 		public static void RunFrame()
 		{
 			Time.BeginFrame(frameStep);
@@ -100,12 +98,10 @@ namespace UnityEngine
 				while(_fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
 				{
 					_fixedAccumulator -= Time.fixedDeltaTime;
-					Time.inFixedStep = true;
 					Time.deltaTime = Time.fixedDeltaTime;
 					Time.fixedTime += Time.fixedDeltaTime;
 					CallAll("FixedUpdate");
 					ResumeCoroutines(co => co.waitingOn is WaitForFixedUpdate);
-					Time.inFixedStep = false;
 					RunStarts();
 				}
 				Time.deltaTime = dt;

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float maximumDeltaTime = 0.3333333f;
 		public static int frameCount;
-		internal static bool inFixedStep;
 		// Summed in double, so timers land on whole frames.
 		static double _time, _unscaledTime;
 

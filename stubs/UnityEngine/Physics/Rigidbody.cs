@@ -30,31 +30,21 @@ namespace UnityEngine
 
 		float inverseMass { get { return mass > 0f ? 1f / mass : 0f; } }
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		// Force and Acceleration act over the step, Impulse and VelocityChange at once; Force and Impulse are divided by the mass.
+		void Accumulate(Vector3 v, ForceMode mode, ref Vector3 perSecond, ref Vector3 once)
 		{
-			switch(mode)
-			{
-				case ForceMode.Force: _accel += force * inverseMass; break;
-				case ForceMode.Acceleration: _accel += force; break;
-				case ForceMode.Impulse: _deltaV += force * inverseMass; break;
-				case ForceMode.VelocityChange: _deltaV += force; break;
-			}
+			if(mode == ForceMode.Force || mode == ForceMode.Impulse) v *= inverseMass;
+			if(mode == ForceMode.Force || mode == ForceMode.Acceleration) perSecond += v;
+			else once += v;
 		}
+
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { Accumulate(force, mode, ref _accel, ref _deltaV); }
 		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
 		public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeForce(new Vector3(x, y, z), mode); }
 
 		// Inertia is taken as the mass.
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-		{
-			switch(mode)
-			{
-				case ForceMode.Force: _angAccel += torque * inverseMass; break;
-				case ForceMode.Acceleration: _angAccel += torque; break;
-				case ForceMode.Impulse: _deltaW += torque * inverseMass; break;
-				case ForceMode.VelocityChange: _deltaW += torque; break;
-			}
-		}
+		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { Accumulate(torque, mode, ref _angAccel, ref _deltaW); }
 		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddTorque(transform.TransformDirection(torque), mode); }
 		public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeTorque(new Vector3(x, y, z), mode); }
