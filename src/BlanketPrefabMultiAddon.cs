@@ -65,7 +65,8 @@ public class BlanketPrefabMultiAddon : BlanketPrefabsAddon
                         print("no nav grid");
                     if (tree == null)
                         print("no tree");
-                    navGrid.MarkArea(tree.location, radius, false);
+                    // Stored locations are local to this object; the nav grid takes virtual ones.
+                    navGrid.MarkArea(transform.VirtualTransformPoint(tree.location), radius, false);
                 }
             }
         }

@@ -194,8 +194,8 @@ public class IslandGenerator : MonoBehaviour, ISavable {
 	void RandomizeIsland() {
 		var p = transform.GetVirtualPosition();
 		// The random value in 0..1 is mapped through heightChance to a height; at 0.8 the curve
-		// gives 400.
-		float chance = RandomLibrary.Range(p.x,p.y,0,1f);
+		// gives 400. Keyed on x and z, the island's place on the sea.
+		float chance = RandomLibrary.Range(p.x,p.z,0,1f);
 
 		chance = heightChance.Evaluate(chance);
 		terrainDimensions = new Vector3(terrainDimensions.x,chance,terrainDimensions.z);

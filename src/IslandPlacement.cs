@@ -547,6 +547,13 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 			if (IsIslandSpawnOrigin(gridLoc.x, gridLoc.y))
 			{
 				SpawnIslandAtGridLoc(new GridPosition(gridLoc.x, gridLoc.y), true);
+				// Only a centre island that is spawning calls OnFirstIslandGenDone; one already
+				// there, or none at all, lets the rest spawn now.
+				IslandGenerator centre;
+				if (!_islands.TryGetValue(gridLoc, out centre) || !centre.isSpawning)
+				{
+					SpawnRemainingIslandsAroundGridLoc(gridLoc);
+				}
 			}
 			else
 			{
@@ -675,6 +682,10 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 			if (!igen.spawned && !igen.isSpawning)
 			{
 				islandsCurrentlySpawning++;
+				if (isCenterIsland && GameOptionsMaster.instance.fastLoadMode)
+				{
+					igen.OnSpawnCompleteObserver += this.OnFirstIslandGenDone;
+				}
 
 				_islands[gridLoc].Run();
 			}

@@ -27,8 +27,7 @@ public class PerlinBumpAddon : IslandGenTreeNode {
 	    for(int y = 0; y < _tDataWrapper.alphamapResolution; y++) {
         for(int x = 0; x < _tDataWrapper.alphamapResolution; x++) {
           float xMod = x * localUnitsPerGridUnit + position.x;
-          // Rows use the virtual y, not z, as their noise offset.
-          float yMod = y * localUnitsPerGridUnit + position.y;
+          float yMod = y * localUnitsPerGridUnit + position.z;
           float sample1 = perlin1.SampleNormalizedNoise(xMod, yMod);
           float sample2 = perlin2.SampleNormalizedNoise(xMod, yMod);
           float maskSample = mixMask.SampleNormalizedNoise(xMod, yMod);
@@ -59,7 +58,7 @@ public class PerlinBumpAddon : IslandGenTreeNode {
     for(int y = 0; y < _tDataWrapper.alphamapResolution; y++) {
       for(int x = 0; x < _tDataWrapper.alphamapResolution; x++) {
         float xMod = x * localUnitsPerGridUnit + position.x;
-        float yMod = y * localUnitsPerGridUnit + position.y;
+        float yMod = y * localUnitsPerGridUnit + position.z;
         float sample1 = perlin1.SampleNormalizedNoise(xMod, yMod);
         float sample2 = perlin2.SampleNormalizedNoise(xMod, yMod);
         float maskSample = mixMask.SampleNormalizedNoise(xMod, yMod);
@@ -74,7 +73,7 @@ public class PerlinBumpAddon : IslandGenTreeNode {
   }
   
   private void RandomizePerlins(Vector3 position) {
-    // Seeded from position, so octaves, persistance and zoom repeat for the same place.
+    // Seeded from position, so octaves, persistance, zoom and shifts repeat for the same place.
     RandomLibraryIterator rand = new RandomLibraryIterator(position.x, position.z);
     // octaves
     perlin1.octaves = rand.NextRange(1, 5);
@@ -90,8 +89,8 @@ public class PerlinBumpAddon : IslandGenTreeNode {
     mixMask.zoom = rand.NextRange(25f, 55f);
     
     // shifts
-    perlin1.shift.x = UnityEngine.Random.Range(-10000, 10000);
-    perlin2.shift.y = UnityEngine.Random.Range(-10000, 10000);
-    mixMask.shift.x = UnityEngine.Random.Range(-10000, 10000);
+    perlin1.shift.x = rand.NextRange(-10000, 10000);
+    perlin2.shift.y = rand.NextRange(-10000, 10000);
+    mixMask.shift.x = rand.NextRange(-10000, 10000);
   }
 }

@@ -2,11 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// Tracks whether the player is in the water: swimming while the player's position is below the
-/// ocean surface.
+/// ocean surface. The water holds a swimmer up, floatDepth under the surface.
 /// </summary>
 public class PlayerSwim : MonoBehaviour
 {
 	public event System.Action<bool> swimStateChangedEvent;
+
+	public float floatDepth = 0.5f;
 
 	bool _inWater;
 	/// <summary>
@@ -21,9 +23,28 @@ public class PlayerSwim : MonoBehaviour
 		if(underwater)
 		{
 			_lastInWaterTime = Time.time;
+			Float();
 		}
 
 		inWater = underwater;
+	}
+
+	/// <summary>
+	/// Below the floating depth the player is lifted back to it and stops falling.
+	/// </summary>
+	void Float()
+	{
+		Vector3 pos = transform.position;
+		float floatHeight = OceanMaster.HeightAtGlobalLoc(pos) - floatDepth;
+		if(pos.y < floatHeight)
+		{
+			transform.position = new Vector3(pos.x, floatHeight, pos.z);
+			CharacterMotor motor = GetComponent<CharacterMotor>();
+			if(motor && motor.movement.velocity.y < 0.0f)
+			{
+				motor.movement.velocity.y = 0.0f;
+			}
+		}
 	}
 
 	public bool inWater

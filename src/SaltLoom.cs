@@ -13,6 +13,7 @@ public static class SaltLoom
 	static List<KeyValuePair<int, Action>> _queue = new List<KeyValuePair<int, Action>>();
 	static MainThreadDispatcher _dispatcher;
 	static int _dispatches;
+	static int _running;
 
 	[ThreadStatic]
 	static bool _isWorkerThread;
@@ -23,6 +24,10 @@ public static class SaltLoom
 	public static void RunAsync(Action action)
 	{
 		EnsureDispatcher();
+		lock(_lock)
+		{
+			_running++;
+		}
 		ThreadPool.QueueUserWorkItem(state =>
 		{
 			_isWorkerThread = true;
@@ -37,6 +42,11 @@ public static class SaltLoom
 			finally
 			{
 				_isWorkerThread = false;
+				lock(_lock)
+				{
+					_running--;
+					Monitor.PulseAll(_lock);
+				}
 			}
 		});
 	}
@@ -58,13 +68,19 @@ public static class SaltLoom
 	}
 
 	/// <summary>
-	/// Called once a frame by the dispatcher: runs every action queued before this call.
+	/// Called once a frame by the dispatcher: waits for the work running on worker threads, then
+	/// runs every action queued before this call. The stand-in's frames take no real time, so a
+	/// worker's result arrives in the frame after its work started, whatever the machine's speed.
 	/// </summary>
 	internal static void RunQueued()
 	{
 		List<Action> due = new List<Action>();
 		lock(_lock)
 		{
+			while(_running > 0)
+			{
+				Monitor.Wait(_lock);
+			}
 			int frame = ++_dispatches;
 			List<KeyValuePair<int, Action>> waiting = new List<KeyValuePair<int, Action>>();
 			foreach(KeyValuePair<int, Action> queued in _queue)

@@ -109,9 +109,20 @@ public class HostConsole
 		foreach(var s in UnityEngine.Object.FindObjectsOfType<Slider>()) output.WriteLine("slider " + s.name + ": " + s.value.ToString(CultureInfo.InvariantCulture));
 		foreach(var f in UnityEngine.Object.FindObjectsOfType<InputField>()) output.WriteLine("field " + f.name + ": " + f.value);
 		foreach(var w in UnityEngine.Object.FindObjectsOfType<GUIWindow>().Where(w => w.isOpen)) output.WriteLine("window " + w.name + " open");
+		foreach(var bar in UnityEngine.Object.FindObjectsOfType<GUIProgressBar>().Where(b => b.appearance.draw))
+			output.WriteLine("bar " + bar.name + ": " + Mathf.RoundToInt(bar.percent * 100) + "%");
+		if(IslandPlacement.instance && Player.instance)
+		{
+			output.WriteLine("player grid cell: " + IslandPlacement.instance.GetPlayerGridLoc());
+			foreach(Transform island in IslandPlacement.instance.transform.Find("IslandFolder"))
+			{
+				var generator = island.GetComponent<IslandGenerator>();
+				output.WriteLine("island " + island.name + ": " + (generator.isSpawning ? "spawning" : generator.spawned ? "spawned" : "despawned"));
+			}
+		}
 		if(Player.instance)
 		{
-			output.WriteLine("player at " + Player.instance.transform.position);
+			output.WriteLine("player at " + Player.instance.transform.position + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : ""));
 			var stats = Player.instance.GetComponent<UnitStats>();
 			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina })
 				output.WriteLine("player " + stat + ": " + stats.GetStat(stat).ToString("0.#", CultureInfo.InvariantCulture));

@@ -23,6 +23,8 @@ public static partial class Scenes
 	{
 		_made.Clear();
 		builder();
+		// Children first, while their roots are still inactive, so each hierarchy wakes whole, as a scene's does.
+		foreach(var go in _made.ToArray()) if(go.transform.parent != null) go.SetActive(true);
 		foreach(var go in _made.ToArray()) go.SetActive(true);
 		_made.Clear();
 	}
@@ -152,29 +154,5 @@ public static partial class Scenes
 		var f = Make<InputField>(name, parent);
 		f.text = UText(name + " Text", f.transform, "");
 		return f;
-	}
-
-	// ---- the game scene ----
-
-	static void BuildGame()
-	{
-		BuildSystems();
-		var camera = BuildCamera().gameObject;
-		camera.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
-		camera.AddComponent<LoadMouseSensitivity>();
-		camera.AddComponent<LoadYInversionOption>();
-		var ocean = Make("Ocean");
-		ocean.AddComponent<MeshRenderer>();
-		var oceanOption = ocean.AddComponent<OceanShaderOption>();
-		oceanOption.oldOceanMat = new Material(Shader.Find("Diffuse")) { name = "Simple Ocean" };
-		oceanOption.newOceanMat = new Material(Shader.Find("Ocean")) { name = "Ocean" };
-		var seed = OldText("Seed", null, "", new Rect(10, 10, 300, 24));
-		seed.gameObject.AddComponent<PopluateGameSeedText>();
-		var pause = Make<EscapableGUIWindow>("Pause Menu");
-		pause.appearance.draw = false;
-		OldButton<GUIButton>("Quit To Menu", pause.transform, "Quit to menu", new Rect(540, 300, 200, 40))
-			.gameObject.AddComponent<QuitButtonAction>().quitToDesktop = false;
-		OldButton<GUIButton>("Quit Game", pause.transform, "Quit game", new Rect(540, 360, 200, 40))
-			.gameObject.AddComponent<QuitButtonAction>();
 	}
 }

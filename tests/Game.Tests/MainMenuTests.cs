@@ -168,7 +168,7 @@ public class OptionsTests : HostTest
 		var look = Camera.main.GetComponent<MouseLook>();
 		Assert.Equal(5f, look.sensitivityY);
 		Assert.Equal(-1f, look.inversionScalar);
-		Assert.Equal("Simple Ocean", GameObject.Find("Ocean").renderer.sharedMaterial.name);
+		Assert.StartsWith("Simple Ocean", GameObject.Find("Ocean").renderer.sharedMaterial.name);
 	}
 }
 

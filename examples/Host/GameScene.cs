@@ -1,0 +1,267 @@
+using UnityEngine;
+
+// The game scene: the systems, the world root, the sky, the ocean, the player, the island placement
+// with its island prefab, and the HUD.
+public static partial class Scenes
+{
+	static Transform _prefabs;
+
+	// A prefab: an active object under an inactive holder, so that only its copies wake.
+	static GameObject Prefab(string name, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent ? parent : _prefabs;
+		return go;
+	}
+
+	static T Prefab<T>(string name, Transform parent = null) where T : Component
+	{
+		return Prefab(name, parent).AddComponent<T>();
+	}
+
+	// Missing art: a silent clip that has a length, and a blank texture.
+	public static AudioClip Silence(string name) { return AudioClip.Create(name, 22050, 1, 44100, false, false); }
+	public static Texture2D Blank() { return new Texture2D(4, 4); }
+
+	static void BuildGame()
+	{
+		_prefabs = new GameObject("Prefabs").transform;
+		_prefabs.gameObject.SetActive(false);
+		BuildSystems();
+		var world = Make<VirtualPosition>("World");
+		var masters = Make("Masters");
+		masters.AddComponent<RecycleBinManager>();
+		masters.AddComponent<StatisticsMaster>();
+		masters.AddComponent<WindMaster>();
+		var help = Make<HelpText>("Help Text");
+		help.position.pixelInset = new Rect(10, 500, 600, 200);
+		help.position.ignoreTransformPosition = true;
+		Make<TrialBoundsNotice>("Trial Bounds Notice");
+		BuildSky();
+		var player = BuildPlayer();
+		world.characterTransform = world.target = player.transform;
+		BuildOcean(player.transform);
+		var placement = BuildIslandPlacement(world.transform);
+		BuildBarrel(world.transform, new Vector3(600, 60, 256));
+		BuildMapViews(placement);
+
+		var seed = OldText("Seed", null, "", new Rect(10, 10, 300, 24));
+		seed.gameObject.AddComponent<PopluateGameSeedText>();
+		var pause = Make<EscapableGUIWindow>("Pause Menu");
+		pause.appearance.draw = false;
+		OldButton<GUIButton>("Quit To Menu", pause.transform, "Quit to menu", new Rect(540, 300, 200, 40))
+			.gameObject.AddComponent<QuitButtonAction>().quitToDesktop = false;
+		OldButton<GUIButton>("Quit Game", pause.transform, "Quit game", new Rect(540, 360, 200, 40))
+			.gameObject.AddComponent<QuitButtonAction>();
+	}
+
+	// The clock, the sun and the moon; the moon's angle drives the tides.
+	static void BuildSky()
+	{
+		var time = Make("Time");
+		time.AddComponent<TimeMaster>().realMinutesPerDay = 24f;
+		time.AddComponent<EnvironmentControl>();
+		var environment = time.GetComponent<EnvironmentControl>();
+		environment.sun = Body<Sun>("Sun", 0f);
+		environment.moon = Body<Sun>("Moon", 180f);
+	}
+
+	static T Body<T>(string name, float rotationOffset) where T : CelestialBody
+	{
+		var body = Make<T>(name);
+		body.gameObject.AddComponent<Light>();
+		body.gameObject.AddComponent<LensFlare>();
+		body.rotationOffset = rotationOffset;
+		return body;
+	}
+
+	// The ocean plane follows the player; its height is the sea level.
+	static void BuildOcean(Transform player)
+	{
+		var ocean = Make("Ocean");
+		ocean.AddComponent<XZLock>().target = player;
+		ocean.transform.position = new Vector3(0, 55, 0);
+		ocean.AddComponent<MeshRenderer>();
+		var oceanOption = ocean.AddComponent<OceanShaderOption>();
+		oceanOption.oldOceanMat = new Material(Shader.Find("Diffuse")) { name = "Simple Ocean" };
+		oceanOption.newOceanMat = new Material(Shader.Find("Ocean")) { name = "Ocean" };
+		ocean.AddComponent<OceanMaster>().waves = new[]
+		{
+			new OceanWave { speed = 2f, frequency = 0.3f, scale = 0.6f, direction = new Vector4(1, 0, 0, 0) },
+			new OceanWave { speed = 1.5f, frequency = 0.5f, scale = 0.3f, direction = new Vector4(0.6f, 0, 0.8f, 0) },
+		};
+		ocean.AddComponent<Tides>();
+	}
+
+	// The map, the night sky's stars and the developers' views of the island grid: each fills its
+	// renderer's texture from the world.
+	static void BuildMapViews(IslandPlacement placement)
+	{
+		Make("Map").AddComponent<MeshRenderer>().gameObject.AddComponent<MapTextureGenerator>();
+		var stars = Make("Stars").AddComponent<MeshRenderer>().gameObject.AddComponent<StarfieldTexture>();
+		stars.perlin = new PerlinNoiseParameters { octaves = 3, zoom = 40 };
+		stars.minBrightness = 0.3f;
+		stars.colorVariance = 0.2f;
+		var count = Make("Star Count View").AddComponent<MeshRenderer>().gameObject.AddComponent<CountVisualizationTexture>();
+		count.perlin = stars.perlin;
+		var grid = Make("Island Grid View").AddComponent<MeshRenderer>().gameObject.AddComponent<IslandGridVisualizationTexture>();
+		grid.width = grid.height = 64;
+		var cube = Prefab("Grid Cube");
+		cube.AddComponent<MeshRenderer>();
+		cube.AddComponent<IslandInfoOnClick>();
+		var cubes = placement.gameObject.AddComponent<IslandGridVisualization>();
+		cubes.prefab = cube;
+		cubes.length = 4;
+	}
+
+	// A floating body: its float points push it up where they are under the ocean's surface.
+	static GameObject BuildBarrel(Transform parent, Vector3 position)
+	{
+		var barrel = Make("Barrel", parent);
+		barrel.transform.localPosition = position;
+		barrel.AddComponent<Rigidbody>().drag = 1f;
+		barrel.AddComponent<FloatPointMaster>().fpMaxDepth = 1f;
+		barrel.AddComponent<WaterDrag>().waterDragScalar = 2f;
+		barrel.AddComponent<VirtualPositionRigidbody>();
+		foreach(var corner in new[] { new Vector3(-0.5f, -0.5f, -0.5f), new Vector3(0.5f, -0.5f, -0.5f), new Vector3(-0.5f, -0.5f, 0.5f), new Vector3(0.5f, -0.5f, 0.5f) })
+		{
+			var point = Make<FloatPoint>("Float Point", barrel.transform);
+			point.transform.localPosition = corner;
+			point.gameObject.AddComponent<FloatPoint2>();
+		}
+		return barrel;
+	}
+
+	static Player BuildPlayer()
+	{
+		var go = Make("Player");
+		go.layer = 8;
+		go.transform.position = new Vector3(256, 300, 256);
+		go.AddComponent<VirtualPositionGameObject>();
+		go.AddComponent<CharacterController>();
+		go.AddComponent<FPSInputController>();
+		go.AddComponent<AudioSource>();
+		var stats = go.AddComponent<UnitStats>();
+		stats.initialStats = new[]
+		{
+			new UnitStatValue(UnitStat.MaxHealth, 100), new UnitStatValue(UnitStat.Health, 100),
+			new UnitStatValue(UnitStat.MaxFood, 100), new UnitStatValue(UnitStat.Food, 100),
+			new UnitStatValue(UnitStat.MaxCombatStamina, 100), new UnitStatValue(UnitStat.CombatStamina, 100),
+			new UnitStatValue(UnitStat.CombatStaminaRegenRate, 20), new UnitStatValue(UnitStat.CombatStaminaRecoveryDuration, 1),
+			new UnitStatValue(UnitStat.CombatStaminaExhaustionDuration, 2),
+		};
+		go.AddComponent<PlayerCombatStaminaController>();
+		go.AddComponent<PlayerStamina>().playerStats = stats;
+		go.AddComponent<AIVisible>();
+		go.AddComponent<PlayerSwim>();
+		var footsteps = go.AddComponent<PlayerFootsteps>();
+		footsteps.footstepSounds = new[] { Silence("Step") };
+		go.AddComponent<PlayerUnit>().model = Make("Body", go.transform);
+		var bodyLook = go.AddComponent<MouseLook>();
+		bodyLook.axes = MouseLook.RotationAxes.MouseX;
+
+		var camera = BuildCamera(go.transform).gameObject;
+		camera.transform.localPosition = new Vector3(0, 0.8f, 0);
+		var cameraLook = camera.AddComponent<MouseLook>();
+		cameraLook.axes = MouseLook.RotationAxes.MouseY;
+		camera.AddComponent<LoadMouseSensitivity>();
+		camera.AddComponent<LoadYInversionOption>();
+		camera.AddComponent<Animator>();
+		camera.AddComponent<TakeScreenshot>();
+		var handPosition = Make("Hand Position", camera.transform);
+		var offhandPosition = Make("Offhand Position", camera.transform);
+
+		var player = go.AddComponent<Player>();
+		player.cameraAnimator = camera.GetComponent<Animator>();
+		player.mouselookScripts = new[] { bodyLook, cameraLook };
+		player.handPosition = handPosition.transform;
+		player.hand = Make<HandheldAnimationEventCatcher>("Hand", handPosition.transform).transform;
+		player.offhandPosition = offhandPosition.transform;
+		player.offhand = Make("Offhand", offhandPosition.transform).transform;
+		var movement = go.AddComponent<PlayerMovement>();
+		movement.footsteps = footsteps;
+		movement.crouchCamAnim = camera.AddComponent<GhettoAnimator>();
+		movement.dodgeSound = Silence("Dodge");
+		return player;
+	}
+
+	static IslandPlacement BuildIslandPlacement(Transform world)
+	{
+		var placement = Make<IslandPlacement>("IslandPlacement", world);
+		placement.homeIsland = BuildIslandPrefab("Home Island");
+		Make<IslandSpawnConstraints>("Wild Island", placement.transform).islandGenPrefab = BuildIslandPrefab("Wild Island");
+
+		var loading = OldText("Loading", null, "Loading islands", new Rect(440, 680, 400, 20));
+		var bar = Make<GUIProgressBar>("Loading Bar", loading.transform);
+		bar.position.pixelInset = new Rect(440, 700, 400, 10);
+		bar.position.ignoreTransformPosition = true;
+		bar.appearance.texture = Blank();
+		bar.gameObject.AddComponent<UpdateProgressBarOnIslandSpawn>().drawTarget = loading;
+		return placement;
+	}
+
+	// An island type as its prefab holds it: the generator, the terrain addons that make the heights,
+	// and the decoration addons that paint, plant, build the nav grid and place prefabs.
+	static GameObject BuildIslandPrefab(string name)
+	{
+		var island = Prefab(name);
+		var generator = island.AddComponent<IslandGenerator>();
+		island.AddComponent<ExclusivePositions>();
+		generator.randomize = true;
+		generator.terrainDimensions = new Vector3(512, 400, 512);
+		generator.heightmapResolution = 257;
+
+		var terrainTree = Prefab<AsyncTree>("Terrain Addons", island.transform);
+		var bump = Prefab<PerlinBumpAddon>("Perlin Bump", terrainTree.transform);
+		bump.randomize = true;
+		bump.perlin1 = new PerlinNoiseParameters { octaves = 3, zoom = 30 };
+		bump.perlin2 = new PerlinNoiseParameters { octaves = 4, zoom = 20 };
+		bump.mixMask = new PerlinNoiseParameters { zoom = 40 };
+		var mask = Prefab<CircularGradientMaskAddon>("Gradient Mask", terrainTree.transform);
+		var pin = Prefab<PinEdgesAddon>("Pin Edges", terrainTree.transform);
+		terrainTree.children = new AsyncTreeNode[] { bump, mask, pin };
+		generator.terrainGenStartAddon = terrainTree;
+
+		var decoration = Prefab<AsyncTree>("Decoration Addons", island.transform);
+		var paint = Prefab<PaintTerrainAddon>("Paint", decoration.transform);
+		paint.landTextures = new[] { Blank(), Blank(), Blank() };
+		paint.grassLevel = 70f;
+		var foliage = Prefab<FoliageAddon>("Foliage", decoration.transform);
+		foliage.detailPrototypes = new[] { new IslandGenDetail { maxPerBlock = 4, prototypeTexture = Blank(), minWidth = 1, maxWidth = 2, minHeight = 1, maxHeight = 2 } };
+		var nav = Prefab<NavGridAddon>("Nav Grid", decoration.transform);
+		nav.gameObject.AddComponent<NavGrid>();
+		var trees = Prefab<BlanketPrefabMultiAddon>("Trees", decoration.transform);
+		trees.prefabs = new[] { Prefab("Palm Tree"), Prefab("Pine Tree") };
+		trees.radius = 2f;
+		trees.minAltitude = 65f;
+		trees.steepnessThreshold = 35f;
+		trees.spread = 16f;
+		trees.scatter = 4f;
+		trees.usePerlinMask = true;
+		trees.perlinParams = new PerlinNoiseParameters { zoom = 60, threshold = 0.55f };
+		var rocks = Prefab<BlanketPrefabsAddon>("Rocks", trees.transform);
+		rocks.prefab = Prefab("Rock");
+		rocks.radius = 1.5f;
+		rocks.minAltitude = 56f;
+		rocks.steepnessThreshold = 60f;
+		rocks.spread = 32f;
+		rocks.scatter = 8f;
+		trees.children = new AsyncTreeNode[] { rocks };
+		var clearings = Prefab<LocationChooserAddon>("Clearings", decoration.transform);
+		clearings.minSpawnPointCount = 1;
+		clearings.maxSpawnPointCount = 3;
+		clearings.maxSlope = 20f;
+		clearings.exclusiveRadius = 10f;
+		var stones = Prefab<SpawnPrefabAddon>("Stones", clearings.transform);
+		stones.prefab = Prefab("Stone");
+		stones.centerLocs = clearings;
+		stones.radiusFromCenter = 8f;
+		stones.minSpawnPointCount = 2;
+		stones.maxSpawnPointCount = 4;
+		stones.scaleNormalDistScalar = 0.1f;
+		clearings.children = new AsyncTreeNode[] { stones };
+		decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings };
+		generator.normalGenTree = decoration;
+		return island;
+	}
+}
