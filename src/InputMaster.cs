@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Routes input actions to registered handlers. Each frame it polls every action from the Input
 /// button (Down, Up) or axis (Axis) of the same name. Handlers whose object was destroyed are
-/// skipped; muted actions call nothing until the next scene load.
+/// skipped; muted actions call nothing until they are unmuted or the next scene load.
 /// </summary>
 public static class InputMaster
 {
@@ -75,6 +75,11 @@ public static class InputMaster
 	public static void MuteAll()
 	{
 		_allMuted = true;
+	}
+
+	public static void UnmuteAll()
+	{
+		_allMuted = false;
 	}
 
 	static void EnsureUpdater()

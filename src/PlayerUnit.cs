@@ -154,6 +154,9 @@ public class PlayerUnit : GameUnit, ISavable
 			CharacterMotor motor = Framework.playerTransform.GetComponent<CharacterMotor>();
 			motor.enabled = true;
 			
+			// Unfreeze player input
+			InputMaster.UnmuteAll();
+			
 			// Reactivate hitablesurfaces
 			foreach (HitableSurface hitableSurface in hitableSurfaces)
 			{

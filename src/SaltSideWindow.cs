@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Start, OnOpen and OnClose here only call the base, so this class adds only the openButton
-/// setting.
+/// A sliding window that its openButton, when set, opens and closes.
 /// </summary>
 public class SaltSideWindow : GUISlidingWindow
 {
@@ -11,6 +10,10 @@ public class SaltSideWindow : GUISlidingWindow
 	protected override void Start()
 	{
 		base.Start();
+		if(openButton != InputActionType.None)
+		{
+			InputMaster.Register(openButton, Toggle);
+		}
 	}
 	
 	protected override void OnOpen()

@@ -11,6 +11,7 @@ public static partial class Scenes
 	{
 		var go = new GameObject(name);
 		go.transform.parent = parent ? parent : _prefabs;
+		go.transform.localPosition = Vector3.zero;
 		return go;
 	}
 
@@ -20,50 +21,98 @@ public static partial class Scenes
 	}
 
 	// Missing art: a silent clip that has a length, and a blank texture.
-	public static AudioClip Silence(string name) { return AudioClip.Create(name, 22050, 1, 44100, false, false); }
+	public static AudioClip Silence(string name, float seconds = 0.5f) { return AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false, false); }
 	public static Texture2D Blank() { return new Texture2D(4, 4); }
 
 	static void BuildGame()
 	{
 		_prefabs = new GameObject("Prefabs").transform;
 		_prefabs.gameObject.SetActive(false);
-		BuildSystems();
+		var mouse = BuildSystems();
 		var world = Make<VirtualPosition>("World");
 		var masters = Make("Masters");
 		masters.AddComponent<RecycleBinManager>();
 		masters.AddComponent<StatisticsMaster>();
 		masters.AddComponent<WindMaster>();
+		masters.AddComponent<SaveFlags>();
+		var sound = Make<SoundMaster>("Sound");
+		sound.gameObject.AddComponent<AudioSource>();
+		sound.quickSoundSource = Make<AudioSource>("Quick Sound", sound.transform);
+		sound.pickupSound = Silence("Pickup");
 		var help = Make<HelpText>("Help Text");
 		help.position.pixelInset = new Rect(10, 500, 600, 200);
 		help.position.ignoreTransformPosition = true;
+		mouse.interactCursor = OldText("Interact Cursor", null, "+", new Rect(630, 350, 20, 20));
+		mouse.interactCursor.appearance.draw = false;
 		Make<TrialBoundsNotice>("Trial Bounds Notice");
-		BuildSky();
 		var player = BuildPlayer();
 		world.characterTransform = world.target = player.transform;
+		BuildSky(player.transform);
 		BuildOcean(player.transform);
 		var placement = BuildIslandPlacement(world.transform);
 		BuildBarrel(world.transform, new Vector3(600, 60, 256));
 		BuildMapViews(placement);
+		BuildGameWindows();
 
 		var seed = OldText("Seed", null, "", new Rect(10, 10, 300, 24));
 		seed.gameObject.AddComponent<PopluateGameSeedText>();
-		var pause = Make<EscapableGUIWindow>("Pause Menu");
+	}
+
+	// The pause menu (Escape) with save, load and quit; the number window that resting uses.
+	static void BuildGameWindows()
+	{
+		var pause = Make<PauseMenuGUI>("Pause Menu");
 		pause.appearance.draw = false;
+		pause.openButton = InputActionType.Escape;
+		pause.gameObject.AddComponent<PauseOnWindowSlideOpen>();
+		var pauseSound = pause.gameObject.AddComponent<SoundOnGUIOpenClose>();
+		pauseSound.openSound = Silence("Open");
+		pauseSound.closeSound = Silence("Close");
+		OldButton<GUIButton>("Save", pause.transform, "Save", new Rect(540, 180, 200, 40)).gameObject.AddComponent<SaveButtonAction>();
+		OldButton<GUIButton>("Load", pause.transform, "Load", new Rect(540, 240, 200, 40)).gameObject.AddComponent<LoadButtonAction>();
 		OldButton<GUIButton>("Quit To Menu", pause.transform, "Quit to menu", new Rect(540, 300, 200, 40))
 			.gameObject.AddComponent<QuitButtonAction>().quitToDesktop = false;
 		OldButton<GUIButton>("Quit Game", pause.transform, "Quit game", new Rect(540, 360, 200, 40))
 			.gameObject.AddComponent<QuitButtonAction>();
+
+		var options = Make<OptionsWindow>("Options Window");
+		options.appearance.draw = false;
+		options.labelText = OldText("Options Label", options.transform, "", new Rect(540, 300, 200, 30));
+		options.numberText = OldText("Options Number", options.transform, "", new Rect(540, 340, 200, 30));
+		options.button1 = OldButton<GUIButton>("Options Button 1", options.transform, "", new Rect(540, 380, 95, 40));
+		options.button2 = OldButton<GUIButton>("Options Button 2", options.transform, "", new Rect(645, 380, 95, 40));
 	}
 
-	// The clock, the sun and the moon; the moon's angle drives the tides.
-	static void BuildSky()
+	// The clock with resting, the sun and the moon with their discs, and the sky sphere; the moon's
+	// angle drives the tides.
+	static void BuildSky(Transform player)
 	{
 		var time = Make("Time");
 		time.AddComponent<TimeMaster>().realMinutesPerDay = 24f;
-		time.AddComponent<EnvironmentControl>();
-		var environment = time.GetComponent<EnvironmentControl>();
+		time.AddComponent<WaitMaster>();
+		time.AddComponent<Wait>();
+		var environment = time.AddComponent<EnvironmentControl>();
 		environment.sun = Body<Sun>("Sun", 0f);
 		environment.moon = Body<Sun>("Moon", 180f);
+		var sky = Make<Skysphere>("Sky");
+		sky.gameObject.AddComponent<MeshRenderer>();
+		sky.dayColor = new Color(0.4f, 0.6f, 1f);
+		sky.nightColor = new Color(0.02f, 0.02f, 0.08f);
+		var sunDisc = Disc<UpdateSunlight>("Sun Disc", player, environment.sun);
+		sunDisc.sun = environment.sun.transform;
+		var moonDisc = Disc<UpdateMoonlight>("Moon Disc", player, environment.moon);
+		moonDisc.sun = environment.moon.transform;
+		moonDisc.moon = environment.moon;
+	}
+
+	static T Disc<T>(string name, Transform anchor, Sun body) where T : Component
+	{
+		var disc = Make<T>(name);
+		disc.gameObject.AddComponent<MeshRenderer>();
+		var follow = disc.gameObject.AddComponent<StayTowardsSun>();
+		follow.anchor = anchor;
+		follow.sun = body.transform;
+		return disc;
 	}
 
 	static T Body<T>(string name, float rotationOffset) where T : CelestialBody
@@ -114,6 +163,46 @@ public static partial class Scenes
 		cubes.length = 4;
 	}
 
+	// The camp near the home island's centre: a campfire to rest and save at, a teleporter up to the
+	// lookout, a door that opens as the player comes near, and the camp's music.
+	static GameObject BuildCampPrefab()
+	{
+		var camp = Prefab("Camp");
+		var fire = Interactable<Campfire>("Campfire", camp.transform, new Vector3(0, 0, 5));
+		fire.fireLight = fire.gameObject.AddComponent<Light>();
+		fire.fireLight.range = 10f;
+		fire.fire = fire.gameObject.AddComponent<ParticleEmitter>();
+		fire.gameObject.AddComponent<CampfirePeriodicUpdater>().campfire = fire;
+		fire.gameObject.AddComponent<SoundOnInteract>().clip = Silence("Fire Crackle");
+		var teleporter = Interactable<Teleporter>("Teleporter", camp.transform, new Vector3(5, 0, 0));
+		teleporter.target = Prefab("Lookout", camp.transform).transform;
+		teleporter.target.localPosition = new Vector3(0, 40, -60);
+		var door = Prefab<ScifiDoor>("Door", camp.transform);
+		door.transform.localPosition = new Vector3(-5, 0, 0);
+		var doorway = door.gameObject.AddComponent<BoxCollider>();
+		doorway.isTrigger = true;
+		doorway.center = new Vector3(0, 2, 0);
+		doorway.size = new Vector3(4, 8, 4);
+		door.doorTransform = Prefab("Door Panel", door.transform).transform;
+		var music = Prefab<MusicArea>("Camp Music", camp.transform);
+		music.music = Silence("Camp Theme", 60f);
+		music.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		music.GetComponent<BoxCollider>().size = new Vector3(40, 40, 40);
+		return camp;
+	}
+
+	// Something to interact with: the ray finds its collider, and it shows the interact cursor.
+	static T Interactable<T>(string name, Transform parent, Vector3 position) where T : Component
+	{
+		var thing = Prefab<T>(name, parent);
+		thing.transform.localPosition = position;
+		var box = thing.gameObject.AddComponent<BoxCollider>();
+		box.center = new Vector3(0, 1.5f, 0);
+		box.size = new Vector3(1.5f, 3f, 1.5f);
+		thing.gameObject.AddComponent<WorldInteractable>();
+		return thing;
+	}
+
 	// A floating body: its float points push it up where they are under the ocean's surface.
 	static GameObject BuildBarrel(Transform parent, Vector3 position)
 	{
@@ -123,11 +212,14 @@ public static partial class Scenes
 		barrel.AddComponent<FloatPointMaster>().fpMaxDepth = 1f;
 		barrel.AddComponent<WaterDrag>().waterDragScalar = 2f;
 		barrel.AddComponent<VirtualPositionRigidbody>();
+		bool first = true;
 		foreach(var corner in new[] { new Vector3(-0.5f, -0.5f, -0.5f), new Vector3(0.5f, -0.5f, -0.5f), new Vector3(-0.5f, -0.5f, 0.5f), new Vector3(0.5f, -0.5f, 0.5f) })
 		{
 			var point = Make<FloatPoint>("Float Point", barrel.transform);
 			point.transform.localPosition = corner;
 			point.gameObject.AddComponent<FloatPoint2>();
+			if(first) point.gameObject.AddComponent<SoundOnFloatpointUnderwater>().audio.clip = Silence("Splash");
+			first = false;
 		}
 		return barrel;
 	}
@@ -136,6 +228,7 @@ public static partial class Scenes
 	{
 		var go = Make("Player");
 		go.layer = 8;
+		go.tag = "Player";
 		go.transform.position = new Vector3(256, 300, 256);
 		go.AddComponent<VirtualPositionGameObject>();
 		go.AddComponent<CharacterController>();
@@ -156,9 +249,14 @@ public static partial class Scenes
 		go.AddComponent<PlayerSwim>();
 		var footsteps = go.AddComponent<PlayerFootsteps>();
 		footsteps.footstepSounds = new[] { Silence("Step") };
-		go.AddComponent<PlayerUnit>().model = Make("Body", go.transform);
+		var unit = go.AddComponent<PlayerUnit>();
+		unit.model = Make("Body", go.transform);
+		unit.hitSound = Silence("Hurt");
+		unit.deathGUI = OldText("Death Text", null, "You have died", new Rect(540, 300, 200, 40));
+		unit.deathGUI.appearance.draw = false;
 		var bodyLook = go.AddComponent<MouseLook>();
 		bodyLook.axes = MouseLook.RotationAxes.MouseX;
+		go.AddComponent<LoadMouseSensitivity>();
 
 		var camera = BuildCamera(go.transform).gameObject;
 		camera.transform.localPosition = new Vector3(0, 0.8f, 0);
@@ -182,14 +280,17 @@ public static partial class Scenes
 		movement.footsteps = footsteps;
 		movement.crouchCamAnim = camera.AddComponent<GhettoAnimator>();
 		movement.dodgeSound = Silence("Dodge");
+		var interaction = go.AddComponent<PlayerWorldInteraction>();
+		interaction.reach = 4f;
+		interaction.targetDistance = 20f;
 		return player;
 	}
 
 	static IslandPlacement BuildIslandPlacement(Transform world)
 	{
 		var placement = Make<IslandPlacement>("IslandPlacement", world);
-		placement.homeIsland = BuildIslandPrefab("Home Island");
-		Make<IslandSpawnConstraints>("Wild Island", placement.transform).islandGenPrefab = BuildIslandPrefab("Wild Island");
+		placement.homeIsland = BuildIslandPrefab("Home Island", BuildCampPrefab());
+		Make<IslandSpawnConstraints>("Wild Island", placement.transform).islandGenPrefab = BuildIslandPrefab("Wild Island", null);
 
 		var loading = OldText("Loading", null, "Loading islands", new Rect(440, 680, 400, 20));
 		var bar = Make<GUIProgressBar>("Loading Bar", loading.transform);
@@ -202,7 +303,7 @@ public static partial class Scenes
 
 	// An island type as its prefab holds it: the generator, the terrain addons that make the heights,
 	// and the decoration addons that paint, plant, build the nav grid and place prefabs.
-	static GameObject BuildIslandPrefab(string name)
+	static GameObject BuildIslandPrefab(string name, GameObject camp)
 	{
 		var island = Prefab(name);
 		var generator = island.AddComponent<IslandGenerator>();
@@ -261,6 +362,16 @@ public static partial class Scenes
 		stones.scaleNormalDistScalar = 0.1f;
 		clearings.children = new AsyncTreeNode[] { stones };
 		decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings };
+		if(camp)
+		{
+			var spawnCamp = Prefab<SpawnPrefabAddon>("Camp", decoration.transform);
+			spawnCamp.prefab = camp;
+			spawnCamp.minSpawnPointCount = spawnCamp.maxSpawnPointCount = 1;
+			spawnCamp.radiusFromCenter = 10f;
+			spawnCamp.chooseLocationAttempts = 100;
+			spawnCamp.exclusiveRadius = 12f;
+			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings };
+		}
 		generator.normalGenTree = decoration;
 		return island;
 	}

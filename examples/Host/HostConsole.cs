@@ -120,9 +120,21 @@ public class HostConsole
 				output.WriteLine("island " + island.name + ": " + (generator.isSpawning ? "spawning" : generator.spawned ? "spawned" : "despawned"));
 			}
 		}
+		if(TimeMaster.instance)
+		{
+			var clock = TimeMaster.instance.timeDisplay;
+			output.WriteLine("time: day " + clock.day + ", " + clock.hour.ToString("00") + ":" + clock.minute.ToString("00"));
+		}
+		foreach(var source in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying))
+			output.WriteLine("sound " + source.name + ": " + source.clip.name + ", volume " + (source.volume * AudioListener.volume).ToString("0.##", CultureInfo.InvariantCulture));
+		foreach(var shot in AudioSource.oneShots) output.WriteLine("sound " + shot + ", once");
+		AudioSource.oneShots.Clear();
+		RaycastHit hit;
+		if(PlayerWorldInteraction.instance && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, PlayerWorldInteraction.instance.reach, LayerMaskMaster.GetMask(LayerMaskType.Interactable)))
+			output.WriteLine("looking at: " + hit.collider.name);
 		if(Player.instance)
 		{
-			output.WriteLine("player at " + Player.instance.transform.position + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : ""));
+			output.WriteLine("player at " + Player.instance.transform.position + ", facing " + Mathf.RoundToInt(Player.instance.transform.eulerAngles.y) + "°" + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : ""));
 			var stats = Player.instance.GetComponent<UnitStats>();
 			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina })
 				output.WriteLine("player " + stat + ": " + stats.GetStat(stat).ToString("0.#", CultureInfo.InvariantCulture));

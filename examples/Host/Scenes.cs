@@ -34,7 +34,7 @@ public static partial class Scenes
 	{
 		var go = new GameObject(name);
 		go.SetActive(false);
-		if(parent != null) go.transform.parent = parent;
+		if(parent != null) { go.transform.parent = parent; go.transform.localPosition = Vector3.zero; }
 		_made.Add(go);
 		return go;
 	}
@@ -53,11 +53,11 @@ public static partial class Scenes
 
 	// ---- shared pieces ----
 
-	static void BuildSystems()
+	static MouseMaster BuildSystems()
 	{
 		Make<GameOptionsMaster>("GameOptionsMaster");
 		Make<SaveMaster>("SaveMaster");
-		Make<MouseMaster>("MouseMaster");
+		var mouse = Make<MouseMaster>("MouseMaster");
 		Make<InputMode>("InputMode");
 
 		var gui = Make<GUIMaster>("GUIMaster");
@@ -75,8 +75,9 @@ public static partial class Scenes
 
 		var music = Make("Music");
 		music.AddComponent<AudioSource>();
-		music.AddComponent<MusicMaster>();
+		music.AddComponent<MusicMaster>().normalVolume = 0.8f;
 		music.AddComponent<VolumeOptions>();
+		return mouse;
 	}
 
 	// The main camera with the image effects and the option listeners that drive them.

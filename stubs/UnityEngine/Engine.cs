@@ -72,6 +72,7 @@ namespace UnityEngine
 			QualitySettings.Reset();
 			RenderSettings.Reset();
 			AudioListener.volume = 1f;
+			AudioSource.oneShots.Clear();
 			AudioListener.pause = false;
 			quitCalled = false;
 			openedURLs.Clear();

@@ -8,10 +8,10 @@ public abstract class GameSceneTest : HostTest
 {
 	// "isle53" puts islands at (0,-1) and (0,0), one x column; "isle34" at (0,0) and (1,0), whose
 	// own ring holds one more island.
-	protected void NewGame(string seedText, bool fastLoad = false)
+	protected void NewGame(string seedText, params string[] moreOptions)
 	{
 		Input("press Space", "wait 0.05", "click Options", "type Island Distance 1");
-		if(fastLoad) Input("click Fast Load");
+		Input(moreOptions);
 		Input("click Apply", "click Custom Seed", "type Seed " + seedText, "click Create", "wait 0.1");
 	}
 
@@ -64,7 +64,7 @@ public class WorldStreamingTests : GameSceneTest
 	[Fact]
 	public void InFastLoadTheRingSpawnsAlsoWhenThePlayersIslandIsAlreadyThere()
 	{
-		NewGame("isle34", true);
+		NewGame("isle34", "click Fast Load");
 		WaitForIslands();
 		Assert.Equal(2, IslandLines().Length);
 		MovePlayerTo(1024 + 256, 300, 256);

@@ -1,5 +1,8 @@
-// Stand-in for UnityEngine.CharacterController and CollisionFlags: a capsule moved by Move that stops at the surface of the terrain under it.
+// Stand-in for UnityEngine.CharacterController and CollisionFlags: a capsule moved by Move that stops at the surface of the terrain under it,
+// and that sends OnTriggerEnter and OnTriggerExit when its move takes it into or out of a trigger collider.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -19,6 +22,7 @@ namespace UnityEngine
 		[NonSerialized] Vector3 _velocity;
 		[NonSerialized] CollisionFlags _flags;
 		[NonSerialized] float _fallSpeed;
+		[NonSerialized] List<Collider> _triggers = new List<Collider>();
 
 		public bool isGrounded { get { return _grounded; } }
 		public Vector3 velocity { get { return _velocity; } }
@@ -57,7 +61,26 @@ namespace UnityEngine
 			}
 			t.position = start + motion;
 			_velocity = Time.deltaTime > 0f ? (t.position - start) / Time.deltaTime : Vector3.zero;
+			UpdateTriggers();
 			return _flags;
+		}
+
+		// The trigger and this controller each get the message, with the other's collider.
+		void UpdateTriggers()
+		{
+			Bounds me = bounds;
+			var inside = Object.FindObjectsOfType<Collider>().Where(c => c.isTrigger && c.enabled && c.bounds.Intersects(me)).ToList();
+			foreach(var c in inside.Except(_triggers))
+			{
+				c.SendMessage("OnTriggerEnter", this, SendMessageOptions.DontRequireReceiver);
+				SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
+			}
+			foreach(var c in _triggers.Except(inside).Where(c => c))
+			{
+				c.SendMessage("OnTriggerExit", this, SendMessageOptions.DontRequireReceiver);
+				SendMessage("OnTriggerExit", c, SendMessageOptions.DontRequireReceiver);
+			}
+			_triggers = inside;
 		}
 
 		// Moves at speed (units per second, y ignored) with gravity added; returns whether it is grounded.

@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.AudioSource and AudioRolloffMode: silent, but it plays for its clip's length in unscaled time (for ever while looping), and stores its settings.
+// One-shot sounds are recorded in oneShots, for the host and the tests, with the volume they would play at.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -74,9 +76,14 @@ namespace UnityEngine
 		public void Stop() { _playing = false; }
 		public void Pause() { _playing = false; }
 
+		public static readonly List<string> oneShots = new List<string>();
+
 		// A one-shot sound overlaps whatever plays; it changes neither clip nor isPlaying.
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+			if(clip != null) oneShots.Add(name + ": " + clip.name + ", volume " + (volume * volumeScale * AudioListener.volume).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }

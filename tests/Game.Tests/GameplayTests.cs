@@ -1,0 +1,184 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The camp on the home island: the player is put in front of one of its things, facing it.
+public abstract class CampTest : GameSceneTest
+{
+	protected void NewGameAtCamp(bool hardcore = false)
+	{
+		NewGame("isle53", hardcore ? "click Hardcore" : "wait 0");
+		Input("wait 20");
+	}
+
+	protected void Face(string name, float distance)
+	{
+		var target = GameObject.Find(name).transform.position;
+		var player = Player.instance.transform;
+		var direction = target - player.position;
+		direction.y = 0;
+		player.rotation = Quaternion.LookRotation(direction);
+		player.position = target - direction.normalized * distance + new Vector3(0, 1.05f, 0);
+		Input("wait 0.1");
+	}
+
+	protected static float Health() { return Player.unitStats.GetStat(UnitStat.Health); }
+
+	protected void SaveFromThePauseMenu() { Input("press Escape", "wait 0.5", "click Save", "click Dialog Yes", "press Escape", "wait 0.5"); }
+}
+
+public class WorldInteractionTests : CampTest
+{
+	[Fact]
+	public void WhatThePlayerLooksAtShowsTheCursorAndInteractReachesIt()
+	{
+		NewGameAtCamp();
+		Face("Campfire", 2.5f);
+		var screen = Screen();
+		Assert.Contains("looking at: Campfire", screen);
+		Assert.Contains("gui: +", screen);
+		Input("press Interact", "wait 0.05");
+		Assert.Contains("window Options Window open", Screen());
+		Input("click Options Button 1");
+
+		Face("Teleporter", 2.5f);
+		var lookout = GameObject.Find("Lookout").transform.position;
+		Input("press Interact", "wait 0.05");
+		Assert.Equal(lookout.x, Player.instance.transform.position.x, 1);
+		Assert.Equal(lookout.z, Player.instance.transform.position.z, 1);
+
+		var door = GameObject.Find("Door Panel").transform;
+		float closed = door.position.y;
+		Face("Door", 3f);
+		Input("axis Vertical 1", "wait 0.3", "axis Vertical 0", "wait 1");
+		Assert.Equal(closed + 3f, door.position.y, 1);
+	}
+}
+
+public class SaveInGameTests : CampTest
+{
+	static string Saved() { return Player.instance.transform.GetVirtualPosition() + " " + Health() + " " + Player.unitStats.GetStat(UnitStat.Food) + " " + TimeMaster.GetTime().getMinute() + " " + SaveFlags.instance.HasFlag("met") + " " + StatisticsMaster.instance.sailsRaised; }
+
+	[Fact]
+	public void ALoadBringsBackEachSavedValueAlsoInTheNextRun()
+	{
+		NewGameAtCamp();
+		Player.unitStats.SetStat(UnitStat.Health, 70);
+		PlayerStamina.instance.UseStamina(10, PlayerStamina.StaminaTag.Walk);
+		SaveFlags.instance.AddFlag("met");
+		StatisticsMaster.instance.sailsRaised = 3;
+		Input("press Escape", "wait 0.5", "click Save", "click Dialog Yes");
+		var saved = Saved();
+		Input("press Escape", "wait 0.5");
+
+		Player.unitStats.SetStat(UnitStat.Health, 40);
+		PlayerStamina.instance.UseStamina(10, PlayerStamina.StaminaTag.Walk);
+		SaveFlags.instance.RemoveFlag("met");
+		StatisticsMaster.instance.sailsRaised = 5;
+		Input("axis Vertical 1", "wait 2", "axis Vertical 0", "wait 0.5");
+		Input("press Escape", "wait 0.5", "click Load", "click Dialog Yes");
+		Assert.Equal(saved, Saved());
+
+		Restart();
+		Input("press Space", "wait 0.05", "click Continue", "wait 0.05");
+		Assert.Equal(saved, Saved());
+	}
+
+	[Fact]
+	public void SavingIsRefusedOffTheTerrain()
+	{
+		NewGameAtCamp();
+		MovePlayerTo(700, 80, 256);
+		Input("wait 3", "press Escape", "wait 0.5", "click Save");
+		Assert.Contains("You cannot save here.", Screen());
+		Assert.False(PlayerPrefs.HasKey(PlayerPrefs.GetString("0Prefix") + "PlayerX"));
+	}
+}
+
+public class DeathTests : CampTest
+{
+	[Fact]
+	public void ThePlayerRespawnsFromTheLastSaveWithInputWorking()
+	{
+		NewGameAtCamp();
+		SaveFromThePauseMenu();
+		var saved = Player.instance.transform.GetVirtualPosition();
+		Input("axis Vertical 1", "wait 2", "axis Vertical 0", "wait 1");
+		Player.unitStats.SetStat(UnitStat.Health, 0);
+		Input("wait 0.1");
+		Assert.Contains("gui: You have died", Screen());
+		Input("wait 3");
+		Assert.DoesNotContain("You have died", Screen());
+		Assert.Equal(100f, Health());
+		Assert.Equal(saved.x, Player.instance.transform.GetVirtualPosition().x);
+		Assert.Equal(saved.z, Player.instance.transform.GetVirtualPosition().z);
+		Input("press Crouch");
+		Assert.True(Player.playerMovement.isCrouching);
+	}
+
+	[Fact]
+	public void InHardcoreDeathDeletesTheSaveAndGoesToTheMenu()
+	{
+		NewGameAtCamp(true);
+		Player.unitStats.SetStat(UnitStat.Health, 0);
+		Input("wait 3.1");
+		Assert.Equal(Scenes.MainMenu, Application.loadedLevelName);
+		Assert.False(SaveMaster.IsValidSaveID(0));
+	}
+}
+
+public class TimeOfDayTests : CampTest
+{
+	[Fact]
+	public void TheClockMovesTheSunAndSkyAndRestingSkipsHoursUntilTheFireBurnsOut()
+	{
+		NewGameAtCamp();
+		var sun = EnvironmentControl.instance.sun;
+		float angle = sun.angleFromHorizon;
+		var sky = GameObject.Find("Sky").renderer.material.color;
+		Input("wait 60");
+		Assert.Contains("time: day 0, 01:", Screen());
+		Assert.NotEqual(angle, sun.angleFromHorizon, 1);
+		Assert.NotEqual(sky, GameObject.Find("Sky").renderer.material.color);
+
+		Face("Campfire", 2.5f);
+		Input("press Interact", "type Options Number 3", "click Options Button 2", "wait 1");
+		Assert.Contains("gui: 3 hours later...", Screen());
+		Assert.Contains("time: day 0, 04:", Screen());
+		Assert.NotNull(GameObject.Find("Campfire"));
+		Input("press Wait", "wait 0.05", "press Wait", "wait 0.05");
+		Assert.Contains("time: day 0, 06:", Screen());
+		Assert.Null(GameObject.Find("Campfire"));
+	}
+
+	[Fact]
+	public void TheClockWrapsAtMidnightIntoTheNextDay()
+	{
+		NewGameAtCamp();
+		TimeMaster.instance.time = new TimeObject(0, 0, 23, 59, 0);
+		Input("wait 2.5");
+		Assert.Contains("time: day 1, 00:01", Screen());
+	}
+}
+
+public class SoundTests : CampTest
+{
+	[Fact]
+	public void TriggersPlayTheirClipsTheMusicFollowsTheAreaAndTheVolumeOptionApplies()
+	{
+		Input("press Space", "wait 0.05", "click Options", "type Master Volume 0.5", "click Apply");
+		NewGameAtCamp();
+		var screen = Screen();
+		Assert.Contains("sound Music: Camp Theme, volume 0.4", screen);
+		Face("Campfire", 2.5f);
+		Input("press Interact", "wait 0.05");
+		Assert.Contains("sound Quick Sound: Fire Crackle, volume 0.5", Screen());
+		Input("press Escape", "wait 0.5");
+		Assert.Contains("sound Pause Menu: Open, volume 0.5, once", Screen());
+		Input("press Escape", "wait 0.5");
+
+		Face("Teleporter", 2.5f);
+		Input("press Interact", "wait 3");
+		Assert.DoesNotContain("Camp Theme", Screen());
+	}
+}
