@@ -89,12 +89,21 @@ public class GUIObject : MonoBehaviour
 
 	public void Show()
 	{
-		appearance.draw = true;
+		SetDrawn(true);
 	}
 
 	public void Hide()
 	{
-		appearance.draw = false;
+		SetDrawn(false);
+	}
+
+	// Shows or hides this object with the GUIObjects under it.
+	protected void SetDrawn(bool drawn)
+	{
+		foreach(GUIObject obj in GetComponentsInChildren<GUIObject>(true))
+		{
+			obj.appearance.draw = drawn;
+		}
 	}
 
 	void Awake()

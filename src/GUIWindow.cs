@@ -87,14 +87,6 @@ public class GUIWindow : GUIObject
 		}
 	}
 
-	void SetDrawn(bool drawn)
-	{
-		foreach(GUIObject obj in GetComponentsInChildren<GUIObject>(true))
-		{
-			obj.appearance.draw = drawn;
-		}
-	}
-
 	protected virtual void OnOpen()
 	{
 	}

@@ -30,5 +30,7 @@ public enum InputActionType
 	Hotbutton8,
 	Hotbutton9,
 	DPadVertical,
-	DPadHorizontal
+	DPadHorizontal,
+	Inventory,
+	Help
 }

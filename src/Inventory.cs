@@ -149,7 +149,7 @@ public class Inventory : MonoBehaviour
 				}
 			
 				if (RemoveItem (item)) {
-						Destroy (item);
+						Destroy (item.gameObject);
 						return true;
 				}
 			

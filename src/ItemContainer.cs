@@ -132,6 +132,7 @@ public class ItemContainer : Conditional {
         }
         else {
             RemoveItem(item);
+            Destroy(item.gameObject);
         }
 
         return true ;

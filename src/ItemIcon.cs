@@ -28,9 +28,29 @@ public class ItemIcon : GUIObject
 		Press();
 	}
 
+	// The icon shows with its container's GUI, and lies at its place within it.
+	GUIObject slots
+	{
+		get { return transform.parent ? transform.parent.GetComponent<GUIObject>() : null; }
+	}
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		if(slots)
+		{
+			appearance.draw = slots.appearance.draw;
+		}
+	}
+
 	protected override void OnStart()
 	{
 		base.OnStart();
+		if(slots)
+		{
+			position.pixelInset.x += slots.screenRect.x;
+			position.pixelInset.y += slots.screenRect.y;
+		}
 		if(associatedItem)
 		{
 			_countedItem = associatedItem;

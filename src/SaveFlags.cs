@@ -139,6 +139,12 @@ public class SaveFlags : MonoBehaviour, ISavable
 		// The last SaveFlags to wake becomes the instance, replacing any earlier one.
 		SaveFlags._instance = this;
 		SaveMaster.RegisterSavable(this);
+		// Read at once, so that a Start can check a flag before SaveMaster's first load.
+		int id = SaveMaster.currentSaveID;
+		if(SaveMaster.IsValidSaveID(id))
+		{
+			OnLoad(PlayerPrefs.GetString(id + "Prefix"));
+		}
 	}
 
 	private static SaveFlags _instance;

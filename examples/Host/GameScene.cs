@@ -35,10 +35,14 @@ public static partial class Scenes
 		masters.AddComponent<StatisticsMaster>();
 		masters.AddComponent<WindMaster>();
 		masters.AddComponent<SaveFlags>();
+		masters.AddComponent<StaticPositionalSaveMaster>();
+		masters.AddComponent<PrefabMaster>();
 		var sound = Make<SoundMaster>("Sound");
 		sound.gameObject.AddComponent<AudioSource>();
 		sound.quickSoundSource = Make<AudioSource>("Quick Sound", sound.transform);
 		sound.pickupSound = Silence("Pickup");
+		sound.moneySound = Silence("Coins");
+		sound.questCompleteSound = Silence("Quest Complete");
 		var help = Make<HelpText>("Help Text");
 		help.position.pixelInset = new Rect(10, 500, 600, 200);
 		help.position.ignoreTransformPosition = true;
@@ -46,6 +50,9 @@ public static partial class Scenes
 		mouse.interactCursor.appearance.draw = false;
 		Make<TrialBoundsNotice>("Trial Bounds Notice");
 		var player = BuildPlayer();
+		BuildItemPrefabs(_made.Find(g => g.name == "SaveMaster").GetComponent<SaveMaster>());
+		BuildInventory();
+		BuildQuests();
 		world.characterTransform = world.target = player.transform;
 		BuildSky(player.transform);
 		BuildOcean(player.transform);
@@ -70,6 +77,10 @@ public static partial class Scenes
 		pauseSound.closeSound = Silence("Close");
 		OldButton<GUIButton>("Save", pause.transform, "Save", new Rect(540, 180, 200, 40)).gameObject.AddComponent<SaveButtonAction>();
 		OldButton<GUIButton>("Load", pause.transform, "Load", new Rect(540, 240, 200, 40)).gameObject.AddComponent<LoadButtonAction>();
+		OldButton<GUIButton>("Credits", pause.transform, "Credits", new Rect(760, 240, 200, 40))
+			.gameObject.AddComponent<ToggleBookButtonAction>().creditText = new TextAsset("Made by a small team.\n\n\nThank you for playing.");
+		OldText("Tip", pause.transform, "", new Rect(540, 480, 200, 60)).gameObject.AddComponent<SetTextFromFile>().textfile =
+			new TextAsset("Tips<endpage>Rest at the campfire to save.<endpage>Sell what you find to the merchant.");
 		OldButton<GUIButton>("Quit To Menu", pause.transform, "Quit to menu", new Rect(540, 300, 200, 40))
 			.gameObject.AddComponent<QuitButtonAction>().quitToDesktop = false;
 		OldButton<GUIButton>("Quit Game", pause.transform, "Quit game", new Rect(540, 360, 200, 40))
@@ -194,12 +205,17 @@ public static partial class Scenes
 	// Something to interact with: the ray finds its collider, and it shows the interact cursor.
 	static T Interactable<T>(string name, Transform parent, Vector3 position) where T : Component
 	{
-		var thing = Prefab<T>(name, parent);
+		return Interactable(name, parent, position).AddComponent<T>();
+	}
+
+	static GameObject Interactable(string name, Transform parent, Vector3 position)
+	{
+		var thing = Prefab(name, parent);
 		thing.transform.localPosition = position;
-		var box = thing.gameObject.AddComponent<BoxCollider>();
-		box.center = new Vector3(0, 1.5f, 0);
-		box.size = new Vector3(1.5f, 3f, 1.5f);
-		thing.gameObject.AddComponent<WorldInteractable>();
+		var box = thing.AddComponent<BoxCollider>();
+		box.center = new Vector3(0, 1f, 0);
+		box.size = new Vector3(1.5f, 6f, 1.5f);
+		thing.AddComponent<WorldInteractable>();
 		return thing;
 	}
 
@@ -266,8 +282,8 @@ public static partial class Scenes
 		camera.AddComponent<LoadYInversionOption>();
 		camera.AddComponent<Animator>();
 		camera.AddComponent<TakeScreenshot>();
-		var handPosition = Make("Hand Position", camera.transform);
-		var offhandPosition = Make("Offhand Position", camera.transform);
+		var handPosition = Make<GhettoAnimator>("Hand Position", camera.transform);
+		var offhandPosition = Make<GhettoAnimator>("Offhand Position", camera.transform);
 
 		var player = go.AddComponent<Player>();
 		player.cameraAnimator = camera.GetComponent<Animator>();
@@ -370,6 +386,8 @@ public static partial class Scenes
 			spawnCamp.radiusFromCenter = 10f;
 			spawnCamp.chooseLocationAttempts = 100;
 			spawnCamp.exclusiveRadius = 12f;
+			spawnCamp.maxSlope = 25f;
+			spawnCamp.children = BuildCampThings(spawnCamp);
 			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings };
 		}
 		generator.normalGenTree = decoration;

@@ -43,6 +43,7 @@ public class HostConsole
 				if(!Type(rest)) output.WriteLine("no text field: " + rest);
 				Engine.RunFrame();
 				break;
+			case "hover": if(!Hover(rest) && rest != "") output.WriteLine("nothing to hover: " + rest); Engine.RunFrame(); break;
 			case "screen": Screen(); break;
 			case "add":
 				var go = new GameObject(rest);
@@ -80,6 +81,15 @@ public class HostConsole
 		return false;
 	}
 
+	// Moves the mouse over a shown item icon, by its item, or off the icons.
+	public static bool Hover(string name)
+	{
+		var icon = UnityEngine.Object.FindObjectsOfType<ItemIcon>()
+			.FirstOrDefault(i => i.appearance.draw && i.associatedItem && (i.associatedItem.name == name || i.associatedItem.title == name));
+		Input.mousePosition = icon == null ? new Vector3(-1, -1, 0) : new Vector3(icon.screenRect.center.x, UnityEngine.Screen.height - icon.screenRect.center.y, 0);
+		return icon != null;
+	}
+
 	// "NAME TEXT": an InputField, a Slider (a number) or the game's GUIObject text.
 	public static bool Type(string rest)
 	{
@@ -109,6 +119,8 @@ public class HostConsole
 		foreach(var s in UnityEngine.Object.FindObjectsOfType<Slider>()) output.WriteLine("slider " + s.name + ": " + s.value.ToString(CultureInfo.InvariantCulture));
 		foreach(var f in UnityEngine.Object.FindObjectsOfType<InputField>()) output.WriteLine("field " + f.name + ": " + f.value);
 		foreach(var w in UnityEngine.Object.FindObjectsOfType<GUIWindow>().Where(w => w.isOpen)) output.WriteLine("window " + w.name + " open");
+		foreach(var slots in UnityEngine.Object.FindObjectsOfType<ItemContainerGUI>().Where(g => g.appearance.draw && g.itemContainer))
+			output.WriteLine("container " + slots.itemContainer.name + ": " + string.Join(", ", slots.itemContainer.items.Where(i => i).Select(i => i.fullTitle.Trim() + (i.isStackable ? " x" + i.stackSize : ""))));
 		foreach(var bar in UnityEngine.Object.FindObjectsOfType<GUIProgressBar>().Where(b => b.appearance.draw))
 			output.WriteLine("bar " + bar.name + ": " + Mathf.RoundToInt(bar.percent * 100) + "%");
 		if(IslandPlacement.instance && Player.instance)

@@ -47,6 +47,9 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
+			// The scene goes inactive as it unloads, so no message reaches it from the objects it destroys.
+			foreach(var go in _objects.ToArray())
+				if(go.transform.parent == null && !go.dontDestroyOnLoad && !go.destroyed) go.activeSelfRaw = false;
 			foreach(var go in _objects.ToArray())
 				if(go.transform.parent == null && !go.dontDestroyOnLoad && !go.destroyed) DestroyNow(go);
 			FlushDestroys();
@@ -61,6 +64,7 @@ namespace UnityEngine
 		// Destroys everything, including DontDestroyOnLoad objects, and resets time and input.
 		public static void Reset()
 		{
+			foreach(var go in _objects.ToArray()) if(go.transform.parent == null) go.activeSelfRaw = false;
 			foreach(var go in _objects.ToArray()) if(go.transform.parent == null && !go.destroyed) DestroyNow(go);
 			FlushDestroys();
 			_objects.Clear(); _scripts.Clear(); _coroutines.Clear(); _invokes.Clear(); _destroyQueue.Clear(); _timedDestroys.Clear();

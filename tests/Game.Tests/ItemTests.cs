@@ -1,0 +1,246 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The items at the camp: the player starts with a sword, books, a lantern, bread and ten coins.
+public abstract class ItemTest : CampTest
+{
+	protected void Use(string name)
+	{
+		Face(name, 2.5f);
+		Input("press Interact", "wait 0.1");
+	}
+
+	// What the inventory shows of a container, e.g. "Wood x3, Iron Ore x2".
+	protected string Shown(string container)
+	{
+		var line = Screen().Split('\n').FirstOrDefault(l => l.StartsWith("container " + container + ":"));
+		return line == null ? null : line.Substring(line.IndexOf(':') + 1).Trim();
+	}
+
+	protected static void Give(int id, int count)
+	{
+		Inventory.instance.AddItem(new ItemCount { itemPrefab = SaveMaster.instance.itemReferenceTable.GetPrefab(id), count = count });
+	}
+}
+
+public class ReceiveItemTests : ItemTest
+{
+	[Fact]
+	public void PickupsLootAndStartingItemsGoIntoTheInventoryStackByIdAndStayCollected()
+	{
+		NewGameAtCamp();
+		Input("press Inventory", "wait 0.5");
+		Assert.Equal("Journal, Sextant, Lantern, Bread x3", Shown("Consumables"));
+		Assert.Equal("Gold Coin x10", Shown("Bag"));
+		Use("Driftwood(Clone)");
+		Assert.Equal("Wood x1", Shown("Materials"));
+		Use("Supply Crate(Clone)");
+		Assert.StartsWith("Wood x3, Iron Ore x", Shown("Materials"));
+		Assert.Null(GameObject.Find("Supply Crate(Clone)"));
+		Input("press Inventory", "wait 0.5");
+		SaveFromThePauseMenu();
+
+		Restart();
+		Input("press Space", "wait 0.05", "click Continue", "wait 20");
+		Assert.Null(GameObject.Find("Driftwood(Clone)"));
+		Assert.NotNull(GameObject.Find("Ginger Plant(Clone)"));
+		Input("press Inventory", "wait 0.5");
+		Assert.StartsWith("Wood x3, Iron Ore x", Shown("Materials"));
+	}
+
+	[Fact]
+	public void AStackFillsUpToItsSizeAndTheRestStaysOutside()
+	{
+		NewGameAtCamp();
+		Give(1, 15);
+		var more = ((GameObject)Object.Instantiate(SaveMaster.instance.itemReferenceTable.GetPrefab(1))).GetComponent<Item>();
+		more.stackSize = 5;
+		Assert.False(Inventory.instance.AddItem(more));
+		Assert.Equal(20, Inventory.instance.GetItemWithID(1).stackSize);
+		Assert.Equal(3, more.stackSize);
+		Assert.Null(more.transform.parent);
+	}
+}
+
+public class ManageInventoryTests : ItemTest
+{
+	[Fact]
+	public void ClicksMoveItemsACountSplitsAStackAndAHotkeyUsesItsItem()
+	{
+		NewGameAtCamp();
+		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6");
+		Assert.Equal("Sword", Shown("Equipped"));
+		Input("click Sword", "wait 0.1");
+		Assert.Equal("Sword", Shown("Equipment"));
+		Assert.Equal("", Shown("Equipped"));
+
+		Input("hover Bread", "press Hotbutton3", "hover");
+		Player.unitStats.SetStat(UnitStat.Food, 50);
+		Input("press Inventory", "wait 0.5", "press Hotbutton3", "wait 0.1");
+		Assert.Equal(70f, Player.unitStats.GetStat(UnitStat.Food), 0);
+		Assert.Equal(2, Inventory.instance.GetItemWithID(1).stackSize);
+
+		Use("Merchant(Clone)");
+		Input("press Inventory", "wait 0.5", "click Bread");
+		Assert.Contains("window Options Window open", Screen());
+		Input("type Options Number 1", "click Options Button 1");
+		Assert.Equal("Journal, Sextant, Lantern, Bread x1", Shown("Consumables"));
+		Assert.StartsWith("Bread x3", Shown("Merchant Stock"));
+	}
+}
+
+public class EquipTests : ItemTest
+{
+	[Fact]
+	public void AffixesApplyWhileEquippedAndTheSetBonusComesWithTheSecondPiece()
+	{
+		NewGameAtCamp();
+		Give(6, 1);
+		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6");
+		Assert.Equal(120f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
+		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxHealth));
+		Input("click Iron Helmet", "wait 0.1");
+		Assert.Equal(160f, Player.unitStats.GetStat(UnitStat.MaxHealth));
+		Assert.Contains("gui: Iron set bonus", Screen());
+		Input("click Iron Helmet", "wait 0.1");
+		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxHealth));
+		Input("click Sword", "wait 0.1");
+		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
+	}
+}
+
+public class UseItemTests : ItemTest
+{
+	[Fact]
+	public void FoodFeedsAndBuffsTheSextantTellsThePlaceTheJournalOpensAndADrinkHeals()
+	{
+		NewGameAtCamp();
+		Input("press Inventory", "wait 0.5", "click Sextant");
+		Assert.Contains("gui: You are at location 0 East, 0 South", Screen());
+		Input("click Journal");
+		Assert.Contains("gui: Day one. The boat is gone and the camp is all I have.", Screen());
+
+		Player.unitStats.SetStat(UnitStat.Food, 50);
+		Give(3, 1);
+		float speed = Player.instance.GetComponent<CharacterMotor>().movement.maxForwardSpeed;
+		Input("click Bread", "click Ginger Root", "wait 0.1");
+		Assert.Equal(70f, Player.unitStats.GetStat(UnitStat.Food), 0);
+		Assert.Equal(speed + 2f, Player.instance.GetComponent<CharacterMotor>().movement.maxForwardSpeed);
+		Assert.Equal(110f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
+		Assert.Equal("Journal, Sextant, Lantern, Bread x2", Shown("Consumables"));
+
+		Player.unitStats.SetStat(UnitStat.Health, 50);
+		Give(4, 1);
+		Input("wait 0.1", "click Healing Draught", "wait 0.6", "press Inventory", "wait 0.5", "press Fire1", "wait 6");
+		Assert.Equal(75f, Player.unitStats.GetStat(UnitStat.Health), 0);
+		Assert.Null(Inventory.instance.GetItemWithID(4));
+	}
+}
+
+public class CraftingTests : ItemTest
+{
+	[Fact]
+	public void TheBenchCraftsTheMatchingRecipeAfterItsTimeAndNamesTheResultByItsPowers()
+	{
+		NewGameAtCamp();
+		Give(7, 4);
+		Give(8, 1);
+		Give(9, 1);
+		Use("Workbench(Clone)");
+		Input("press Inventory", "wait 0.5", "click Iron Ore", "click Wood");
+		Assert.Contains("gui: 1/1", Screen());
+		Input("click Fire Root", "click Craft", "wait 2");
+		Assert.Equal("", Shown("Crafting Results"));
+		Input("wait 1.5");
+		Assert.Equal("Blade of Fire", Shown("Crafting Results"));
+		Assert.Equal("Iron Ore x2", Shown("Crafting Slots"));
+		Use("Workbench(Clone)");
+		Assert.Equal("Sword, Blade of Fire", Shown("Equipment"));
+		Assert.Equal("Iron Ore x2", Shown("Materials"));
+	}
+}
+
+public class LootTests : ItemTest
+{
+	[Fact]
+	public void TheChestOpensWithItsKeyAndItsLootMovesToTheInventory()
+	{
+		NewGameAtCamp();
+		Use("Chest Lid");
+		Assert.DoesNotContain("window Loot Window open", Screen());
+		Use("Key Stone(Clone)");
+		Use("Chest Lid");
+		Assert.Equal("Fire Root x1", Shown("Chest Contents"));
+		Assert.Null(Inventory.instance.GetItemWithID(10));
+		Input("click Fire Root");
+		Assert.Equal("", Shown("Chest Contents"));
+		Use("Strongbox Lid");
+		Assert.Equal("Iron Helmet, Hearty Stew x1", Shown("Strongbox Contents"));
+		Input("click Iron Helmet", "press Inventory", "wait 0.5");
+		Assert.Equal("Sword, Iron Helmet", Shown("Equipment"));
+		Assert.Equal("Fire Root x1", Shown("Materials"));
+	}
+}
+
+public class MerchantTests : ItemTest
+{
+	[Fact]
+	public void BuyingTakesMoneySellingGivesItAndTheQuestPaysForIron()
+	{
+		NewGameAtCamp();
+		Use("Merchant(Clone)");
+		Input("click Iron Ore", "type Options Number 4", "click Options Button 1");
+		Assert.Equal(1, Inventory.instance.money);
+		Input("click Healing Draught");
+		Assert.Equal(1, Inventory.instance.money);
+		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught", Shown("Merchant Stock"));
+		Assert.Equal(3, Inventory.instance.GetItemWithID(7).stackSize);
+		Input("press Inventory", "wait 0.5", "click Journal", "click Bread", "type Options Number 3", "click Options Button 1");
+		Assert.Equal(7, Inventory.instance.money);
+		Assert.Contains("Journal", Shown("Consumables"));
+
+		Input("press Inventory", "wait 0.5");
+		Use("Merchant(Clone)");
+		Use("Merchant(Clone)");
+		Assert.Equal(32, Inventory.instance.money);
+		Assert.Null(Inventory.instance.GetItemWithID(7));
+		Assert.True(StaticPositionalSaveMaster.instance.HasPosition("QuestComplete", GameObject.Find("Iron For Gold(Clone)").transform.GetVirtualPosition()));
+	}
+}
+
+public class PlaceObjectTests : ItemTest
+{
+	[Fact]
+	public void ThePreviewFollowsTheViewFire1PlacesFire2CancelsAndTheShelfTakesALantern()
+	{
+		NewGameAtCamp();
+		Input("press Inventory", "wait 0.5", "click Lantern", "wait 0.1");
+		Assert.Contains("Left-click to place, Right-click to cancel, Q and E to rotate", Screen());
+		var preview = GameObject.Find("Lantern Preview(Clone)").transform;
+		var before = preview.position;
+		Input("axis Mouse Y -1", "wait 0.3", "axis Mouse Y 0", "wait 0.1");
+		Assert.NotEqual(before, preview.position);
+		Input("press Fire2", "wait 0.1");
+		Assert.Null(GameObject.Find("Lantern Preview(Clone)"));
+
+		Input("press Inventory", "wait 0.5", "click Lantern", "wait 0.1");
+		var spot = GameObject.Find("Lantern Preview(Clone)").transform.position;
+		Input("press Fire1", "wait 0.1");
+		Assert.Equal(spot, GameObject.Find("Lantern Post(Clone)").transform.position);
+		Assert.Null(Inventory.instance.GetItemWithID(12));
+
+		Give(12, 1);
+		Use("Lantern Shelf(Clone)");
+		Assert.NotNull(GameObject.Find("Lantern On Shelf(Clone)"));
+		Assert.Null(Inventory.instance.GetItemWithID(12));
+
+		Give(8, 3);
+		Give(7, 1);
+		Use("Wreck(Clone)");
+		Input("click Dialog Yes", "wait 0.1");
+		Assert.Null(GameObject.Find("Wreck(Clone)"));
+		Assert.NotNull(GameObject.Find("Repaired Boat(Clone)"));
+		Assert.Null(Inventory.instance.GetItemWithID(8));
+	}
+}
