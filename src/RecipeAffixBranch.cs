@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class RecipeAffixBranch : CraftingTreeNode {
 	/// <summary>
-	/// Exclusive siblings sharing branchGroupID are disabled before this branch proceeds with
-	/// sufficient power.
+	/// An exclusive branch with sufficient power disables its exclusive siblings sharing
+	/// branchGroupID, so the first one in the group that has the power wins.
 	/// </summary>
 	public bool exclusive;	// can disable other branches of the same group and enables this one if it has sufficient power
 	public int branchGroupID;
 
   public override bool OnSufficientPower(CraftingTreePassObject passObject)
   {
-    if (exclusive) {
+    if (exclusive && base.OnSufficientPower(passObject)) {
       DisableBranchesInGroup();
     }
     return base.OnSufficientPower(passObject);

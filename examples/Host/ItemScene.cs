@@ -276,7 +276,7 @@ public static partial class Scenes
 		var wreck = Interactable<ReplacePrefab>("Wreck", null, Vector3.zero);
 		wreck.original = wreck.transform;
 		wreck.replacementPrefab = Prefab("Repaired Boat");
-		wreck.gameObject.AddComponent<RepairAbandonedShip>().requiredComponents = new[] { Count("Wood", 3), Count("Iron Ore", 1) };
+		wreck.gameObject.AddComponent<RepairAbandonedShip>().requiredComponents = new[] { Count("Wood", 2), Count("Iron Ore", 1) };
 		wreck.GetComponent<WorldInteractable>().sendMessage = true;
 		wreck.GetComponent<WorldInteractable>().message = "Repair";
 

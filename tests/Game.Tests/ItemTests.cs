@@ -141,23 +141,25 @@ public class UseItemTests : ItemTest
 public class CraftingTests : ItemTest
 {
 	[Fact]
-	public void TheBenchCraftsTheMatchingRecipeAfterItsTimeAndNamesTheResultByItsPowers()
+	public void TheBenchCraftsTheMatchingRecipeAfterItsTimeAndTheFirstBranchWithThePowerNamesTheResult()
 	{
 		NewGameAtCamp();
 		Give(7, 4);
-		Give(8, 1);
+		Give(8, 2);
 		Give(9, 1);
 		Use("Workbench(Clone)");
 		Input("press Inventory", "wait 0.5", "click Iron Ore", "click Wood");
 		Assert.Contains("gui: 1/1", Screen());
-		Input("click Fire Root", "click Craft", "wait 2");
+		Input("click Craft", "wait 2");
 		Assert.Equal("", Shown("Crafting Results"));
 		Input("wait 1.5");
-		Assert.Equal("Blade of Fire", Shown("Crafting Results"));
-		Assert.Equal("Iron Ore x2", Shown("Crafting Slots"));
+		Assert.Equal("Sharp Blade", Shown("Crafting Results"));
+		Assert.Equal("Iron Ore x2, Wood x1", Shown("Crafting Slots"));
+		Input("click Fire Root", "click Craft", "wait 3.5");
+		Assert.Equal("Sharp Blade, Blade of Fire", Shown("Crafting Results"));
+		Assert.Equal("", Shown("Crafting Slots"));
 		Use("Workbench(Clone)");
-		Assert.Equal("Sword, Blade of Fire", Shown("Equipment"));
-		Assert.Equal("Iron Ore x2", Shown("Materials"));
+		Assert.Equal("Sword, Sharp Blade, Blade of Fire", Shown("Equipment"));
 	}
 }
 
@@ -235,7 +237,7 @@ public class PlaceObjectTests : ItemTest
 		Assert.NotNull(GameObject.Find("Lantern On Shelf(Clone)"));
 		Assert.Null(Inventory.instance.GetItemWithID(12));
 
-		Give(8, 3);
+		Give(8, 2);
 		Give(7, 1);
 		Use("Wreck(Clone)");
 		Input("click Dialog Yes", "wait 0.1");
