@@ -335,8 +335,9 @@ public class GameUnit : MonoBehaviour
 		float armor = unitStats.GetStat(UnitStat.Armor);
 		if(armor != 0)
 		{
-			// Flat armour comes off after the element resistances and before the physical pass.
-			hit.ModifyAll(-armor);
+			// Flat armour comes off after the element resistances and before the physical pass;
+			// it takes a component down to zero, never below, so a weak hit does no harm.
+			hit.ModifyAll(-armor, 0);
 		}
 		
 		// Apply physical meta armor

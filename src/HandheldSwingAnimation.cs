@@ -110,7 +110,7 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
 	{
 		base.Start();
 		_colliders = transform.parent.GetComponents<CastCollider>();
-		_hitSound = transform.parent.GetComponent<SurfaceHitSound>();
+		_hitSound = GetComponent<SurfaceHitSound>();
 	}
 	
 	/// <summary>

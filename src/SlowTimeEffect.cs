@@ -1,20 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// Shifts both the time scale and the fixed step by the same amount, and removal reverses both.
+/// Shifts the time scale by timescaleMod and scales the fixed step with it, so physics keeps its
+/// steps per scaled second; removal reverses both.
 /// </summary>
 public class SlowTimeEffect : DurationEffect {
 
 	public float timescaleMod = -.1f;
 	
 	protected override void OnApply() {
+		Time.fixedDeltaTime *= (Time.timeScale + timescaleMod) / Time.timeScale;
 		Time.timeScale += timescaleMod;
-		Time.fixedDeltaTime += timescaleMod;
 	}
 
 	protected override void OnRemove() {
+		Time.fixedDeltaTime *= (Time.timeScale - timescaleMod) / Time.timeScale;
 		Time.timeScale -= timescaleMod;
-		Time.fixedDeltaTime -= timescaleMod;
 	}
 
 }

@@ -53,6 +53,7 @@ public static partial class Scenes
 		BuildItemPrefabs(_made.Find(g => g.name == "SaveMaster").GetComponent<SaveMaster>());
 		BuildInventory();
 		BuildQuests();
+		BuildHud(player.GetComponent<UnitStats>());
 		world.characterTransform = world.target = player.transform;
 		BuildSky(player.transform);
 		BuildOcean(player.transform);
@@ -257,10 +258,12 @@ public static partial class Scenes
 			new UnitStatValue(UnitStat.MaxFood, 100), new UnitStatValue(UnitStat.Food, 100),
 			new UnitStatValue(UnitStat.MaxCombatStamina, 100), new UnitStatValue(UnitStat.CombatStamina, 100),
 			new UnitStatValue(UnitStat.CombatStaminaRegenRate, 20), new UnitStatValue(UnitStat.CombatStaminaRecoveryDuration, 1),
-			new UnitStatValue(UnitStat.CombatStaminaExhaustionDuration, 2),
+			new UnitStatValue(UnitStat.CombatStaminaExhaustionDuration, 2), new UnitStatValue(UnitStat.HealthRegeneration, 20),
 		};
 		go.AddComponent<PlayerCombatStaminaController>();
 		go.AddComponent<PlayerStamina>().playerStats = stats;
+		go.AddComponent<PassiveHealthRegen>();
+		go.AddComponent<PassiveStaminaConsumption>();
 		go.AddComponent<AIVisible>();
 		go.AddComponent<PlayerSwim>();
 		var footsteps = go.AddComponent<PlayerFootsteps>();
@@ -290,6 +293,7 @@ public static partial class Scenes
 		player.mouselookScripts = new[] { bodyLook, cameraLook };
 		player.handPosition = handPosition.transform;
 		player.hand = Make<HandheldAnimationEventCatcher>("Hand", handPosition.transform).transform;
+		player.hand.gameObject.AddComponent<Animation>();
 		player.offhandPosition = offhandPosition.transform;
 		player.offhand = Make("Offhand", offhandPosition.transform).transform;
 		var movement = go.AddComponent<PlayerMovement>();

@@ -78,7 +78,7 @@ public static partial class Scenes
 		heal.totalHealing = 25f;
 
 		var sword = NewItem("Sword", 5, 0, 20, ItemTag.MainHand);
-		Handheld<HandheldModel>(sword);
+		Weapon(Handheld<HandheldActionController>(sword), 12f);
 		sword.gameObject.AddComponent<PlayerStatAffix>().statChanges = new[] { new UnitStatValue(UnitStat.MaxCombatStamina, 20) };
 		sword.gameObject.AddComponent<SetItemAffix>().setID = ItemSetEnum.Set1;
 		var helmet = NewItem("Iron Helmet", 6, 0, 15);
@@ -90,8 +90,9 @@ public static partial class Scenes
 		Ingredient(NewItem("Wood", 8, 50, 1), RecipeComponentTag.Wood, 1);
 		Ingredient(NewItem("Fire Root", 9, 20, 5), RecipeComponentTag.FireStarter, 3);
 		NewItem("Old Key", 10, 5, 0).unsellable = true;
+		BuildCombatItems();
 		var blade = NewItem("Blade", 11, 0, 40, ItemTag.MainHand, ItemTag.JustCrafted);
-		Handheld<HandheldModel>(blade);
+		Weapon(Handheld<HandheldActionController>(blade), 20f);
 
 		var lantern = NewItem("Lantern", 12, 0, 10);
 		var place = lantern.gameObject.AddComponent<PlayerPlaceObject>();
@@ -287,7 +288,7 @@ public static partial class Scenes
 		shelf.GetComponent<WorldInteractable>().sendMessage = true;
 		shelf.GetComponent<WorldInteractable>().message = "PlaceItem";
 
-		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf };
+		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf, BuildBoar() };
 		return things.Select(thing => (AsyncTreeNode)CampSpawner(thing.gameObject, camp)).ToArray();
 	}
 

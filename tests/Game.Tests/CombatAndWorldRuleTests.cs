@@ -63,6 +63,25 @@ public class CombatAndWorldRuleTests : EngineTest
 	}
 
 	[Fact]
+	public void ResistanceAndArmourLowerEachHitButNeverHealAndASourceHitsOncePerFrame()
+	{
+		var unit = Unit(100, new UnitStatValue(UnitStat.Armor, 2), new UnitStatValue(UnitStat.HeatResist, 10));
+		var torch = new GameObject("Torch").transform;
+		var burn = new HitMessage { transform = torch };
+		burn.AddPower(HitMessageTag.Heat, 10);
+		unit.model.GetComponent<HitableSurface>().OnHit(burn.Copy());
+		Assert.Equal(100 - (10 / 1.5f - 2), Health(unit), 3);
+		float burnt = Health(unit);
+		unit.model.GetComponent<HitableSurface>().OnHit(burn.Copy());
+		Assert.Equal(burnt, Health(unit), 3);
+		Slash(unit, 1.5f);
+		Assert.Equal(burnt, Health(unit), 3);
+		Engine.RunFrame();
+		unit.model.GetComponent<HitableSurface>().OnHit(burn.Copy());
+		Assert.True(Health(unit) < burnt);
+	}
+
+	[Fact]
 	public void DurationEffectsTickOverTheirDurationAndEndOrLastUntilRemoved()
 	{
 		// Healing of 10 over 5 seconds in 2 second ticks: 4, 4, then 2 for the last second.

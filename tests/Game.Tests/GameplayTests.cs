@@ -57,7 +57,7 @@ public class WorldInteractionTests : CampTest
 
 public class SaveInGameTests : CampTest
 {
-	static string Saved() { return Player.instance.transform.GetVirtualPosition() + " " + Health() + " " + Player.unitStats.GetStat(UnitStat.Food) + " " + TimeMaster.GetTime().getMinute() + " " + SaveFlags.instance.HasFlag("met") + " " + StatisticsMaster.instance.sailsRaised; }
+	static string Saved() { return Player.instance.transform.GetVirtualPosition() + " " + Mathf.Round(Health()) + " " + Mathf.Round(Player.unitStats.GetStat(UnitStat.Food)) + " " + TimeMaster.GetTime().getMinute() + " " + SaveFlags.instance.HasFlag("met") + " " + StatisticsMaster.instance.sailsRaised; }
 
 	[Fact]
 	public void ALoadBringsBackEachSavedValueAlsoInTheNextRun()

@@ -133,7 +133,7 @@ public class UseItemTests : ItemTest
 		Player.unitStats.SetStat(UnitStat.Health, 50);
 		Give(4, 1);
 		Input("wait 0.1", "click Healing Draught", "wait 0.6", "press Inventory", "wait 0.5", "press Fire1", "wait 6");
-		Assert.Equal(75f, Player.unitStats.GetStat(UnitStat.Health), 0);
+		Assert.InRange(Player.unitStats.GetStat(UnitStat.Health), 75f, 80f);
 		Assert.Null(Inventory.instance.GetItemWithID(4));
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animation (legacy) and AnimationState: clips' play heads move with scaled time and send the clips' animation events as they pass them; nothing is animated.
+// Stand-in for UnityEngine.Animation (legacy) and AnimationState: clips' play heads move with scaled time, move the transforms that the clips' curves name, and send the clips' animation events as they pass them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,6 +79,7 @@ namespace UnityEngine
 				var passed = to >= from ? ClipPlayhead.Step(s.clip, wrap, from, to, s.fresh, out ended) : new List<AnimationEvent>();
 				s.fresh = false;
 				s.time = to;
+				s.clip.Sample(transform, Mathf.Min(to, s.clip.length));
 				foreach(var e in passed)
 				{
 					if(!isActiveAndEnabled || !s.playing) break;

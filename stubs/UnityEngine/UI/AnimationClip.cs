@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.AnimationClip and WrapMode: a clip's length, frame rate, wrap mode and animation events. It holds no curves.
+// Stand-in for UnityEngine.AnimationClip and WrapMode: a clip's length, frame rate, wrap mode, animation events, and curves
+// that move transforms (localPosition and localEulerAngles, by component).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -34,5 +35,29 @@ namespace UnityEngine
 		}
 
 		internal List<AnimationEvent> eventList { get { return m_Events; } }
+
+		internal readonly List<(string path, string property, AnimationCurve curve)> curves = new List<(string, string, AnimationCurve)>();
+
+		// Only Transform curves are kept: "localPosition.x" or "localEulerAngles.y", on the object at relativePath.
+		public void SetCurve(string relativePath, System.Type type, string propertyName, AnimationCurve curve)
+		{
+			curves.RemoveAll(c => c.path == relativePath && c.property == propertyName);
+			if(curve != null && type == typeof(Transform)) curves.Add((relativePath, propertyName, curve));
+		}
+
+		// Sets each curve's value at `time` on the transforms under root.
+		internal void Sample(Transform root, float time)
+		{
+			foreach(var (path, property, curve) in curves)
+			{
+				var target = path == "" ? root : root.Find(path);
+				if(target == null) continue;
+				var parts = property.Split('.');
+				bool position = parts[0] == "localPosition";
+				var v = position ? target.localPosition : target.localEulerAngles;
+				v["xyz".IndexOf(parts[1])] = curve.Evaluate(time);
+				if(position) target.localPosition = v; else target.localEulerAngles = v;
+			}
+		}
 	}
 }

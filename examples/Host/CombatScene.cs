@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// Combat: the weapons' swings and cast colliders, the creatures that take the hits and leave loot,
+// and the HUD's bars for the player's health and stamina and for the target.
+public static partial class Scenes
+{
+	// A melee weapon's model: a blade tip that sweeps while the hand swings, a slash on Fire1 and a
+	// thrust on Fire2. The swing's clip turns the hand and marks its damage period with events.
+	static void Weapon(HandheldActionController model, float power)
+	{
+		var tip = model.gameObject.AddComponent<CastCollider>();
+		tip.radius = 0.4f;
+		tip.offset = new Vector3(0, 0, 1.5f);
+		tip.layerMaskType = LayerMaskType.PhysicalMinusPlayer;
+		model.action1Swing = Swing("Slash", model.transform, power, 10f, "localEulerAngles.y", -70f, 70f);
+		model.action2Swing = Swing("Thrust", model.transform, power * 1.5f, 20f, "localPosition.z", -0.6f, 0.6f);
+	}
+
+	static HandheldSwingAnimation Swing(string name, Transform model, float power, float staminaCost, string curve, float from, float to)
+	{
+		var swing = Prefab<HandheldSwingAnimation>(name, model);
+		swing.gameObject.AddComponent<AudioSource>();
+		swing.audioClip = Silence(name + " Whoosh");
+		swing.staminaCost = staminaCost;
+		swing.hitMessage.AddPower(HitMessageTag.Slash, power);
+		swing.descriptionPrefix = name;
+		swing.GetComponent<SurfaceHitSound>().sounds = new[] { new SurfaceHitSound.SurfaceSound { type = SurfaceType.Default, clip = Silence("Hit") } };
+		swing.clip = new AnimationClip { name = name, length = 0.5f };
+		swing.clip.SetCurve("", typeof(Transform), curve, new AnimationCurve(new Keyframe(0.05f, from), new Keyframe(0.4f, to), new Keyframe(0.5f, 0f)));
+		swing.clip.AddEvent(new AnimationEvent { time = 0.1f, functionName = "BeginDamagePeriod" });
+		swing.clip.AddEvent(new AnimationEvent { time = 0.35f, functionName = "EndDamagePeriod" });
+		return swing;
+	}
+
+	// The hunter's items: meat, a bow with its arrows, and stones to throw.
+	static void BuildCombatItems()
+	{
+		ClickEffect<StaminaOnClick>(NewItem("Raw Meat", 30, 20, 2)).normalStamina = 10f;
+		var bow = Handheld<HandheldBow>(NewItem("Bow", 31, 0, 25, ItemTag.MainHand, ItemTag.Bow));
+		bow.gameObject.AddComponent<Animator>();
+		bow.gameObject.AddComponent<AudioSource>();
+		bow.aimingPosition = new Vector3(0, -0.1f, 0.4f);
+		bow.aimSpeed = 0.5f;
+		bow.baseArrowSpeed = 2500f;
+		bow.arrowNotchPoint = Prefab("Notch", bow.transform).transform;
+		bow.arrowNotchPoint.localPosition = new Vector3(0, 0, -0.3f);
+		bow.arrowRestPoint = Prefab("Rest", bow.transform).transform;
+		bow.arrowRestPoint.localPosition = new Vector3(0, 0, 0.3f);
+		bow.stringDrawSound = Silence("String Draw");
+		bow.stringReleaseSound = Silence("String Release");
+
+		var arrow = NewItem("Arrow", 32, 50, 1, ItemTag.Arrow);
+		arrow.canActivate = true;
+		var shaft = Prefab<Arrow>("Arrow Shaft");
+		shaft.hitMessage.AddPower(HitMessageTag.Pierce, 15f);
+		shaft.itemPrefab = arrow.gameObject;
+		shaft.retrievableChance = 1f;
+		shaft.GetComponent<CastCollider>().layerMaskType = LayerMaskType.PhysicalMinusPlayer;
+		arrow.gameObject.AddComponent<PrefabReference>().prefab = shaft.gameObject;
+		var venom = Prefab<DamageOverTimeEffect>("Arrow Venom", arrow.transform);
+		venom.tags = new List<string> { "Poison" };
+		venom.duration = 5f;
+		venom.damagePerTick.AddPower(HitMessageTag.Poison, 1f);
+
+		var stone = NewItem("Throwing Stone", 33, 20, 1, ItemTag.MainHand);
+		var throwable = Handheld<HandheldThrowable>(stone);
+		throwable.throwPos = new Vector3(0.2f, 0.1f, -0.3f);
+		throwable.prefab = Prefab("Thrown Stone");
+		throwable.prefab.AddComponent<Rigidbody>();
+		throwable.prefab.AddComponent<SphereCollider>().radius = 0.1f;
+
+		// Effects: a berry that poisons, stuns and later mends, its antidote, and a tonic that makes the player
+		// strong for a while and slows time.
+		var berry = NewItem("Swamp Berry", 34, 20, 1);
+		ClickEffect<StaminaOnClick>(berry).normalStamina = 5f;
+		berry.gameObject.AddComponent<ApplyEffectsOnEat>();
+		var poison = Prefab<DamageOverTimeEffect>("Berry Poison", berry.transform);
+		poison.tags = new List<string> { "Poison" };
+		poison.duration = 6f;
+		poison.damagePerTick.AddPower(HitMessageTag.Poison, 2f);
+		Prefab<StunPlayerEffect>("Berry Daze", berry.transform).duration = 2f;
+		var mend = Prefab<HealAfterTime>("Berry Mend", berry.transform);
+		mend.duration = 8f;
+		mend.amount = 10f;
+		ClickEffect<ApplyEffectOnClick>(NewItem("Antidote", 35, 5, 6));
+		Prefab<CurePoisonEffect>("Cure", _items["Antidote"].transform);
+		var tonic = NewItem("Strength Tonic", 36, 5, 10);
+		ClickEffect<ApplyEffectOnClick>(tonic);
+		var strength = Prefab<BuffStats>("Strength", tonic.transform);
+		strength.duration = 10f;
+		strength.statBuffs = new[] { new UnitStatValue(UnitStat.Strength, 50) };
+		Prefab<DurationEffectModifier>("Lasting", strength.transform).durationScalar = 2f;
+		Prefab<SlowTimeEffect>("Focus", tonic.transform).duration = 5f;
+	}
+
+	// A creature near the camp: a body to hit, health and armour, and meat on its remains.
+	static GameUnit BuildBoar()
+	{
+		var boar = Prefab<LootableGameUnit>("Wild Boar");
+		boar.unitName = "Wild Boar";
+		boar.containerEmptyDestroyDelay = 5f;
+		boar.GetComponent<UnitStats>().initialStats = new[]
+		{
+			new UnitStatValue(UnitStat.MaxHealth, 40), new UnitStatValue(UnitStat.Health, 40), new UnitStatValue(UnitStat.Armor, 2),
+		};
+		boar.model = Prefab("Boar Body", boar.transform);
+		var body = boar.model.AddComponent<BoxCollider>();
+		body.center = new Vector3(0, 0.6f, 0);
+		body.size = new Vector3(1f, 1.2f, 1.6f);
+		boar.model.AddComponent<HitableSurface>().type = SurfaceType.Meat;
+		var loot = Prefab<Lootable>("Boar Loot", boar.transform);
+		loot.lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items["Raw Meat"].gameObject, minStackSize = 2, maxStackSize = 2 }));
+		loot.itemContainer = Prefab<ItemContainer>("Boar Remains", boar.transform);
+		return boar;
+	}
+
+	// The bars: the player's health and combat stamina, the food, and the target's health.
+	static void BuildHud(UnitStats playerStats)
+	{
+		var health = Make<PlayerHealthGUI>("Health");
+		health.fader = Make<GUIFader>("Health Fader", health.transform);
+		health.progressBar = Bar("Health Bar", health.fader.transform, new Rect(20, 680, 200, 10));
+		var combat = Make<CombatStaminaGUI>("Combat Stamina");
+		combat.fader = Make<GUIFader>("Combat Stamina Fader", combat.transform);
+		combat.bar = Bar("Combat Stamina Bar", combat.fader.transform, new Rect(20, 695, 200, 10));
+		var food = Make<StaminaGUI>("Food");
+		food.playerStats = playerStats;
+		food.rootGUI = Make<GUIFader>("Food Fader", food.transform);
+		food.glowGUI = Make<GUIColorAlternator>("Food Glow", food.rootGUI.transform);
+		food.fullBarWidth = 200f;
+		food.normalBar = OldText("Food Bar", food.rootGUI.transform, "", new Rect(20, 710, 200, 10));
+		food.specialBar = OldText("Special Food Bar", food.rootGUI.transform, "", new Rect(20, 710, 0, 10));
+		food.normalBar.appearance.texture = food.specialBar.appearance.texture = Blank();
+
+		var target = Make<PlayerTarget>("Target");
+		target.loseTargetSeconds = 3f;
+		target.mainGUI = OldText("Target Frame", target.transform, "", new Rect(540, 20, 200, 40));
+		target.nameLabel = OldText("Target Name", target.mainGUI.transform, "", new Rect(540, 20, 200, 20));
+		target.progressBar = Bar("Target Health", target.mainGUI.transform, new Rect(540, 44, 200, 10));
+		target.mainGUI.appearance.draw = target.nameLabel.appearance.draw = target.progressBar.appearance.draw = false;
+	}
+
+	static GUIProgressBar Bar(string name, Transform parent, Rect rect)
+	{
+		var bar = Make<GUIProgressBar>(name, parent);
+		bar.position.pixelInset = rect;
+		bar.position.ignoreTransformPosition = true;
+		bar.appearance.texture = Blank();
+		return bar;
+	}
+}

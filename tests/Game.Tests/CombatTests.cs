@@ -1,0 +1,134 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Fighting the boar near the camp, and the effects that food, drink and weapons carry.
+public abstract class CombatTest : ItemTest
+{
+	protected GameUnit boar;
+
+	protected void NewGameWith(params int[] itemIds)
+	{
+		NewGameAtCamp();
+		boar = GameObject.Find("Wild Boar(Clone)").GetComponent<GameUnit>();
+		foreach(var id in itemIds) Give(id, 5);
+		Input("wait 0.1", "press Inventory", "wait 0.5");
+	}
+
+	// In front of the boar, looking down at it, with the inventory closed.
+	protected void AtTheBoar(float distance)
+	{
+		Input("press Inventory", "wait 0.5");
+		Face("Wild Boar(Clone)", distance);
+		Input("axis Mouse Y -1", "wait 0.25", "axis Mouse Y 0");
+	}
+
+	protected float BoarHealth() { return boar.unitStats.GetStat(UnitStat.Health); }
+}
+
+public class MeleeTests : CombatTest
+{
+	[Fact]
+	public void TheSwingSpendsStaminaHitsTheBoarAndItDiesLeavingItsMeat()
+	{
+		NewGameWith();
+		Input("click Sword", "wait 0.6");
+		AtTheBoar(1.8f);
+		Input("press Fire1", "wait 0.6");
+		Assert.Equal(110f, Player.unitStats.GetStat(UnitStat.CombatStamina), 0);
+		Assert.InRange(BoarHealth(), 28f, 36f);
+		for(int i = 0; i < 20 && !boar.isDead; i++) Input("press Fire1", "wait 0.6", "wait 0.5");
+		Assert.True(boar.isDead);
+		Input("press Interact", "wait 0.1");
+		Assert.Equal("Raw Meat x2", Shown("Boar Remains"));
+		Input("click Raw Meat", "wait 5.5");
+		Assert.Null(GameObject.Find("Wild Boar(Clone)"));
+	}
+}
+
+public class BowAndThrowingTests : CombatTest
+{
+	[Fact]
+	public void AnArrowFliesHitsAndSticksWithItsVenomAndAStoneIsThrownFromTheStack()
+	{
+		NewGameWith(31, 32, 33);
+		Input("click Bow", "click Arrow", "wait 0.8");
+		AtTheBoar(4f);
+		Input("hold Fire1 1.2", "wait 0.5");
+		Assert.Equal(4, Inventory.instance.GetItemWithID(32).stackSize);
+		float hit = BoarHealth();
+		Assert.InRange(hit, 20f, 36f);
+		var arrow = GameObject.Find("Arrow Shaft(Clone)");
+		Assert.Equal("Boar Body", arrow.transform.parent.name);
+		Assert.NotNull(boar.GetComponentInChildren<DamageOverTimeEffect>());
+		Input("wait 6");
+		Assert.Equal(hit, BoarHealth());
+
+		Input("press Inventory", "wait 0.5", "click Throwing Stone", "wait 0.8", "press Inventory", "wait 0.5", "hold Fire1 0.5", "wait 0.1");
+		Assert.Equal(4, Inventory.instance.GetItemWithID(33).stackSize);
+		Assert.NotEqual(Vector3.zero, GameObject.Find("Thrown Stone(Clone)").rigidbody.velocity);
+	}
+}
+
+public class EffectTests : CombatTest
+{
+	[Fact]
+	public void PoisonTicksUntilCuredTheDazeEndsTheTonicLastsItsScaledTimeAndHealthRegrowsForFood()
+	{
+		NewGameWith(34, 35, 36);
+		Player.unitStats.SetStat(UnitStat.Food, 50);
+		Input("click Swamp Berry", "wait 0.1");
+		Assert.False(Player.instance.GetComponent<FPSInputController>().enabled);
+		Input("wait 3");
+		Assert.True(Player.instance.GetComponent<FPSInputController>().enabled);
+		float poisoned = Player.unitStats.GetStat(UnitStat.Health);
+		Assert.InRange(poisoned, 90f, 97f);
+		Input("click Antidote", "wait 0.1");
+		Assert.Null(Player.instance.GetComponentInChildren<DamageOverTimeEffect>());
+		Input("wait 6");
+		Assert.True(Player.unitStats.GetStat(UnitStat.Health) > poisoned + 5);
+
+		Input("click Strength Tonic", "wait 0.1");
+		Assert.Equal(50f, Player.unitStats.GetStat(UnitStat.Strength));
+		Assert.Equal(0.9f, Time.timeScale, 3);
+		Assert.Equal(0.018f, Time.fixedDeltaTime, 4);
+		Input("wait 6");
+		Assert.Equal(1f, Time.timeScale, 3);
+		Assert.Equal(0.02f, Time.fixedDeltaTime, 4);
+		Input("wait 10");
+		Assert.Equal(50f, Player.unitStats.GetStat(UnitStat.Strength));
+		Input("wait 5");
+		Assert.Equal(0f, Player.unitStats.GetStat(UnitStat.Strength));
+
+		float food = Player.unitStats.GetStat(UnitStat.Food);
+		Player.unitStats.SetStat(UnitStat.Health, 50);
+		Input("wait 10");
+		Assert.True(Player.unitStats.GetStat(UnitStat.Health) > 50);
+		Assert.True(Player.unitStats.GetStat(UnitStat.Food) < food);
+	}
+}
+
+public class TargetHudTests : CombatTest
+{
+	[Fact]
+	public void AHitShowsTheTargetsBarAndDamageWhichGoAfterTheirTime()
+	{
+		NewGameWith();
+		Input("click Sword", "wait 0.6");
+		AtTheBoar(1.8f);
+		Input("press Fire1", "wait 0.6");
+		var screen = Screen();
+		Assert.Contains("gui: Wild Boar", screen);
+		Assert.Contains("bar Target Health: " + Mathf.RoundToInt(BoarHealth() / 40f * 100) + "%", screen);
+		Assert.Contains("gui: " + Mathf.RoundToInt(40 - BoarHealth()), screen);
+		Assert.Contains("bar Combat Stamina Bar: 92%", screen);
+		Input("wait 3.5");
+		screen = Screen();
+		Assert.DoesNotContain("Target Health", screen);
+		Assert.DoesNotContain("gui: Wild Boar", screen);
+
+		Player.unitStats.SetStat(UnitStat.Health, 50);
+		Input("wait 0.1");
+		Assert.Contains("bar Health Bar: 50%", Screen());
+	}
+}
