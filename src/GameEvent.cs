@@ -85,9 +85,9 @@ public class GameEvent : MonoBehaviour {
 			case enRecurrence.yearly:
 				// Yearly takes away whole years, leaving the seconds elapsed within the current
 				// year.
-				tNow = time.primaryTime - time.getYear()*60*60*24*TimeMaster.yearLength;
-				tStart = startTime.primaryTime - startTime.getYear()*60*60*24*TimeMaster.yearLength;
-				tEnd = endTime.primaryTime - endTime.getYear()*60*60*24*TimeMaster.yearLength;
+				tNow = time.primaryTime - time.getYear()*60L*60*24*TimeMaster.yearLength;
+				tStart = startTime.primaryTime - startTime.getYear()*60L*60*24*TimeMaster.yearLength;
+				tEnd = endTime.primaryTime - endTime.getYear()*60L*60*24*TimeMaster.yearLength;
 				break;
 				
 			default:

@@ -14,12 +14,9 @@ public class ThresholdEvent {
     public int count {
         get { return _count; }
         set {
-            // The assigned value is added to the current count rather than replacing it, so
-            // Increment adds count + 1 to the count.
-            int newCount = count + value;
-            // Only a total at or below zero is stored, as zero, and fires the callback; a positive
-            // total leaves _count unchanged.
-            if (newCount <= 0) {
+            _count = value;
+            // A count at or below zero is stored as zero and fires the callback.
+            if (_count <= 0) {
                 _count = 0;
                 if (callback != null) {
                     callback();

@@ -10,7 +10,7 @@ public class TimeOfDayCondition : Condition {
 		float t = TimeMaster.GetTime().getHour() + (TimeMaster.GetTime().getMinute() / 60.0f) + (TimeMaster.GetTime().getSecond() / 3600.0f);
 		// A start above end wraps past midnight, e.g. 22 to 4 passes at 23 or 2 but not at 12.
 		if(startTime > endTime) {
-			if((t > startTime && t >= endTime) || (t <= startTime && t < endTime)) {
+			if((t >= startTime && t >= endTime) || (t <= startTime && t < endTime)) {
 				return true;
 			} else{
 				return false;
