@@ -53,6 +53,7 @@ public static partial class Scenes
 		BuildItemPrefabs(_made.Find(g => g.name == "SaveMaster").GetComponent<SaveMaster>());
 		BuildInventory();
 		BuildQuests();
+		BuildEvents();
 		world.characterTransform = world.target = player.transform;
 		BuildSky(player.transform);
 		BuildOcean(player.transform);

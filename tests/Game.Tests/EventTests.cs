@@ -2,6 +2,37 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+// Job 31 from the game scene: the camp's shrine and bramble act when their conditions hold, and the
+// day's events start and end with the clock.
+public class EventTests : ItemTest
+{
+	[Fact]
+	public void TheShrineTakesAnOfferingOnceAtNightTheBrambleGoesAndTheDaysEventsFollowTheClock()
+	{
+		NewGameAtCamp();
+		Assert.Contains("EVENT: Night Watch Started", Debug.Lines());
+		Use("Moon Shrine(Clone)");
+		Assert.Contains("gui: The shrine is silent.", Screen());
+		Use("Ginger Plant(Clone)");
+		Use("Moon Shrine(Clone)");
+		Use("Moon Shrine(Clone)");
+		Assert.Equal(120, Health());
+		Assert.Contains("Flag: Moon Shrine 1", Debug.Lines());
+		Assert.NotNull(GameObject.Find("Moon Glow(Clone)"));
+		Use("Bramble(Clone)");
+		Assert.Null(GameObject.Find("Bramble(Clone)"));
+
+		TimeMaster.instance.time = new TimeObject(0, 0, 12, 0, 0);
+		Input("wait 0.1");
+		Assert.Contains("player CombatStamina: 70", Screen());
+		TimeMaster.instance.time = new TimeObject(0, 0, 18, 0, 0);
+		Input("wait 0.1", "press Inventory", "wait 0.5");
+		Assert.Equal("Sword, Healing Draught", Shown("Equipment"));
+		Assert.Equal("Wood x2", Shown("Materials"));
+		Assert.Equal("Gold Coin x9", Shown("Bag"));
+	}
+}
+
 // The rules under job 31: event windows that wrap midnight and that fall in a late year, the time of
 // day condition's night, and the counter that calls back at zero.
 public class EventRuleTests : EngineTest
