@@ -54,6 +54,7 @@ public static partial class Scenes
 		BuildInventory();
 		BuildQuests();
 		BuildHud(player.GetComponent<UnitStats>());
+		BuildEvents();
 		world.characterTransform = world.target = player.transform;
 		BuildSky(player.transform);
 		BuildOcean(player.transform);

@@ -289,6 +289,7 @@ public static partial class Scenes
 		shelf.GetComponent<WorldInteractable>().message = "PlaceItem";
 
 		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf, BuildBoar() };
+		things = things.Concat(BuildEventThings()).ToArray();
 		return things.Select(thing => (AsyncTreeNode)CampSpawner(thing.gameObject, camp)).ToArray();
 	}
 
