@@ -9,6 +9,7 @@ public static partial class Scenes
 	// thrust on Fire2. The swing's clip turns the hand and marks its damage period with events.
 	static void Weapon(HandheldActionController model, float power)
 	{
+		model.handheldItem.localHandRotation = new Vector3(15, 0, 0);
 		var tip = model.gameObject.AddComponent<CastCollider>();
 		tip.radius = 0.4f;
 		tip.offset = new Vector3(0, 0, 1.5f);

@@ -257,7 +257,7 @@ public static partial class Scenes
 		Interactable("Strongbox Lid", strongbox.transform, Vector3.zero);
 		Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
 		strongbox.gameObject.AddComponent<Lootable>();
-		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { _items["Iron Helmet"].gameObject, _items["Hearty Stew"].gameObject };
+		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow" }.Select(title => _items[title].gameObject).ToArray();
 
 		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero);
 		bench.GetComponent<WorldInteractable>().sendMessage = true;
@@ -270,7 +270,8 @@ public static partial class Scenes
 		stock.moneyPrefab = _items["Gold Coin"].gameObject;
 		stock.gameObject.AddComponent<AddChildItemsToContainer>().ic = stock;
 		// A copy keeps no stack size of its own, so a prefab stocks one item per copy.
-		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught" }) ItemCopy(title, stock.transform, 1);
+		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone" })
+			ItemCopy(title, stock.transform, 1);
 		merchant.itemContainers = new ItemContainer[] { stock };
 		merchant.gameObject.AddComponent<AddMerchantQuestOnSpawn>();
 
@@ -290,6 +291,9 @@ public static partial class Scenes
 
 		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf, BuildBoar() };
 		things = things.Concat(BuildEventThings()).ToArray();
+		var berries = Interactable<GiveItemOnInteract>("Berry Bush", null, Vector3.zero);
+		berries.itemPrefab = _items["Swamp Berry"].gameObject;
+		things = things.Append(berries).ToArray();
 		return things.Select(thing => (AsyncTreeNode)CampSpawner(thing.gameObject, camp)).ToArray();
 	}
 

@@ -178,7 +178,7 @@ public class LootTests : ItemTest
 		Input("click Fire Root");
 		Assert.Equal("", Shown("Chest Contents"));
 		Use("Strongbox Lid");
-		Assert.Equal("Iron Helmet, Hearty Stew x1", Shown("Strongbox Contents"));
+		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5", Shown("Strongbox Contents"));
 		Input("click Iron Helmet", "press Inventory", "wait 0.5");
 		Assert.Equal("Sword, Iron Helmet", Shown("Equipment"));
 		Assert.Equal("Fire Root x1", Shown("Materials"));
@@ -196,7 +196,7 @@ public class MerchantTests : ItemTest
 		Assert.Equal(1, Inventory.instance.money);
 		Input("click Healing Draught");
 		Assert.Equal(1, Inventory.instance.money);
-		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught", Shown("Merchant Stock"));
+		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2", Shown("Merchant Stock"));
 		Assert.Equal(3, Inventory.instance.GetItemWithID(7).stackSize);
 		Input("press Inventory", "wait 0.5", "click Journal", "click Bread", "type Options Number 3", "click Options Button 1");
 		Assert.Equal(7, Inventory.instance.money);
