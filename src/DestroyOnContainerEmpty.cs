@@ -29,6 +29,10 @@ public class DestroyOnContainerEmpty : MonoBehaviour
 
 	public void DestroyGO ()
 	{
+		// The loot window closes on the container it shows, as it does for a looted creature.
+		if (LootWindow.instance) {
+			LootWindow.instance.CloseThis (itemContainer);
+		}
 		Destroy (gameObject);
 	}
 }

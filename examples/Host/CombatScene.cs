@@ -98,22 +98,40 @@ public static partial class Scenes
 	// A creature near the camp: a body to hit, health and armour, and meat on its remains.
 	static GameUnit BuildBoar()
 	{
-		var boar = Prefab<LootableGameUnit>("Wild Boar");
-		boar.unitName = "Wild Boar";
-		boar.containerEmptyDestroyDelay = 5f;
-		boar.GetComponent<UnitStats>().initialStats = new[]
+		return LootUnit<LootableGameUnit>("Wild Boar", "Boar", 40, SurfaceType.Meat, "Raw Meat");
+	}
+
+	// A vein of iron by the camp: hits break it, now and then on a weak spot that doubles a pick's
+	// power, and it leaves ore.
+	static GameUnit BuildOreVein()
+	{
+		var vein = LootUnit<Ore>("Iron Vein", "Vein", 30, SurfaceType.Hard, "Iron Ore");
+		var mesh = new Mesh { vertices = new[] { new Vector3(-0.5f, 1, 0), new Vector3(0.5f, 1, 0), new Vector3(0, 1.2f, 0.5f) } };
+		vein.model.AddComponent<MeshFilter>().mesh = mesh;
+		vein.eventPrefab = Prefab("Glint");
+		vein.eventChance = 0.5f;
+		return vein;
+	}
+
+	// A unit that leaves loot: its stats, a model with a hitable box, its loot and the container for it.
+	static T LootUnit<T>(string name, string part, float health, SurfaceType surface, string loot) where T : LootableGameUnit
+	{
+		var unit = Prefab<T>(name);
+		unit.unitName = name;
+		unit.containerEmptyDestroyDelay = 5f;
+		unit.GetComponent<UnitStats>().initialStats = new[]
 		{
-			new UnitStatValue(UnitStat.MaxHealth, 40), new UnitStatValue(UnitStat.Health, 40), new UnitStatValue(UnitStat.Armor, 2),
+			new UnitStatValue(UnitStat.MaxHealth, health), new UnitStatValue(UnitStat.Health, health), new UnitStatValue(UnitStat.Armor, 2),
 		};
-		boar.model = Prefab("Boar Body", boar.transform);
-		var body = boar.model.AddComponent<BoxCollider>();
+		unit.model = Prefab(part + " Body", unit.transform);
+		var body = unit.model.AddComponent<BoxCollider>();
 		body.center = new Vector3(0, 0.6f, 0);
 		body.size = new Vector3(1f, 1.2f, 1.6f);
-		boar.model.AddComponent<HitableSurface>().type = SurfaceType.Meat;
-		var loot = Prefab<Lootable>("Boar Loot", boar.transform);
-		loot.lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items["Raw Meat"].gameObject, minStackSize = 2, maxStackSize = 2 }));
-		loot.itemContainer = Prefab<ItemContainer>("Boar Remains", boar.transform);
-		return boar;
+		unit.model.AddComponent<HitableSurface>().type = surface;
+		var lootable = Prefab<Lootable>(part + " Loot", unit.transform);
+		lootable.lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items[loot].gameObject, minStackSize = 2, maxStackSize = 2 }));
+		lootable.itemContainer = Prefab<ItemContainer>(part + " Remains", unit.transform);
+		return unit;
 	}
 
 	// The bars: the player's health and combat stamina, the food, and the target's health.

@@ -255,8 +255,9 @@ public static partial class Scenes
 		chest.gameObject.AddComponent<Lootable>().lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items["Fire Root"].gameObject, minStackSize = 1, maxStackSize = 1 }));
 		var strongbox = Prefab<LootableObject>("Strongbox");
 		Interactable("Strongbox Lid", strongbox.transform, Vector3.zero);
-		Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
+		var contents = Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
 		strongbox.gameObject.AddComponent<Lootable>();
+		strongbox.gameObject.AddComponent<DestroyOnContainerEmpty>().itemContainer = contents;
 		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow" }.Select(title => _items[title].gameObject).ToArray();
 
 		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero);
@@ -293,7 +294,7 @@ public static partial class Scenes
 		things = things.Concat(BuildEventThings()).ToArray();
 		var berries = Interactable<GiveItemOnInteract>("Berry Bush", null, Vector3.zero);
 		berries.itemPrefab = _items["Swamp Berry"].gameObject;
-		things = things.Append(berries).ToArray();
+		things = things.Append(berries).Append(BuildOreVein()).ToArray();
 		return things.Select(thing => (AsyncTreeNode)CampSpawner(thing.gameObject, camp)).ToArray();
 	}
 

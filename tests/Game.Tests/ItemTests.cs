@@ -179,9 +179,21 @@ public class LootTests : ItemTest
 		Assert.Equal("", Shown("Chest Contents"));
 		Use("Strongbox Lid");
 		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5", Shown("Strongbox Contents"));
-		Input("click Iron Helmet", "press Inventory", "wait 0.5");
-		Assert.Equal("Sword, Iron Helmet", Shown("Equipment"));
+		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "wait 3.1");
+		Assert.Null(GameObject.Find("Strongbox Lid"));
+		Input("press Inventory", "wait 0.5");
+		Assert.Equal("Sword, Iron Helmet, Bow, Arrow x5", Shown("Equipment"));
 		Assert.Equal("Fire Root x1", Shown("Materials"));
+
+		Give(5, 1);
+		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5");
+		var vein = GameObject.Find("Iron Vein(Clone)").GetComponent<GameUnit>();
+		Face("Iron Vein(Clone)", 1.8f);
+		Input("axis Mouse Y -1", "wait 0.25", "axis Mouse Y 0");
+		for(int i = 0; i < 20 && !vein.isDead; i++) Input("press Fire1", "wait 1.1");
+		Assert.True(vein.isDead);
+		Input("press Interact", "wait 0.1");
+		Assert.Equal("Iron Ore x2", Shown("Vein Remains"));
 	}
 }
 
