@@ -1,4 +1,5 @@
-// Stand-in for the Standard Assets script CharacterMotor: walks, falls and jumps through the object's CharacterController from the input fields.
+// Stand-in for the Standard Assets script CharacterMotor: walks, falls and jumps through the object's CharacterController from the input fields,
+// and moves and turns with the platform (a collider other than the terrain) that it stands on.
 using System;
 using UnityEngine;
 
@@ -46,6 +47,10 @@ public class CharacterMotor : MonoBehaviour
 	[NonSerialized] public bool grounded = true;
 
 	[NonSerialized] CharacterController _controller;
+	// The moving platform it stands on (a collider that is not the terrain), and where on it and how it was turned at the last step.
+	[NonSerialized] Transform _platform;
+	[NonSerialized] Vector3 _platformPoint;
+	[NonSerialized] Quaternion _platformRotation;
 
 	void Awake() { _controller = GetComponent<CharacterController>(); }
 
@@ -80,6 +85,13 @@ public class CharacterMotor : MonoBehaviour
 		if(_controller == null) return;
 		float dt = Time.deltaTime;
 		Vector3 v = movement.velocity;
+
+		// On a platform it moves with it, and turns with its turn about the vertical.
+		if(_platform != null)
+		{
+			transform.position = _platform.TransformPoint(_platformPoint);
+			transform.Rotate(0f, (_platform.rotation * Quaternion.Inverse(_platformRotation)).eulerAngles.y, 0f);
+		}
 
 		// Horizontal: move towards the wanted velocity, limited by the acceleration.
 		Vector3 hv = new Vector3(v.x, 0f, v.z), change = DesiredVelocity() - hv;
@@ -118,5 +130,7 @@ public class CharacterMotor : MonoBehaviour
 		grounded = _controller.isGrounded && !wasJumpingUp;
 		if(grounded) { v.y = 0f; jumping.jumping = false; }
 		movement.velocity = v;
+		_platform = grounded && _controller.ground != null ? _controller.ground.transform : null;
+		if(_platform != null) { _platformPoint = _platform.InverseTransformPoint(transform.position); _platformRotation = _platform.rotation; }
 	}
 }

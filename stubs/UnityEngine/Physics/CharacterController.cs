@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.CharacterController and CollisionFlags: a capsule moved by Move that stops at the surface of the terrain under it,
-// and that sends OnTriggerEnter and OnTriggerExit when its move takes it into or out of a trigger collider.
+// or on the top of another solid collider that it comes down on (a deck, a crate), and that sends OnTriggerEnter and OnTriggerExit when its
+// move takes it into or out of a trigger collider.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,8 @@ namespace UnityEngine
 		[NonSerialized] CollisionFlags _flags;
 		[NonSerialized] float _fallSpeed;
 		[NonSerialized] List<Collider> _triggers = new List<Collider>();
+		// The collider it stands on after the last move, null on the terrain or in the air (CharacterMotor's moving platforms).
+		[NonSerialized] internal Collider ground;
 
 		public bool isGrounded { get { return _grounded; } }
 		public Vector3 velocity { get { return _velocity; } }
@@ -49,16 +52,23 @@ namespace UnityEngine
 			_flags = CollisionFlags.None;
 			_grounded = false;
 			Terrain terrain = Terrain.Under(bodyCenter);
-			if(terrain != null)
+			float surface = terrain != null ? terrain.transform.position.y + terrain.SampleHeight(bodyCenter) : float.NegativeInfinity;
+			ground = null;
+			// A collider's top counts where the capsule's centre is over its bounds and its bottom was no more than a step below that top.
+			foreach(Collider c in FindObjectsOfType<Collider>())
 			{
-				float ground = terrain.transform.position.y + terrain.SampleHeight(bodyCenter);
-				if(bottom <= ground + 1e-4f)
-				{
-					motion.y += ground - bottom;
-					_grounded = true;
-					_flags = CollisionFlags.Below;
-				}
+				Bounds b;
+				if(c.isTrigger || !c.enabled || c is TerrainCollider || c.transform.IsChildOf(t) || !c.WorldBox(out b)) continue;
+				if(bodyCenter.x < b.min.x || bodyCenter.x > b.max.x || bodyCenter.z < b.min.z || bodyCenter.z > b.max.z) continue;
+				if(b.max.y > surface && bottom - motion.y >= b.max.y - stepOffset) { surface = b.max.y; ground = c; }
 			}
+			if(bottom <= surface + 1e-4f)
+			{
+				motion.y += surface - bottom;
+				_grounded = true;
+				_flags = CollisionFlags.Below;
+			}
+			else ground = null;
 			t.position = start + motion;
 			_velocity = Time.deltaTime > 0f ? (t.position - start) / Time.deltaTime : Vector3.zero;
 			UpdateTriggers();
