@@ -92,9 +92,13 @@ public class MouseMaster : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A scene starts with the mouse locked for looking around; UnlockMouseOnStart frees it where a
+	/// scene needs the pointer from the start.
+	/// </summary>
 	void Awake()
 	{
 		instance = this;
-		_locked = Screen.lockCursor;
+		LockMouse();
 	}
 }

@@ -9,6 +9,7 @@ public static partial class Scenes
 	{
 		BuildSystems();
 		BuildCamera();
+		Make<UnlockMouseOnStart>("Unlock Mouse");
 
 		var canvas = Make("Canvas");
 		canvas.AddComponent<Animator>();
