@@ -32,5 +32,6 @@ public enum InputActionType
 	DPadVertical,
 	DPadHorizontal,
 	Inventory,
-	Help
+	Help,
+	Boat
 }

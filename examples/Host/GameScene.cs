@@ -50,6 +50,8 @@ public static partial class Scenes
 		mouse.interactCursor.appearance.draw = false;
 		Make<TrialBoundsNotice>("Trial Bounds Notice");
 		var player = BuildPlayer();
+		BuildBoatItem();
+		BuildFishingItems();
 		BuildItemPrefabs(_made.Find(g => g.name == "SaveMaster").GetComponent<SaveMaster>());
 		BuildInventory();
 		BuildQuests();
@@ -63,6 +65,9 @@ public static partial class Scenes
 
 		var seed = OldText("Seed", null, "", new Rect(10, 10, 300, 24));
 		seed.gameObject.AddComponent<PopluateGameSeedText>();
+		BuildBoatWindow();
+		BuildFishing();
+		BuildCursorWindowAndHUD();
 	}
 
 	// The pause menu (Escape) with save, load and quit; the number window that resting uses.

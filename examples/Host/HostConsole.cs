@@ -144,6 +144,7 @@ public class HostConsole
 		RaycastHit hit;
 		if(PlayerWorldInteraction.instance && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, PlayerWorldInteraction.instance.reach, LayerMaskMaster.GetMask(LayerMaskType.Interactable)))
 			output.WriteLine("looking at: " + hit.collider.name);
+		Scenes.DescribeSea(output);
 		if(Player.instance)
 		{
 			output.WriteLine("player at " + Player.instance.transform.position + ", facing " + Mathf.RoundToInt(Player.instance.transform.eulerAngles.y) + "°" + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : ""));
