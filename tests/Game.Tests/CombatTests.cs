@@ -18,7 +18,7 @@ public abstract class CombatTest : ItemTest
 	// In front of the boar, looking down at it, with the inventory closed.
 	protected void AtTheBoar(float distance)
 	{
-		Input("press Inventory", "wait 0.5");
+		Input("press Inventory", "wait 0.5", "click Resume");
 		Face("Wild Boar(Clone)", distance);
 		Input("axis Mouse Y -1", "wait 0.25", "axis Mouse Y 0");
 	}
@@ -64,7 +64,7 @@ public class BowAndThrowingTests : CombatTest
 		Input("wait 6");
 		Assert.Equal(hit, BoarHealth());
 
-		Input("press Inventory", "wait 0.5", "click Throwing Stone", "wait 0.8", "press Inventory", "wait 0.5", "hold Fire1 0.5", "wait 0.1");
+		Input("press Inventory", "wait 0.5", "click Throwing Stone", "wait 0.8", "press Inventory", "wait 0.5", "click Resume", "hold Fire1 0.5", "wait 0.1");
 		Assert.Equal(4, Inventory.instance.GetItemWithID(33).stackSize);
 		Assert.NotEqual(Vector3.zero, GameObject.Find("Thrown Stone(Clone)").rigidbody.velocity);
 	}

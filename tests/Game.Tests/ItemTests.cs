@@ -186,7 +186,7 @@ public class LootTests : ItemTest
 		Assert.Equal("Fire Root x1", Shown("Materials"));
 
 		Give(5, 1);
-		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5");
+		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
 		var vein = GameObject.Find("Iron Vein(Clone)").GetComponent<GameUnit>();
 		Face("Iron Vein(Clone)", 1.8f);
 		Input("axis Mouse Y -1", "wait 0.25", "axis Mouse Y 0");
