@@ -22,6 +22,10 @@ public class AIBehaviorTreePrefab : MonoBehaviour
                 // aiTransform must be set before Run so the tree acts on this unit.
                 bTreeRoot.aiTransform = transform;
                 bTreeRoot.Run();
+                // The tree stops when the unit dies.
+                GameUnit unit = GetComponent<GameUnit>();
+                if (unit)
+                    unit.deathEvent += bTreeRoot.Stop;
             }
             else
                 Debug.LogWarning(name + ": the behavior tree prefab doesn't have a behavior tree root");

@@ -29,7 +29,7 @@ public class MoveToPositionLeaf : Behavior
 	public void OnReachedLocation( bool foundPath )
 	{
 		// A failed search restarts movement until 20 tries are used; after that the leaf reports
-		// success, not failure.
+		// failure.
 		if( !foundPath && _pathfindTries < PATHFIND_TRY_LIMIT )
 		{
 			StartMovement();
@@ -37,7 +37,7 @@ public class MoveToPositionLeaf : Behavior
 		else
 		{
 			_moving = false;
-			_status = true;
+			_status = foundPath;
 		}
 	}
 

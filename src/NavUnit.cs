@@ -48,10 +48,12 @@ public class NavUnit : MonoBehaviour {
 
 
 	/// <summary>
-	/// A zero target means "no target"; Update ignores it.
+	/// A zero target means "no target"; Update ignores it. The last target is forgotten too, so a
+	/// later GoTo to the same place seeks a path again.
 	/// </summary>
 	public void Stop() {
 		targetPosition = Vector3.zero;
+		_lastTargetPosition = Vector3.zero;
 		_movement.StopMoving();
 	}
 

@@ -296,6 +296,7 @@ public class SpawnGroup : Conditional, ISavable
 			while ( NextRespawnReady() )
 			{
 				_respawnTimes.RemoveAt(0);
+				spawnsQueued = _respawnTimes.Count;
 				Spawn();
 			}
 			yield return new WaitForSeconds(1);

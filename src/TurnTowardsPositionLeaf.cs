@@ -14,6 +14,8 @@ public class TurnTowardsPositionLeaf : Behavior
 	protected override void OnStart()
 	{
 		targetLeaf.targetSet += OnTargetSet;
+		if( !aiMovement && aiTransform )
+			aiMovement = aiTransform.GetComponent<AIMovement>();
 	}
 
 	void OnTargetSet(Transform t)

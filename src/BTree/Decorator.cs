@@ -14,6 +14,15 @@ namespace BTree {
 			}
 		}
 
+		/// <summary>
+		/// Aborts the child if it is left running when this node ends.
+		/// </summary>
+		protected override void OnTerminate () {
+			if(child && child.status == BTStatus.Running) {
+				child.Terminate();
+			}
+		}
+
 		protected override void OnAwake () {
 			// With no assigned child, the first child object's Behavior is used.
 			if(!child && autoAssignChild && transform.childCount > 0) {

@@ -1,0 +1,117 @@
+using System.Linq;
+using BTree;
+using UnityEngine;
+using Xunit;
+
+// The rules the boar and the herd rest on: a selector's priority, a sequence's resume, how far a
+// sound carries, and when a queued respawn comes.
+public class CreatureRuleTests : EngineTest
+{
+	static T Node<T>(string name, Transform parent) where T : Behavior
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent;
+		return go.AddComponent<T>();
+	}
+
+	static BehaviorTreeRoot Root(out Transform ai)
+	{
+		ai = new GameObject("AI").transform;
+		var root = ai.gameObject.AddComponent<BehaviorTreeRoot>();
+		root.aiTransform = ai;
+		root.runOnStart = true;
+		return root;
+	}
+
+	[Fact]
+	public void ASelectorTriesItsFirstChildEveryTickAndOneThatRunsStopsTheLowerOneRunning()
+	{
+		Transform ai;
+		Root(out ai);
+		var selector = Node<Selector>("selector", ai);
+		var gate = Node<Counter>("gate", selector.transform);
+		gate.maxCount = 3;
+		gate.child = Node<TestLeaf>("high", gate.transform);
+		var low = Node<TestLeaf>("low", selector.transform);
+		selector.children.AddRange(new Behavior[] { gate, low });
+
+		Engine.Run(0.1f);
+		Assert.Equal(BTStatus.Running, gate.child.status);
+		Assert.Equal(BTStatus.Invalid, low.status);
+		Assert.Equal(new[] { "low", "low", "low", "high", "high" }, Debug.Lines().Select(l => l.Split(':')[0]).Take(5));
+	}
+
+	[Fact]
+	public void ASequenceResumesAtItsRunningChildAndGoesOnWhenItSucceeds()
+	{
+		Transform ai;
+		Root(out ai);
+		var sequence = Node<Sequence>("sequence", ai);
+		var first = Node<DebugLeaf>("first", sequence.transform);
+		first.debugString = "first";
+		var wait = Node<TestLeaf>("wait", sequence.transform);
+		wait.timer = 0.1f;
+		var last = Node<DebugLeaf>("last", sequence.transform);
+		last.debugString = "last";
+		sequence.children.AddRange(new Behavior[] { first, wait, last });
+
+		Engine.Run(0.2f);
+		var lines = Debug.Lines().Select(l => l.Split(':')[0] == "wait" ? "wait" : l).ToList();
+		int end = lines.IndexOf("DEBUG LEAF: last");
+		Assert.Equal("DEBUG LEAF: first", lines[0]);
+		Assert.True(end > 2);
+		Assert.All(lines.Skip(1).Take(end - 1), l => Assert.Equal("wait", l));
+		Assert.Equal("DEBUG LEAF: first", lines[end + 1]);
+	}
+
+	[Fact]
+	public void AListenerHearsASoundWithinItsVolumeTimesTheRootOfItsAcuityUntilTheNextFrameButOne()
+	{
+		var ear = new GameObject("Ear").AddComponent<AIHearing>();
+		ear.acutiy = 4f;
+		var near = new GameObject("Near").transform;
+		near.position = new Vector3(0, 0, 19.9f);
+		var far = new GameObject("Far").transform;
+		far.position = new Vector3(0, 0, 20.1f);
+		Engine.RunFrame();
+
+		AIHearing.MakeSound(far, 10f);
+		Assert.False(ear.heardSound);
+		AIHearing.MakeSound(near, 10f);
+		Assert.Equal(near, ear.lastHeardSound.transform);
+		Engine.RunFrame();
+		Assert.True(ear.heardSound);
+		Engine.RunFrame();
+		Assert.False(ear.heardSound);
+	}
+
+	[Fact]
+	public void AKillQueuesARespawnForTheGroupsHoursOfGameTime()
+	{
+		var time = new GameObject("Time").AddComponent<TimeMaster>();
+		time.pauseTime = true;
+		var group = new GameObject("Group").AddComponent<SpawnGroup>();
+		group.canSpawnNearPlayer = true;
+		group.respawnEnabled = true;
+		group.maxCount = 1;
+		group.respawnHours = 2f;
+		group.respawnVariance = 0f;
+		group.prefabs.Add(new SpawnGroupPrefab { prefab = new GameObject("Unit") });
+		group.AddSpawnPosition(new GameObject("Spot").transform);
+		Engine.RunFrame();
+		group.InitialSpawn();
+		Engine.RunFrame();
+
+		Object.Destroy(group.GetComponentInChildren<SpawnGroupUnit>().gameObject);
+		Engine.RunFrame();
+		Assert.Equal(0, group.currentSpawnedCount);
+		Assert.Equal(1, group.spawnsQueued);
+		time.time = new TimeObject(0, 0, 1, 59, 59);
+		Engine.Run(1.1f);
+		Assert.Equal(0, group.currentSpawnedCount);
+		time.time = new TimeObject(0, 0, 2, 0, 1);
+		Engine.Run(1.1f);
+		Assert.Equal(1, group.currentSpawnedCount);
+		Assert.Equal(0, group.spawnsQueued);
+	}
+}
