@@ -57,6 +57,7 @@ public static partial class Scenes
 		shaft.itemPrefab = arrow.gameObject;
 		shaft.retrievableChance = 1f;
 		shaft.GetComponent<CastCollider>().layerMaskType = LayerMaskType.PhysicalMinusPlayer;
+		shaft.GetComponent<CastCollider>().disableOnHit = true;
 		arrow.gameObject.AddComponent<PrefabReference>().prefab = shaft.gameObject;
 		var venom = Prefab<DamageOverTimeEffect>("Arrow Venom", arrow.transform);
 		venom.tags = new List<string> { "Poison" };
@@ -94,7 +95,7 @@ public static partial class Scenes
 		Prefab<SlowTimeEffect>("Focus", tonic.transform).duration = 5f;
 	}
 
-	// A creature near the camp: a body to hit, health and armour, and meat on its remains.
+	// A creature of the herd near the camp: a body to hit, health and armour, and meat on its remains.
 	static GameUnit BuildBoar()
 	{
 		var boar = Prefab<LootableGameUnit>("Wild Boar");
@@ -112,6 +113,7 @@ public static partial class Scenes
 		var loot = Prefab<Lootable>("Boar Loot", boar.transform);
 		loot.lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items["Raw Meat"].gameObject, minStackSize = 2, maxStackSize = 2 }));
 		loot.itemContainer = Prefab<ItemContainer>("Boar Remains", boar.transform);
+		Creature(boar);
 		return boar;
 	}
 

@@ -266,6 +266,7 @@ public static partial class Scenes
 		go.AddComponent<PassiveHealthRegen>();
 		go.AddComponent<PassiveStaminaConsumption>();
 		go.AddComponent<AIVisible>();
+		go.AddComponent<TestAISoundMaker>().volume = 20f;
 		go.AddComponent<PlayerSwim>();
 		var footsteps = go.AddComponent<PlayerFootsteps>();
 		footsteps.footstepSounds = new[] { Silence("Step") };
@@ -393,7 +394,7 @@ public static partial class Scenes
 			spawnCamp.exclusiveRadius = 12f;
 			spawnCamp.maxSlope = 25f;
 			spawnCamp.children = BuildCampThings(spawnCamp);
-			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings };
+			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings, BuildHerd(spawnCamp) };
 		}
 		generator.normalGenTree = decoration;
 		return island;

@@ -107,7 +107,7 @@ public class HostConsole
 	}
 
 	// What the player would see: the scene, the drawn GUI, the shown uGUI texts and controls, the open
-	// windows, and the player's position and stats.
+	// windows, the creatures' places and gaits, and the player's position and stats.
 	void Screen()
 	{
 		output.WriteLine("scene: " + Application.loadedLevelName);
@@ -144,6 +144,12 @@ public class HostConsole
 		RaycastHit hit;
 		if(PlayerWorldInteraction.instance && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, PlayerWorldInteraction.instance.reach, LayerMaskMaster.GetMask(LayerMaskType.Interactable)))
 			output.WriteLine("looking at: " + hit.collider.name);
+		foreach(var ai in UnityEngine.Object.FindObjectsOfType<AIMovement>())
+		{
+			var target = ai.GetComponent<AITarget>().target;
+			output.WriteLine("creature " + ai.name + " at " + ai.transform.position + ", facing " + Mathf.RoundToInt(ai.transform.eulerAngles.y) + "°, "
+				+ (ai.GetComponent<GameUnit>().isDead ? "dead" : (ai.isMoving ? ai.moveType == MovementType.Run ? "running" : "walking" : "standing") + (target ? ", after " + target.name : "")));
+		}
 		if(Player.instance)
 		{
 			output.WriteLine("player at " + Player.instance.transform.position + ", facing " + Mathf.RoundToInt(Player.instance.transform.eulerAngles.y) + "°" + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : ""));

@@ -288,7 +288,7 @@ public static partial class Scenes
 		shelf.GetComponent<WorldInteractable>().sendMessage = true;
 		shelf.GetComponent<WorldInteractable>().message = "PlaceItem";
 
-		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf, BuildBoar() };
+		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf };
 		things = things.Concat(BuildEventThings()).ToArray();
 		return things.Select(thing => (AsyncTreeNode)CampSpawner(thing.gameObject, camp)).ToArray();
 	}

@@ -1,4 +1,5 @@
 using System.Linq;
+using BTree;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +8,15 @@ public abstract class CombatTest : ItemTest
 {
 	protected GameUnit boar;
 
+	// The herd's boars roam and fight: a fixed seed gives the same roaming in every run, and the tests
+	// hold the boar still where it stands.
 	protected void NewGameWith(params int[] itemIds)
 	{
+		Random.seed = 9;
 		NewGameAtCamp();
 		boar = GameObject.Find("Wild Boar(Clone)").GetComponent<GameUnit>();
+		boar.GetComponentInChildren<BehaviorTreeRoot>().Stop();
+		boar.GetComponent<NavUnit>().Stop();
 		foreach(var id in itemIds) Give(id, 5);
 		Input("wait 0.1", "press Inventory", "wait 0.5");
 	}
@@ -42,7 +48,7 @@ public class MeleeTests : CombatTest
 		Input("press Interact", "wait 0.1");
 		Assert.Equal("Raw Meat x2", Shown("Boar Remains"));
 		Input("click Raw Meat", "wait 5.5");
-		Assert.Null(GameObject.Find("Wild Boar(Clone)"));
+		Assert.True(boar == null);
 	}
 }
 

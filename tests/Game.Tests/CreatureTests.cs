@@ -3,6 +3,74 @@ using BTree;
 using UnityEngine;
 using Xunit;
 
+// The herd's boars on the home island: their minds, and the herd that keeps them.
+public class CreatureTests : CampTest
+{
+	// Sight is a roll of chance: a fixed seed gives the same roaming and looks in every run.
+	[Fact]
+	public void TheBoarHearsThePlayerTurnsChargesAndGoresItToDeathThenGoesHome()
+	{
+		Random.seed = 2;
+		NewGameAtCamp();
+		SaveFromThePauseMenu();
+		var boar = GameObject.Find("Wild Boar(Clone)").transform;
+		var player = Player.instance.transform;
+		player.position = boar.position - boar.forward * 8f + new Vector3(0, 1.05f, 0);
+		player.rotation = Quaternion.LookRotation(boar.forward);
+		Input("wait 0.5");
+		Assert.DoesNotContain("after Player", Screen());
+
+		Input("press Debg", "wait 4");
+		Assert.Contains("creature Wild Boar(Clone) at " + boar.position + ", facing " + Mathf.RoundToInt(boar.eulerAngles.y) + "°, standing, after Player", Screen());
+		Assert.True((boar.position - player.position).ToVector2().magnitude < 1.6f);
+		Assert.True(Health() < 100f);
+
+		Player.unitStats.SetStat(UnitStat.Health, 8);
+		Input("wait 3");
+		Assert.Contains("gui: You have died", Screen());
+		Input("wait 3");
+		Assert.Equal(100f, Health());
+		var home = boar.GetComponentInChildren<HomePositionLeaf>().position;
+		float nearest = float.MaxValue;
+		for(int i = 0; i < 30; i++)
+		{
+			Input("wait 0.5");
+			nearest = Mathf.Min(nearest, (boar.GetVirtualPosition() - home).ToVector2().magnitude);
+		}
+		Assert.DoesNotContain("after Player", Screen());
+		Assert.True(nearest < 1.5f);
+	}
+
+	[Fact]
+	public void TheHerdSpawnsAwayFromThePlayerAKillQueuesARespawnInGameHoursTheCountIsSavedAndCrowsComeToTheLastKill()
+	{
+		NewGameAtCamp();
+		var herd = Object.FindObjectOfType<SpawnGroup>();
+		System.Action awayFromThePlayer = () => Assert.All(herd.spawnPositions.Where(p => p.relatedUnit), p => Assert.True(Vector3.Distance(p.transform.position, Player.instance.transform.position) > 30f));
+		Assert.Equal(2, herd.currentSpawnedCount);
+		awayFromThePlayer();
+		var boars = herd.GetComponentsInChildren<GameUnit>();
+		boars[0].unitStats.SetStat(UnitStat.Health, 0);
+		Input("wait 0.1");
+		Assert.Equal(1, herd.currentSpawnedCount);
+		Assert.Equal(1, herd.spawnsQueued);
+		SaveFromThePauseMenu();
+		Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefs.GetString(SaveMaster.currentSaveID + "Prefix") + "Boar Herd(Clone)SGCount"));
+
+		var last = boars[1].transform.position;
+		boars[1].unitStats.SetStat(UnitStat.Health, 0);
+		Input("wait 2.5");
+		Assert.Contains("gui: Crows gather where the boar fell.", Screen());
+		Assert.Equal(last, GameObject.Find("Carrion Crows(Clone)").transform.position);
+
+		Face("Campfire", 2.5f);
+		Input("press Interact", "type Options Number 5", "click Options Button 2", "wait 2");
+		Assert.Equal(2, herd.currentSpawnedCount);
+		Assert.Equal(0, herd.spawnsQueued);
+		awayFromThePlayer();
+	}
+}
+
 // The rules the boar and the herd rest on: a selector's priority, a sequence's resume, how far a
 // sound carries, and when a queued respawn comes.
 public class CreatureRuleTests : EngineTest
