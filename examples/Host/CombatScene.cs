@@ -58,6 +58,7 @@ public static partial class Scenes
 		shaft.itemPrefab = arrow.gameObject;
 		shaft.retrievableChance = 1f;
 		shaft.GetComponent<CastCollider>().layerMaskType = LayerMaskType.PhysicalMinusPlayer;
+		shaft.GetComponent<CastCollider>().disableOnHit = true;
 		arrow.gameObject.AddComponent<PrefabReference>().prefab = shaft.gameObject;
 		var venom = Prefab<DamageOverTimeEffect>("Arrow Venom", arrow.transform);
 		venom.tags = new List<string> { "Poison" };
@@ -95,10 +96,12 @@ public static partial class Scenes
 		Prefab<SlowTimeEffect>("Focus", tonic.transform).duration = 5f;
 	}
 
-	// A creature near the camp: a body to hit, health and armour, and meat on its remains.
+	// A creature of the herd near the camp: a body to hit, health and armour, and meat on its remains.
 	static GameUnit BuildBoar()
 	{
-		return LootUnit<LootableGameUnit>("Wild Boar", "Boar", 40, SurfaceType.Meat, "Raw Meat");
+		var boar = LootUnit<LootableGameUnit>("Wild Boar", "Boar", 40, SurfaceType.Meat, "Raw Meat");
+		Creature(boar);
+		return boar;
 	}
 
 	// A vein of iron by the camp: hits break it, now and then on a weak spot that doubles a pick's

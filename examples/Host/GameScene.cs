@@ -271,6 +271,7 @@ public static partial class Scenes
 		go.AddComponent<PassiveHealthRegen>();
 		go.AddComponent<PassiveStaminaConsumption>();
 		go.AddComponent<AIVisible>();
+		go.AddComponent<TestAISoundMaker>().volume = 20f;
 		go.AddComponent<PlayerSwim>();
 		var footsteps = go.AddComponent<PlayerFootsteps>();
 		footsteps.footstepSounds = new[] { Silence("Step") };
@@ -398,7 +399,7 @@ public static partial class Scenes
 			spawnCamp.exclusiveRadius = 12f;
 			spawnCamp.maxSlope = 25f;
 			spawnCamp.children = BuildCampThings(spawnCamp);
-			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings };
+			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings, BuildHerd(spawnCamp) };
 		}
 		generator.normalGenTree = decoration;
 		return island;

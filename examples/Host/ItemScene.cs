@@ -290,12 +290,15 @@ public static partial class Scenes
 		shelf.GetComponent<WorldInteractable>().sendMessage = true;
 		shelf.GetComponent<WorldInteractable>().message = "PlaceItem";
 
-		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf, BuildBoar() };
+		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf };
 		things = things.Concat(BuildEventThings()).ToArray();
 		var berries = Interactable<GiveItemOnInteract>("Berry Bush", null, Vector3.zero);
 		berries.itemPrefab = _items["Swamp Berry"].gameObject;
 		things = things.Append(berries).Append(BuildOreVein()).ToArray();
-		return things.Select(thing => (AsyncTreeNode)CampSpawner(thing.gameObject, camp)).ToArray();
+		var spawners = things.Select(thing => CampSpawner(thing.gameObject, camp)).ToArray();
+		// The vein wants level ground, where a swing reaches it.
+		spawners.Last().maxSlope = 20f;
+		return spawners;
 	}
 
 	// Each thing is placed on the terrain around the camp, clear of the camp and of the others.

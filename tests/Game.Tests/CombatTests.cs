@@ -1,4 +1,5 @@
 using System.Linq;
+using BTree;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +8,15 @@ public abstract class CombatTest : ItemTest
 {
 	protected GameUnit boar;
 
+	// The herd's boars roam and fight: a fixed seed gives the same roaming in every run, and the tests
+	// hold the boar still where it stands.
 	protected void NewGameWith(params int[] itemIds)
 	{
+		Random.seed = 9;
 		NewGameAtCamp();
 		boar = GameObject.Find("Wild Boar(Clone)").GetComponent<GameUnit>();
+		boar.GetComponentInChildren<BehaviorTreeRoot>().Stop();
+		boar.GetComponent<NavUnit>().Stop();
 		foreach(var id in itemIds) Give(id, 5);
 		Input("wait 0.1", "press Inventory", "wait 0.5");
 	}
@@ -20,7 +26,7 @@ public abstract class CombatTest : ItemTest
 	{
 		Input("press Inventory", "wait 0.5", "click Resume");
 		Face("Wild Boar(Clone)", distance);
-		Input("axis Mouse Y -1", "wait 0.25", "axis Mouse Y 0");
+		LookDownAt("Boar Body");
 	}
 
 	protected float BoarHealth() { return boar.unitStats.GetStat(UnitStat.Health); }
@@ -42,7 +48,7 @@ public class MeleeTests : CombatTest
 		Input("press Interact", "wait 0.1");
 		Assert.Equal("Raw Meat x2", Shown("Boar Remains"));
 		Input("click Raw Meat", "wait 5.5");
-		Assert.Null(GameObject.Find("Wild Boar(Clone)"));
+		Assert.True(boar == null);
 	}
 }
 

@@ -18,6 +18,12 @@ public abstract class ItemTest : CampTest
 		return line == null ? null : line.Substring(line.IndexOf(':') + 1).Trim();
 	}
 
+	// Looks down from level, a little at a time, until the view meets the named collider.
+	protected void LookDownAt(string name)
+	{
+		for(int i = 0; i < 15 && !Screen().Contains("looking at: " + name); i++) Input("axis Mouse Y -1", "wait 0.05", "axis Mouse Y 0");
+	}
+
 	protected static void Give(int id, int count)
 	{
 		Inventory.instance.AddItem(new ItemCount { itemPrefab = SaveMaster.instance.itemReferenceTable.GetPrefab(id), count = count });
@@ -189,7 +195,7 @@ public class LootTests : ItemTest
 		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
 		var vein = GameObject.Find("Iron Vein(Clone)").GetComponent<GameUnit>();
 		Face("Iron Vein(Clone)", 1.8f);
-		Input("axis Mouse Y -1", "wait 0.25", "axis Mouse Y 0");
+		LookDownAt("Vein Body");
 		for(int i = 0; i < 20 && !vein.isDead; i++) Input("press Fire1", "wait 1.1");
 		Assert.True(vein.isDead);
 		Input("press Interact", "wait 0.1");
