@@ -30,7 +30,7 @@ public static partial class Scenes
 		window.openButton = InputActionType.Boat;
 		var boats = Container<BoatItemContainer>("Boats", window.transform);
 		window.gameObject.AddComponent<BoatWindow>().itemContainer = boats;
-		Slots("Boat Slots", window.transform, boats, 60).position.pixelInset = new Rect(20, 60, 380, 84);
+		Slots("Boat Slots", window.transform, boats, new Rect(20, 60, 380, 84));
 
 		var repaired = _prefabs.Find("Repaired Boat");
 		var gear = repaired.gameObject.AddComponent<AddChildrenToInventory>();

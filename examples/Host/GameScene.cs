@@ -210,19 +210,25 @@ public static partial class Scenes
 	}
 
 	// Something to interact with: the ray finds its collider, and it shows the interact cursor.
-	static T Interactable<T>(string name, Transform parent, Vector3 position) where T : Component
+	// A message, when given, is sent to the thing's own components on interaction.
+	static T Interactable<T>(string name, Transform parent, Vector3 position, string message = null) where T : Component
 	{
-		return Interactable(name, parent, position).AddComponent<T>();
+		return Interactable(name, parent, position, message).AddComponent<T>();
 	}
 
-	static GameObject Interactable(string name, Transform parent, Vector3 position)
+	static GameObject Interactable(string name, Transform parent, Vector3 position, string message = null)
 	{
 		var thing = Prefab(name, parent);
 		thing.transform.localPosition = position;
 		var box = thing.AddComponent<BoxCollider>();
 		box.center = new Vector3(0, 1f, 0);
 		box.size = new Vector3(1.5f, 6f, 1.5f);
-		thing.AddComponent<WorldInteractable>();
+		var interactable = thing.AddComponent<WorldInteractable>();
+		if(message != null)
+		{
+			interactable.sendMessage = true;
+			interactable.message = message;
+		}
 		return thing;
 	}
 

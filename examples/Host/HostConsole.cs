@@ -74,18 +74,23 @@ public class HostConsole
 			.OrderBy(b => b.name == name ? 0 : 1)
 			.FirstOrDefault(b => b.name == name || b.text.text == name);
 		if(guiButton != null) { guiButton.Press(); return true; }
-		var icon = UnityEngine.Object.FindObjectsOfType<ItemIcon>()
-			.FirstOrDefault(i => i.appearance.draw && i.associatedItem && (i.associatedItem.name == name || i.associatedItem.title == name));
+		var icon = Icon(name);
 		if(icon != null) { icon.Press(); return true; }
 		if(GUI.drawnText.Contains(name)) { GUI.Click(name); return true; }
 		return false;
 	}
 
+	// A shown item icon, by its item's name or title.
+	static ItemIcon Icon(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType<ItemIcon>()
+			.FirstOrDefault(i => i.appearance.draw && i.associatedItem && (i.associatedItem.name == name || i.associatedItem.title == name));
+	}
+
 	// Moves the mouse over a shown item icon, by its item, or off the icons.
 	public static bool Hover(string name)
 	{
-		var icon = UnityEngine.Object.FindObjectsOfType<ItemIcon>()
-			.FirstOrDefault(i => i.appearance.draw && i.associatedItem && (i.associatedItem.name == name || i.associatedItem.title == name));
+		var icon = Icon(name);
 		Input.mousePosition = icon == null ? new Vector3(-1, -1, 0) : new Vector3(icon.screenRect.center.x, UnityEngine.Screen.height - icon.screenRect.center.y, 0);
 		return icon != null;
 	}

@@ -104,10 +104,11 @@ public static partial class Scenes
 		place.successActions = Prefab("Lantern Placed", lantern.transform);
 		place.successActions.AddComponent<RemovePlayerItemsAction>().items = new[] { Count("Lantern", 1) };
 		var crate = NewItem("Wooden Crate", 13, 10, 4);
-		ClickEffect<PlaceOnClick>(crate).consumeOnEffect = false;
-		crate.GetComponent<PlaceOnClick>().prefab = Prefab("Placed Crate");
-		crate.GetComponent<PlaceOnClick>().prefab.AddComponent<BoxCollider>();
-		crate.GetComponent<PlaceOnClick>().prefab.AddComponent<PlacableObject>().maxSteepness = 40f;
+		var placeCrate = ClickEffect<PlaceOnClick>(crate);
+		placeCrate.consumeOnEffect = false;
+		placeCrate.prefab = Prefab("Placed Crate");
+		placeCrate.prefab.AddComponent<BoxCollider>();
+		placeCrate.prefab.AddComponent<PlacableObject>().maxSteepness = 40f;
 
 		var journal = NewItem("Journal", 14, 0, 0);
 		journal.unsellable = true;
@@ -117,9 +118,7 @@ public static partial class Scenes
 		ClickEffect<SextantClickEffect>(NewItem("Sextant", 15, 0, 12)).consumeOnEffect = false;
 
 		var table = Make<PrefabRefTable>("Item Reference Table");
-		var prefabs = new List<GameObject>();
-		foreach(var item in _items.Values) prefabs.Add(item.gameObject);
-		table.prefabs2 = prefabs.ToArray();
+		table.prefabs2 = _items.Values.Select(item => item.gameObject).ToArray();
 		saveMaster.itemReferenceTable = table;
 	}
 
@@ -130,11 +129,12 @@ public static partial class Scenes
 		return container;
 	}
 
-	static ItemContainerGUI Slots(string name, Transform window, ItemContainer container, float y)
+	// A container's icons in a window, also where the window is part of a prefab.
+	static ItemContainerGUI Slots(string name, Transform window, ItemContainer container, Rect rect)
 	{
 		var slots = Make<ItemContainerGUI>(name, window);
 		slots.initialTargetContainer = container;
-		slots.position.pixelInset = new Rect(880, y, 380, 84);
+		slots.position.pixelInset = rect;
 		slots.position.ignoreTransformPosition = true;
 		return slots;
 	}
@@ -167,7 +167,7 @@ public static partial class Scenes
 		float y = 60;
 		foreach(var container in new[] { equipped, equipment, consumables, materials, bag })
 		{
-			Slots(container.name + " Slots", window.transform, container, y);
+			Slots(container.name + " Slots", window.transform, container, new Rect(880, y, 380, 84));
 			y += 100;
 		}
 
@@ -186,14 +186,14 @@ public static partial class Scenes
 		loot.appearance.draw = false;
 		var lootController = loot.gameObject.AddComponent<LootWindow>();
 		lootController.guiWindow = loot;
-		lootController.icGUI = Slots("Loot Slots", loot.transform, null, 300);
+		lootController.icGUI = Slots("Loot Slots", loot.transform, null, new Rect(880, 300, 380, 84));
 		lootController.transferContainer = toInventory;
 
 		var shop = Make<GUIWindow>("Merchant Window");
 		shop.appearance.draw = false;
 		var shopController = shop.gameObject.AddComponent<MerchantWindowController>();
 		shopController.guiWindow = shop;
-		shopController.icGUIs = new[] { Slots("Merchant Slots", shop.transform, null, 300) };
+		shopController.icGUIs = new[] { Slots("Merchant Slots", shop.transform, null, new Rect(880, 300, 380, 84)) };
 		shopController.transferContainer = toInventory;
 
 		var bookGUI = Make<BookTextGUI>("Book");
@@ -260,9 +260,7 @@ public static partial class Scenes
 		strongbox.gameObject.AddComponent<DestroyOnContainerEmpty>().itemContainer = contents;
 		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow" }.Select(title => _items[title].gameObject).ToArray();
 
-		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero);
-		bench.GetComponent<WorldInteractable>().sendMessage = true;
-		bench.GetComponent<WorldInteractable>().message = "Toggle";
+		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero, "Toggle");
 		BuildCraftingWindow(bench);
 
 		var merchant = Interactable<Merchant>("Merchant", null, Vector3.zero);
@@ -276,19 +274,15 @@ public static partial class Scenes
 		merchant.itemContainers = new ItemContainer[] { stock };
 		merchant.gameObject.AddComponent<AddMerchantQuestOnSpawn>();
 
-		var wreck = Interactable<ReplacePrefab>("Wreck", null, Vector3.zero);
+		var wreck = Interactable<ReplacePrefab>("Wreck", null, Vector3.zero, "Repair");
 		wreck.original = wreck.transform;
 		wreck.replacementPrefab = Prefab("Repaired Boat");
 		wreck.gameObject.AddComponent<RepairAbandonedShip>().requiredComponents = new[] { Count("Wood", 2), Count("Iron Ore", 1) };
-		wreck.GetComponent<WorldInteractable>().sendMessage = true;
-		wreck.GetComponent<WorldInteractable>().message = "Repair";
 
-		var shelf = Interactable<ItemPlacementSpot>("Lantern Shelf", null, Vector3.zero);
+		var shelf = Interactable<ItemPlacementSpot>("Lantern Shelf", null, Vector3.zero, "PlaceItem");
 		shelf.itemPrefab = _items["Lantern"].gameObject;
 		shelf.modelPrefab = Prefab("Lantern On Shelf");
 		shelf.placementSpot = shelf.transform;
-		shelf.GetComponent<WorldInteractable>().sendMessage = true;
-		shelf.GetComponent<WorldInteractable>().message = "PlaceItem";
 
 		var things = new Component[] { plant, driftwood, supplies, key, chest, strongbox, bench, merchant, wreck, shelf };
 		things = things.Concat(BuildEventThings()).ToArray();
@@ -333,11 +327,11 @@ public static partial class Scenes
 		((CraftingItemContainer)window.itemContainer).SavePrefixTag = "CraftingSlots";
 		window.resultItemContainer = Prefab<CraftingItemContainer>("Crafting Results", window.transform);
 		((CraftingItemContainer)window.resultItemContainer).SavePrefixTag = "CraftingResults";
-		PrefabSlots("Ingredient Slots", window.transform, window.itemContainer, 200);
-		PrefabSlots("Result Slots", window.transform, window.resultItemContainer, 300);
-		window.craftButton = PrefabButton("Craft", window.transform, new Rect(440, 400, 120, 40));
-		window.leftArrowButton = PrefabButton("Previous Recipe", window.transform, new Rect(380, 400, 50, 40));
-		window.rightArrowButton = PrefabButton("Next Recipe", window.transform, new Rect(570, 400, 50, 40));
+		Slots("Ingredient Slots", window.transform, window.itemContainer, new Rect(380, 200, 380, 84));
+		Slots("Result Slots", window.transform, window.resultItemContainer, new Rect(380, 300, 380, 84));
+		window.craftButton = OldButton<GUIButton>("Craft", window.transform, "Craft", new Rect(440, 400, 120, 40));
+		window.leftArrowButton = OldButton<GUIButton>("Previous Recipe", window.transform, "Previous Recipe", new Rect(380, 400, 50, 40));
+		window.rightArrowButton = OldButton<GUIButton>("Next Recipe", window.transform, "Next Recipe", new Rect(570, 400, 50, 40));
 		window.progressBar = Prefab<GUIProgressBar>("Crafting Progress", window.transform);
 		window.progressBar.position.pixelInset = new Rect(380, 450, 240, 10);
 		window.progressBar.position.ignoreTransformPosition = true;
@@ -360,23 +354,6 @@ public static partial class Scenes
 		plain.exclusive = true;
 		plain.minimumPower = new CraftingPower { tag = RecipeComponentTag.Metal, power = 2 };
 		Prefab<RecipeAffixLeaf>("Sharp", plain.transform).prefix = "Sharp";
-	}
-
-	static void PrefabSlots(string name, Transform window, ItemContainer container, float y)
-	{
-		var slots = Prefab<ItemContainerGUI>(name, window);
-		slots.initialTargetContainer = container;
-		slots.position.pixelInset = new Rect(380, y, 380, 84);
-		slots.position.ignoreTransformPosition = true;
-	}
-
-	static GUIButton PrefabButton(string name, Transform parent, Rect rect)
-	{
-		var button = Prefab<GUIButton>(name, parent);
-		button.text.text = name;
-		button.position.pixelInset = rect;
-		button.position.ignoreTransformPosition = true;
-		return button;
 	}
 
 	// The merchants' quests: bring iron ore for gold.
