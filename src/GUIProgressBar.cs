@@ -2,11 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// A bar that fills from the left: the object's texture is drawn percent of its full width. The
-/// full width is the pixel inset's width when percent is first set.
+/// full width is the pixel inset's width when percent is first set, or at Start, where a bar not
+/// yet set is drawn empty.
 /// </summary>
 public class GUIProgressBar : GUIObject
 {
-	private float _percent = 1f;
+	private float _percent = 0f;
 	private float _fullWidth = -1f;
 
 	/// <summary>
@@ -27,6 +28,14 @@ public class GUIProgressBar : GUIObject
 
 			_percent = Mathf.Clamp01(value);
 			position.pixelInset.width = _fullWidth * _percent;
+		}
+	}
+
+	protected override void OnStart()
+	{
+		if (_fullWidth < 0f)
+		{
+			percent = _percent;
 		}
 	}
 }

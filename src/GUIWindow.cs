@@ -3,7 +3,8 @@ using System;
 
 /// <summary>
 /// A GUIObject that opens and closes with the GUIObjects under it. Each real open or close moves
-/// GUIMaster's open-window count, which unlocks and relocks the mouse.
+/// GUIMaster's open-window count, which unlocks and relocks the mouse; a window tied to the mouse
+/// lock follows the lock and is not counted.
 /// </summary>
 public class GUIWindow : GUIObject
 {
@@ -15,6 +16,11 @@ public class GUIWindow : GUIObject
 	public bool isOpen
 	{
 		get { return _isOpen; }
+	}
+
+	bool holdsMouse
+	{
+		get { return GUIMaster.instance && !GetComponent<TieGUIWindowToMouselock>(); }
 	}
 
 	/// <summary>
@@ -41,7 +47,7 @@ public class GUIWindow : GUIObject
 		}
 		_isOpen = true;
 		SetDrawn(true);
-		if(GUIMaster.instance)
+		if(holdsMouse)
 		{
 			GUIMaster.instance.openWindowCount++;
 		}
@@ -64,7 +70,7 @@ public class GUIWindow : GUIObject
 		}
 		_isOpen = false;
 		SetDrawn(false);
-		if(GUIMaster.instance)
+		if(holdsMouse)
 		{
 			GUIMaster.instance.openWindowCount--;
 		}
@@ -97,7 +103,7 @@ public class GUIWindow : GUIObject
 
 	void OnDestroy()
 	{
-		if(_isOpen && GUIMaster.instance)
+		if(_isOpen && holdsMouse)
 		{
 			GUIMaster.instance.openWindowCount--;
 		}

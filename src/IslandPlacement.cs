@@ -501,9 +501,16 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 		{
 			int x = PlayerPrefs.GetInt(prefix + "CurrentIslandX");
 			int y = PlayerPrefs.GetInt(prefix + "CurrentIslandY");
-			// Only recorded here; the island's state is applied when that cell next spawns.
+			// Recorded here; an island not yet spawned takes its state when that cell spawns.
 			_islandToLoad = new GridPosition(x, y);
 			_loadPrefix = prefix;
+			// An island already spawned, such as the home island from Start, takes it now.
+			IslandGenerator igen;
+			if (_islands.TryGetValue(_islandToLoad, out igen))
+			{
+				igen.OnLoad(_loadPrefix);
+				_loadPrefix = String.Empty;
+			}
 		}
 	}
 

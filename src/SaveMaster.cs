@@ -15,7 +15,8 @@ public class SaveMaster : MonoBehaviour
 	public static SaveMaster instance;
 
 	/// <summary>
-	/// True from the game scene's Awake until its first load is done.
+	/// True from the game scene's Awake until its first load is done, and during each load until the
+	/// loaded items are in.
 	/// </summary>
 	public static bool isLoading;
 
@@ -168,11 +169,27 @@ public class SaveMaster : MonoBehaviour
 		{
 			savable.OnLoad(prefix);
 		}
-		isLoading = false;
 		if(instance && instance.loadCompleteEvent != null)
 		{
 			instance.loadCompleteEvent();
 		}
+		if(instance)
+		{
+			instance.StartCoroutine(EndLoading());
+		}
+		else
+		{
+			isLoading = false;
+		}
+	}
+
+	/// <summary>
+	/// A frame after a load, once SavableItemContainer has added the loaded items.
+	/// </summary>
+	static IEnumerator EndLoading()
+	{
+		yield return null;
+		isLoading = false;
 	}
 
 	void Awake()
@@ -195,7 +212,6 @@ public class SaveMaster : MonoBehaviour
 		{
 			InitialLoad();
 		}
-		isLoading = false;
 	}
 
 	void OnDestroy()

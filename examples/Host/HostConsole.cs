@@ -150,6 +150,7 @@ public class HostConsole
 		if(PlayerWorldInteraction.instance && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, PlayerWorldInteraction.instance.reach, LayerMaskMaster.GetMask(LayerMaskType.Interactable)))
 			output.WriteLine("looking at: " + hit.collider.name);
 		Scenes.DescribeSea(output);
+		foreach(var placed in UnityEngine.Object.FindObjectsOfType<Savable>()) output.WriteLine("placed " + placed.name + " at " + placed.transform.position);
 		foreach(var ai in UnityEngine.Object.FindObjectsOfType<AIMovement>())
 		{
 			var target = ai.GetComponent<AITarget>().target;

@@ -97,7 +97,7 @@ public static partial class Scenes
 		var lantern = NewItem("Lantern", 12, 0, 10);
 		var place = lantern.gameObject.AddComponent<PlayerPlaceObject>();
 		ClickEffect<PlaceObjectOnClick>(lantern).consumeOnEffect = false;
-		place.prefab = Prefab("Lantern Post");
+		place.prefab = Saver(Placed(Prefab("Lantern Post"), SavablePrefabs.Campfire));
 		place.prefab.AddComponent<Light>();
 		place.referenceModel = Prefab("Lantern Preview");
 		place.referenceModel.AddComponent<MeshRenderer>();
@@ -120,6 +120,25 @@ public static partial class Scenes
 		var table = Make<PrefabRefTable>("Item Reference Table");
 		table.prefabs2 = _items.Values.Select(item => item.gameObject).ToArray();
 		saveMaster.itemReferenceTable = table;
+	}
+
+	// A placed thing that PrefabMaster saves; it moves with the world when the world shifts.
+	static GameObject Placed(GameObject prefab, SavablePrefabs kind)
+	{
+		prefab.AddComponent<Savable>().prefab = kind;
+		prefab.AddComponent<VirtualPositionRigidbody>().makeChildOfVPMaster = true;
+		return prefab;
+	}
+
+	// The saver of a kind of placed thing, under the masters: it keeps the copies and makes them again on load.
+	static GameObject Saver(GameObject prefab)
+	{
+		var kind = prefab.GetComponent<Savable>().prefab;
+		var masters = _made.Find(g => g.name == "Masters");
+		var saver = Make<PrefabSaver>(kind + " Saver", masters.transform);
+		saver.prefab = prefab;
+		masters.GetComponent<PrefabMaster>().savablePrefabs.Add(new SavablePrefabItem { savablePrefab = kind, prefabSaver = saver.gameObject });
+		return prefab;
 	}
 
 	static ItemContainer Container<T>(string name, Transform parent) where T : SavableItemContainer
@@ -276,7 +295,9 @@ public static partial class Scenes
 
 		var wreck = Interactable<ReplacePrefab>("Wreck", null, Vector3.zero, "Repair");
 		wreck.original = wreck.transform;
-		wreck.replacementPrefab = Prefab("Repaired Boat");
+		wreck.replacementPrefab = Placed(Prefab("Repaired Boat"), SavablePrefabs.RepairedWavecutter);
+		// What comes back on load is the boat alone, without the gear that the repair gave.
+		Saver(Placed(Prefab("Repaired Boat"), SavablePrefabs.RepairedWavecutter));
 		wreck.gameObject.AddComponent<RepairAbandonedShip>().requiredComponents = new[] { Count("Wood", 2), Count("Iron Ore", 1) };
 
 		var shelf = Interactable<ItemPlacementSpot>("Lantern Shelf", null, Vector3.zero, "PlaceItem");

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Beside the pause menu: a window that shows when the cursor is freed and stays until Escape or its
-// Resume button closes it, and the HUD (help text and seed) that ToggleHUD hides and shows; the
+// Beside the pause menu: a window that shows while the cursor is free, until the mouse locks again or
+// Escape or its Resume button closes it, and the HUD (help text and seed) that ToggleHUD hides and shows; the
 // inventory keeps it shown.
 public static partial class Scenes
 {

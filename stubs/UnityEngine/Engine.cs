@@ -230,9 +230,10 @@ namespace UnityEngine
 			if(obj.destroyed) return;
 			if(obj is GameObject go)
 			{
-				foreach(var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-				// The messages run while the whole object is still there, its transform included.
+				// The object's own messages come first, as in Unity, while the whole object is still there,
+				// its children and transform included.
 				foreach(var c in go.components.ToArray()) SendDestroyMessages(c);
+				foreach(var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 				foreach(var c in go.components.ToArray()) DestroyComponent(c);
 				go.destroyed = true;
 				if(go.transform.parent != null) go.transform.parent.children.Remove(go.transform);

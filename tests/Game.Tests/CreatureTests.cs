@@ -60,8 +60,14 @@ public class CreatureTests : CampTest
 		SaveFromThePauseMenu();
 		Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefs.GetString(SaveMaster.currentSaveID + "Prefix") + "Boar Herd(Clone)SGCount"));
 
-		var last = boars[1].transform.position;
-		boars[1].unitStats.SetStat(UnitStat.Health, 0);
+		Restart();
+		Input("press Space", "wait 0.05", "click Continue", "wait 20");
+		herd = Object.FindObjectOfType<SpawnGroup>();
+		Assert.Equal(1, herd.currentSpawnedCount);
+		Assert.Equal(1, herd.spawnsQueued);
+		var boar = herd.GetComponentInChildren<GameUnit>();
+		var last = boar.transform.position;
+		boar.unitStats.SetStat(UnitStat.Health, 0);
 		Input("wait 2.5");
 		Assert.Contains("gui: Crows gather where the boar fell.", Screen());
 		Assert.Equal(last, GameObject.Find("Carrion Crows(Clone)").transform.position);

@@ -23,24 +23,23 @@ public class InGameGUITests : ItemTest
 		Assert.Contains("mouse locked", Screen());
 		Assert.Equal(1f, Time.timeScale);
 
-		// A window frees the mouse and brings the cursor window, which stays until Escape; the HUD
+		// A window frees the mouse and brings the cursor window, which follows the lock without
+		// holding it: closing the last window relocks the mouse, and the view turns again. The HUD
 		// hides once the inventory that keeps it shown closes.
 		Input("press Inventory", "wait 0.5");
 		Assert.Contains("window Cursor Window open", Screen());
-		Assert.Equal(2, GUIMaster.instance.openWindowCount);
+		Assert.Equal(1, GUIMaster.instance.openWindowCount);
 		Input("press ToggleHUD", "wait 0.1");
 		Assert.Contains("gui: Seed", Screen());
 		Input("press Inventory", "wait 0.5");
 		var hidden = Screen();
 		Assert.DoesNotContain("gui: Seed", hidden);
-		Assert.Contains("window Cursor Window open", hidden);
-		Assert.Contains("mouse free", hidden);
-		Input("press Escape", "wait 0.5");
-		Assert.DoesNotContain("window Cursor Window open", Screen());
-		Input("press Escape", "wait 0.5", "press ToggleHUD");
-		var shown = Screen();
-		Assert.Contains("mouse locked", shown);
-		Assert.Contains("gui: Seed", shown);
+		Assert.DoesNotContain("window Cursor Window open", hidden);
+		Assert.Contains("mouse locked", hidden);
+		float facing = Player.instance.transform.eulerAngles.y;
+		Input("axis Mouse X 1", "wait 0.2", "axis Mouse X 0", "press ToggleHUD");
+		Assert.NotEqual(facing, Player.instance.transform.eulerAngles.y);
+		Assert.Contains("gui: Seed", Screen());
 		Assert.Equal(0, GUIMaster.instance.openWindowCount);
 
 		// A new boat's message and hint; opening the boat window takes the hint away and queues its
@@ -54,6 +53,13 @@ public class InGameGUITests : ItemTest
 		Assert.Contains("gui: New boat added", Screen());
 		Input("wait 1");
 		Assert.Contains("gui: Look towards close water", Screen());
+
+		// A load brings the boat back without the new boat's message.
+		Input("press Boat", "wait 8");
+		SaveFromThePauseMenu();
+		Input("press Escape", "wait 0.5", "click Load", "click Dialog Yes", "wait 0.5");
+		Assert.DoesNotContain("gui: New boat added", Screen());
+		Assert.Single(BoatWindow.instance.itemContainer.items);
 	}
 
 	static string Clock(string screen)

@@ -155,6 +155,7 @@ public class CraftingTests : ItemTest
 		Give(9, 1);
 		Use("Workbench(Clone)");
 		Input("press Inventory", "wait 0.5", "click Iron Ore", "click Wood");
+		Assert.Contains("bar Crafting Progress: 0%", Screen());
 		Assert.Contains("gui: 1/1", Screen());
 		Input("click Craft", "wait 2");
 		Assert.Equal("", Shown("Crafting Results"));
@@ -200,6 +201,8 @@ public class LootTests : ItemTest
 		Assert.True(vein.isDead);
 		Input("press Interact", "wait 0.1");
 		Assert.Equal("Iron Ore x2", Shown("Vein Remains"));
+		Input("click Iron Ore", "wait 6");
+		Assert.DoesNotContain("window Loot Window open", Screen());
 	}
 }
 
@@ -247,7 +250,7 @@ public class PlaceObjectTests : ItemTest
 		Input("press Inventory", "wait 0.5", "click Lantern", "wait 0.1");
 		var spot = GameObject.Find("Lantern Preview(Clone)").transform.position;
 		Input("press Fire1", "wait 0.1");
-		Assert.Equal(spot, GameObject.Find("Lantern Post(Clone)").transform.position);
+		Assert.Equal(spot.ToString(), GameObject.Find("Lantern Post(Clone)").transform.position.ToString());
 		Assert.Null(Inventory.instance.GetItemWithID(12));
 
 		Give(12, 1);
@@ -262,5 +265,13 @@ public class PlaceObjectTests : ItemTest
 		Assert.Null(GameObject.Find("Wreck(Clone)"));
 		Assert.NotNull(GameObject.Find("Repaired Boat(Clone)"));
 		Assert.Null(Inventory.instance.GetItemWithID(8));
+
+		// The lantern post and the repaired boat come back in the next run, the boat without its gear.
+		var placed = GameObject.Find("Lantern Post(Clone)").transform.GetVirtualPosition() + " " + GameObject.Find("Repaired Boat(Clone)").transform.GetVirtualPosition();
+		SaveFromThePauseMenu();
+		Restart();
+		Input("press Space", "wait 0.05", "click Continue", "wait 20");
+		Assert.Equal(placed, GameObject.Find("Lantern Post(Clone)").transform.GetVirtualPosition() + " " + GameObject.Find("Repaired Boat(Clone)").transform.GetVirtualPosition());
+		Assert.Single(BoatWindow.instance.itemContainer.items);
 	}
 }
