@@ -70,6 +70,7 @@ public static partial class Scenes
 		BuildBoatWindow();
 		BuildFishing();
 		BuildCursorWindowAndHUD();
+		BuildExtras(player);
 	}
 
 	// The pause menu (Escape) with save, load and quit; the number window that resting uses.

@@ -87,10 +87,10 @@ public class HostConsole
 			.FirstOrDefault(i => i.appearance.draw && i.associatedItem && (i.associatedItem.name == name || i.associatedItem.title == name));
 	}
 
-	// Moves the mouse over a shown item icon, by its item, or off the icons.
+	// Moves the mouse over a shown item icon, by its item, or another GUI element by name, or off them.
 	public static bool Hover(string name)
 	{
-		var icon = Icon(name);
+		GUIObject icon = (GUIObject)Icon(name) ?? Named<GUIObject>(name);
 		Input.mousePosition = icon == null ? new Vector3(-1, -1, 0) : new Vector3(icon.screenRect.center.x, UnityEngine.Screen.height - icon.screenRect.center.y, 0);
 		return icon != null;
 	}

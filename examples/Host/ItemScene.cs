@@ -117,6 +117,7 @@ public static partial class Scenes
 		book.textAsset = new TextAsset("Day one. The boat is gone and the camp is all I have.\n\n\nDay two. Iron in the hills, wood on the shore: a blade, if I had a bench.");
 		ClickEffect<SextantClickEffect>(NewItem("Sextant", 15, 0, 12)).consumeOnEffect = false;
 
+		BuildTorchAndRaft();
 		var table = Make<PrefabRefTable>("Item Reference Table");
 		table.prefabs2 = _items.Values.Select(item => item.gameObject).ToArray();
 		saveMaster.itemReferenceTable = table;

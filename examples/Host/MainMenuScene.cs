@@ -61,6 +61,7 @@ public static partial class Scenes
 		UButton("Exit", canvas.transform, exit.ExitGame);
 
 		BuildOldMenu();
+		BuildMenuExtras();
 	}
 
 	static void BuildOptionsPanel(Transform canvas, MainMenuController menu)

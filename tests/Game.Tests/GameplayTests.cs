@@ -182,3 +182,30 @@ public class SoundTests : CampTest
 		Assert.DoesNotContain("Camp Theme", Screen());
 	}
 }
+
+public class CampExtrasTests : ItemTest
+{
+	[Fact]
+	public void ThePauseBannerSlidesInTheHelpButtonTicksThePillarAwakensAndTheTeleporterAsksThenSendsThePlayerToTheNextIsland()
+	{
+		NewGameAtCamp();
+		Input("press Escape", "wait 0.1");
+		Assert.Contains("sound Pause Banner: Banner Slide", Screen());
+		Input("press Escape", "wait 0.5", "press Inventory", "wait 0.5", "hover Help Book");
+		Assert.Contains("sound Help Book: Tick", Screen());
+		Input("hover", "press Inventory", "wait 0.5", "click Resume");
+
+		Face("Rune Pillar(Clone)", 2.5f);
+		LookDownAt("Rune Pillar(Clone)");
+		Input("press Interact", "wait 0.05", "click Dialog Yes", "wait 0.1");
+		Assert.Contains("sound Rune Pillar(Clone): Rune Chime, volume 1, once", Screen());
+		Assert.Contains("EVENT: Rune Awakened Started", Debug.Lines());
+
+		Face("Far Teleporter(Clone)", 2.5f);
+		LookDownAt("Far Teleporter(Clone)");
+		Input("press Interact", "wait 0.05");
+		Assert.Contains("gui: Travel to the far island?", Screen());
+		Input("click Dialog Yes", "wait 0.05");
+		Assert.Contains("player grid cell: (0,-1)", Screen());
+	}
+}
