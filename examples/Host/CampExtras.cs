@@ -3,10 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // What the player's things, the camp and the HUD carry besides their jobs' parts: the sword's draw
-// sound, a torch that burns down while held, a raft placed on the water, and an event of boarding;
-// at the camp a teleporter that asks first and switches the player to the nearest other island, a signpost
-// that turns with the mouse, a rune pillar and a moon rock; the boar's sounds and tallies, the crows'
-// calls, the repaired boat's flag, the pause banner and the help button's hover.
+// sound, a torch that burns down while held, a raft placed on the water, and an event of boarding; at
+// the camp a teleporter that asks first and switches the player to the nearest other island, a
+// signpost that turns with the mouse, a rune pillar and a moon rock; the boar's sounds and tallies,
+// the crows' calls, the repaired boat's flag, the pause banner, the help button's hover, and the
+// menu's load panel.
 public static partial class Scenes
 {
 	// Before the reference table is made, so that the torch and the raft save and load like the others.
@@ -91,8 +92,9 @@ public static partial class Scenes
 		var repaired = _prefabs.Find("Repaired Boat");
 		ItemCopy("Raft", repaired, 1);
 		ItemCopy("Torch", repaired, 1);
-		repaired.gameObject.AddComponent<SetSaveFlagInt>().saveFlagKey = "Boat Repaired";
-		repaired.GetComponent<SetSaveFlagInt>().val = 1;
+		var flag = repaired.gameObject.AddComponent<SetSaveFlagInt>();
+		flag.saveFlagKey = "Boat Repaired";
+		flag.val = 1;
 
 		// The pause menu brings a banner that slides down with a sound; in hardcore its backdrop is black.
 		var pause = _made.Find(g => g.name == "Pause Menu");
