@@ -23,6 +23,16 @@ public class BoatItemContainer : SavableItemContainer
 		return false;
 	}
 
+	// While the merchant's window is open, a click offers the boat in the sell dialog instead of placing it.
+	protected override void OnItemInteraction (Item item)
+	{
+		if (MerchantWindowController.instance && MerchantWindowController.instance.guiWindow.isOpen) {
+			SellDialog.OpenDialog (item);
+		} else {
+			base.OnItemInteraction (item);
+		}
+	}
+
 	protected override void OnPreAddItem (Item item)
 	{
 		// No messages while a save is loading.

@@ -58,6 +58,7 @@ public static partial class Scenes
 		var glow = offering.AddComponent<SpawnPrefabAction>();
 		glow.prefab = Prefab<Light>("Moon Glow").gameObject;
 		glow.offset = new Vector3(0, 2, 0);
+		ItemCopy("Moon Oil", glow.prefab.transform, 1).gameObject.AddComponent<AddToInventory>().waitForLoadComplete = false;
 		Prefab<ConditionalActions>("Silence", shrine.transform).gameObject.AddComponent<InfoTextAction>().infoText = "The shrine is silent.";
 
 		var bramble = Interactable<SparkActionOnInteract>("Bramble", null, Vector3.zero);

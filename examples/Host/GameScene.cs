@@ -112,6 +112,7 @@ public static partial class Scenes
 		var environment = time.AddComponent<EnvironmentControl>();
 		environment.sun = Body<Sun>("Sun", 0f);
 		environment.moon = Body<Sun>("Moon", 180f);
+		environment.moonPower = 0.5f;
 		var sky = Make<Skysphere>("Sky");
 		sky.gameObject.AddComponent<MeshRenderer>();
 		sky.dayColor = new Color(0.4f, 0.6f, 1f);

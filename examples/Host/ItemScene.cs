@@ -116,10 +116,73 @@ public static partial class Scenes
 		book.consumeOnEffect = false;
 		book.textAsset = new TextAsset("Day one. The boat is gone and the camp is all I have.\n\n\nDay two. Iron in the hills, wood on the shore: a blade, if I had a bench.");
 		ClickEffect<SextantClickEffect>(NewItem("Sextant", 15, 0, 12)).consumeOnEffect = false;
+		journal.gameObject.AddComponent<PrintOnClickEffect>();
+		BuildGearItems(helmet);
 
 		var table = Make<PrefabRefTable>("Item Reference Table");
 		table.prefabs2 = _items.Values.Select(item => item.gameObject).ToArray();
 		saveMaster.itemReferenceTable = table;
+	}
+
+	// The gear: boots and a charm that quicken the player, a helmet's lamp, a moonrock sword that draws
+	// strength from the night, oils that coat the held weapon, and a purse of coins.
+	static void BuildGearItems(Item helmet)
+	{
+		var boots = NewItem("Leather Boots", 40, 0, 12);
+		boots.canActivate = true;
+		boots.gameObject.AddComponent<RunSpeedAffix>();
+		boots.gameObject.AddComponent<JumpHeightAffix>().bonusHeight = 1f;
+		boots.gameObject.AddComponent<WalkVolumeAffix>();
+		boots.gameObject.AddComponent<DodgeCostAffix>();
+		boots.gameObject.AddComponent<ApplyEffectsWhileEquipped>();
+		var footing = Prefab<PlayerStatEffect>("Sure Footing", boots.transform);
+		footing.statChanges = new[] { new UnitStatValue(UnitStat.MaxCombatStamina, 15) };
+
+		var charm = NewItem("Feather Charm", 41, 0, 5);
+		charm.canActivate = true;
+		charm.gameObject.AddComponent<IncreaseJumpHeightOnActivate>();
+		charm.gameObject.AddComponent<IncreaseSpeedOnActivate>();
+		charm.gameObject.AddComponent<AddPrefabToPlayerAffix>().prefab = Prefab("Updraft");
+		charm.GetComponent<AddPrefabToPlayerAffix>().prefab.AddComponent<StrengthBuffWhileJumping>().buffAmount = 20f;
+
+		var lamp = Prefab("Helmet Lamp", helmet.transform);
+		lamp.AddComponent<Light>();
+		var hiss = lamp.AddComponent<AudioSource>();
+		hiss.clip = Silence("Lamp Hiss", 2f);
+		hiss.loop = true;
+		lamp.SetActive(false);
+		var wearLamp = helmet.gameObject.AddComponent<AddChildToPlayerAffix>();
+		wearLamp.gameObjectToMove = lamp;
+		wearLamp.offset = new Vector3(0, 0.9f, 0.2f);
+
+		var moonSword = NewItem("Moonrock Sword", 44, 0, 60, ItemTag.MainHand);
+		var moonBlade = Handheld<HandheldActionController>(moonSword);
+		Weapon(moonBlade, 16f);
+		moonBlade.gameObject.AddComponent<MeshRenderer>();
+		moonBlade.gameObject.AddComponent<MoonrockSword>().glowLight = moonBlade.gameObject.AddComponent<Light>();
+		moonSword.gameObject.AddComponent<SparkActionOnAddToInventory>();
+		moonSword.gameObject.AddComponent<InfoTextAction>().infoText = "The blade hums in your hand.";
+		var moonMight = Prefab<ConditionalMessageSender>("Moon Might", moonSword.transform).gameObject;
+		moonMight.AddComponent<ItemActivatedConditionalSparker>();
+		var night = moonMight.AddComponent<TimeOfDayCondition>();
+		night.startTime = 20;
+		night.endTime = 4;
+		moonMight.AddComponent<ConditionallyApplyEffectsWhileActiveAffix>().onApplyMessage = "The moon lends you strength";
+		Prefab<PlayerStatEffect>("Moonlit Strength", moonMight.transform).statChanges = new[] { new UnitStatValue(UnitStat.Strength, 25) };
+
+		var moonOil = NewItem("Moon Oil", 42, 5, 6, ItemTag.JustCrafted);
+		ClickEffect<ItemClickHitMessageMod>(moonOil).successMessage = "Your blade shines with moonlight";
+		Prefab<HitMessageModifier>("Moonlight", moonOil.transform).hitMessageAddition.AddPower(HitMessageTag.Cold, 6f);
+		var venomOil = NewItem("Venom Oil", 43, 5, 6, ItemTag.JustCrafted);
+		ClickEffect<ItemClickHandheldEffect>(venomOil).successMessage = "Your weapon drips with venom";
+		var venom = Prefab<DamageOverTimeEffect>("Venom", venomOil.transform);
+		venom.tags = new List<string> { "Poison" };
+		venom.duration = 4f;
+		venom.damagePerTick.AddPower(HitMessageTag.Poison, 2f);
+
+		var purse = NewItem("Coin Purse", 45, 0, 0);
+		ClickEffect<GiveLootOnClick>(purse);
+		purse.GetComponent<Lootable>().lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items["Gold Coin"].gameObject, minStackSize = 3, maxStackSize = 6 }));
 	}
 
 	static ItemContainer Container<T>(string name, Transform parent) where T : SavableItemContainer
@@ -175,6 +238,7 @@ public static partial class Scenes
 		foreach(var title in new[] { "Sword", "Journal", "Sextant", "Lantern" }) ItemCopy(title, start.transform, 1);
 		ItemCopy("Bread", start.transform, 3);
 		ItemCopy("Gold Coin", start.transform, 10);
+		Make<GiveSpecificItemsOnce>("Tester Items").items = new[] { Count("Leather Boots", 1) };
 
 		var sets = Make<ItemSetMaster>("Item Sets");
 		var setBonus = Make<PlayerStatEffect>("Iron Set Bonus", sets.transform);
@@ -195,6 +259,20 @@ public static partial class Scenes
 		shopController.guiWindow = shop;
 		shopController.icGUIs = new[] { Slots("Merchant Slots", shop.transform, null, new Rect(880, 300, 380, 84)) };
 		shopController.transferContainer = toInventory;
+
+		// The sell dialog, for what the merchant's window does not trade: a boat in the boat window.
+		var dialog = Make<SellDialog>("Sell Dialog");
+		dialog.coinPrefab = _items["Gold Coin"].gameObject;
+		dialog.sellSound = Silence("Sale");
+		dialog.nameLabel = OldText("Sell Name", dialog.transform, "", new Rect(890, 430, 200, 20));
+		dialog.icon = OldText("Sell Icon", dialog.transform, "", new Rect(1200, 430, 40, 40));
+		dialog.countLabel = OldText("Sell Count", dialog.transform, "", new Rect(890, 450, 200, 20));
+		dialog.pricePerLabel = OldText("Sell Price", dialog.transform, "", new Rect(890, 470, 200, 20));
+		dialog.sell1Button = OldButton<GUIButton>("Sell 1", dialog.transform, "Sell 1", new Rect(890, 500, 80, 30));
+		dialog.sell10Button = OldButton<GUIButton>("Sell 10", dialog.transform, "Sell 10", new Rect(980, 500, 80, 30));
+		dialog.sellAllButton = OldButton<GUIButton>("Sell All", dialog.transform, "Sell all", new Rect(1070, 500, 80, 30));
+		dialog.CancelButton = OldButton<GUIButton>("Sell Cancel", dialog.transform, "Cancel", new Rect(1160, 500, 80, 30));
+		foreach(var part in dialog.GetComponentsInChildren<GUIObject>(true)) part.appearance.draw = false;
 
 		var bookGUI = Make<BookTextGUI>("Book");
 		bookGUI.gameObject.AddComponent<AudioSource>();
@@ -258,7 +336,9 @@ public static partial class Scenes
 		var contents = Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
 		strongbox.gameObject.AddComponent<Lootable>();
 		strongbox.gameObject.AddComponent<DestroyOnContainerEmpty>().itemContainer = contents;
-		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow" }.Select(title => _items[title].gameObject).ToArray();
+		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow", "Coin Purse" }.Select(title => _items[title].gameObject).ToArray();
+
+		ItemCopy("Moonrock Sword", contents.transform, 1).gameObject.AddComponent<AddToItemContainer>();
 
 		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero, "Toggle");
 		BuildCraftingWindow(bench);
@@ -269,7 +349,7 @@ public static partial class Scenes
 		stock.moneyPrefab = _items["Gold Coin"].gameObject;
 		stock.gameObject.AddComponent<AddChildItemsToContainer>().ic = stock;
 		// A copy keeps no stack size of its own, so a prefab stocks one item per copy.
-		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone" })
+		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone", "Feather Charm" })
 			ItemCopy(title, stock.transform, 1);
 		merchant.itemContainers = new ItemContainer[] { stock };
 		merchant.gameObject.AddComponent<AddMerchantQuestOnSpawn>();
@@ -288,6 +368,12 @@ public static partial class Scenes
 		things = things.Concat(BuildEventThings()).ToArray();
 		var berries = Interactable<GiveItemOnInteract>("Berry Bush", null, Vector3.zero);
 		berries.itemPrefab = _items["Swamp Berry"].gameObject;
+		var branches = Prefab<GiveItemOnTriggerEnter>("Berry Branches", berries.transform);
+		branches.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		branches.GetComponent<BoxCollider>().size = new Vector3(3f, 2f, 3f);
+		branches.itemPrefab = berries.itemPrefab;
+		branches.chance = 0.5f;
+		branches.successMessage = "A berry drops into your hand";
 		things = things.Append(berries).Append(BuildOreVein()).ToArray();
 		var spawners = things.Select(thing => CampSpawner(thing.gameObject, camp)).ToArray();
 		// The vein wants level ground, where a swing reaches it.
@@ -354,6 +440,14 @@ public static partial class Scenes
 		plain.exclusive = true;
 		plain.minimumPower = new CraftingPower { tag = RecipeComponentTag.Metal, power = 2 };
 		Prefab<RecipeAffixLeaf>("Sharp", plain.transform).prefix = "Sharp";
+
+		var oils = Prefab<CraftingRecipe>("Oil Recipe", bench.transform);
+		oils.craftTime = 2f;
+		oils.recipeComponents.Add(new CraftingRecipeComponent { tags = { RecipeComponentTag.Wood }, count = 1 });
+		oils.recipeComponents.Add(new CraftingRecipeComponent { tags = { RecipeComponentTag.FireStarter }, count = 1 });
+		var oil = Prefab<RecipeResultFromPrefabSelector>("Weapon Oil", oils.transform);
+		oil.minimumPower.tag = RecipeComponentTag.FireStarter;
+		oil.GetComponent<PrefabSelector>().prefabs = new[] { new LootItem { prefab = _items["Moon Oil"].gameObject, chance = 1f }, new LootItem { prefab = _items["Venom Oil"].gameObject, chance = 1f } };
 	}
 
 	// The merchants' quests: bring iron ore for gold.

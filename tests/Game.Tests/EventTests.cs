@@ -27,9 +27,10 @@ public class EventTests : ItemTest
 		Assert.Contains("player CombatStamina: 70", Screen());
 		TimeMaster.instance.time = new TimeObject(0, 0, 18, 0, 0);
 		Input("wait 0.1", "press Inventory", "wait 0.5");
-		Assert.Equal("Sword, Healing Draught", Shown("Equipment"));
+		Assert.Equal("Sword, Leather Boots, Healing Draught", Shown("Equipment"));
 		Assert.Equal("Wood x2", Shown("Materials"));
 		Assert.Equal("Gold Coin x9", Shown("Bag"));
+		Assert.EndsWith("Moon Oil x1", Shown("Consumables"));
 	}
 }
 

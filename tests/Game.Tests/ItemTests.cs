@@ -24,6 +24,13 @@ public abstract class ItemTest : CampTest
 		for(int i = 0; i < 15 && !Screen().Contains("looking at: " + name); i++) Input("axis Mouse Y -1", "wait 0.05", "axis Mouse Y 0");
 	}
 
+	// Waits, a little at a time, until the info text, which shows one message after another, shows text.
+	protected bool InfoShows(string text)
+	{
+		for(int i = 0; i < 40 && !Screen().Contains("gui: " + text); i++) Input("wait 0.25");
+		return Screen().Contains("gui: " + text);
+	}
+
 	protected static void Give(int id, int count)
 	{
 		Inventory.instance.AddItem(new ItemCount { itemPrefab = SaveMaster.instance.itemReferenceTable.GetPrefab(id), count = count });
@@ -78,7 +85,7 @@ public class ManageInventoryTests : ItemTest
 		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6");
 		Assert.Equal("Sword", Shown("Equipped"));
 		Input("click Sword", "wait 0.1");
-		Assert.Equal("Sword", Shown("Equipment"));
+		Assert.Equal("Leather Boots, Sword", Shown("Equipment"));
 		Assert.Equal("", Shown("Equipped"));
 
 		Input("hover Bread", "press Hotbutton3", "hover");
@@ -114,6 +121,45 @@ public class EquipTests : ItemTest
 		Input("click Sword", "wait 0.1");
 		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
 	}
+
+	// The tester's boots, the merchant's charm, the helmet's lamp and the moonrock sword, which is
+	// strong by night, change the player while worn; the berry bush drops a berry on a passer-by.
+	[Fact]
+	public void GearChangesThePlayerWhileWornAndTheBerryBushDropsBerries()
+	{
+		NewGameAtCamp();
+		var motor = Player.instance.GetComponent<CharacterMotor>();
+		float speed = motor.movement.maxForwardSpeed, jump = motor.jumping.baseHeight;
+		Give(41, 1);
+		Give(6, 1);
+		Give(44, 1);
+		Input("press Inventory", "wait 0.5", "click Leather Boots", "click Feather Charm", "click Iron Helmet", "click Moonrock Sword");
+		Assert.Contains("gui: The moon lends you strength", Screen());
+		Assert.Equal(speed + 13f, motor.movement.maxForwardSpeed);
+		Assert.Equal(jump + 11f, motor.jumping.baseHeight);
+		Assert.Equal(12f, Player.instance.GetComponent<PlayerFootsteps>().hearDistance);
+		Assert.Equal(25f, Player.playerMovement.dodgeStaminaConsumption);
+		Assert.Equal(115f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
+		Assert.Contains("sound Helmet Lamp: Lamp Hiss", Screen());
+		Assert.Equal(0.5f, Inventory.instance.GetItemWithID(44).GetComponent<HandheldItem>().model.GetComponent<Light>().intensity);
+		Assert.Equal(25f, Player.unitStats.GetStat(UnitStat.Strength));
+		Input("press Inventory", "wait 0.5", "press Jump", "wait 0.2");
+		Assert.Equal(45f, Player.unitStats.GetStat(UnitStat.Strength));
+		Input("wait 4", "press Inventory", "wait 0.5");
+		Assert.Equal(25f, Player.unitStats.GetStat(UnitStat.Strength));
+
+		Input("click Leather Boots", "click Feather Charm", "click Iron Helmet", "click Moonrock Sword");
+		Assert.Equal(speed, motor.movement.maxForwardSpeed);
+		Assert.Equal(jump, motor.jumping.baseHeight);
+		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
+		Assert.Equal(0f, Player.unitStats.GetStat(UnitStat.Strength));
+		Assert.DoesNotContain("Lamp Hiss", Screen());
+		Assert.Null(GameObject.Find("Updraft(Clone)"));
+
+		Input("press Inventory", "wait 0.5");
+		for(int i = 0; i < 10 && !Inventory.instance.GetItemWithID(34); i++) { Face("Berry Bush(Clone)", 8f); Face("Berry Bush(Clone)", 1.4f); }
+		Assert.NotNull(Inventory.instance.GetItemWithID(34));
+	}
 }
 
 public class UseItemTests : ItemTest
@@ -142,6 +188,31 @@ public class UseItemTests : ItemTest
 		Assert.InRange(Player.unitStats.GetStat(UnitStat.Health), 75f, 80f);
 		Assert.Null(Inventory.instance.GetItemWithID(4));
 	}
+
+	// Oils coat the held sword with a hit modifier or an effect; a purse gives
+	// coins; the journal's click is logged; the bench's second recipe makes one oil or the other.
+	[Fact]
+	public void OilsCoatTheHeldSwordAPurseGivesCoinsAndTheOilRecipeMakesAnOil()
+	{
+		NewGameAtCamp();
+		Give(42, 1);
+		Give(43, 1);
+		Give(45, 1);
+		Input("press Inventory", "wait 0.5", "click Journal", "click Sword", "click Moon Oil", "click Venom Oil", "click Coin Purse");
+		Assert.Contains("Journal was clicked", Debug.Lines());
+		var model = GameObject.Find("Sword Model").transform;
+		Assert.NotNull(model.Find("Moonlight(Clone)"));
+		Assert.NotNull(model.Find("Venom(Clone)"));
+		Assert.InRange(Inventory.instance.money, 13, 16);
+		Assert.True(InfoShows(Inventory.instance.money - 10 + " Gold Coin received"));
+
+		Give(8, 1);
+		Give(9, 1);
+		Input("press Inventory", "wait 0.5");
+		Use("Workbench(Clone)");
+		Input("press Inventory", "wait 0.5", "click Wood", "click Fire Root", "click Craft", "wait 2.5");
+		Assert.Contains(Shown("Crafting Results"), new[] { "Moon Oil x1", "Venom Oil x1" });
+	}
 }
 
 public class CraftingTests : ItemTest
@@ -165,7 +236,7 @@ public class CraftingTests : ItemTest
 		Assert.Equal("Sharp Blade, Blade of Fire", Shown("Crafting Results"));
 		Assert.Equal("", Shown("Crafting Slots"));
 		Use("Workbench(Clone)");
-		Assert.Equal("Sword, Sharp Blade, Blade of Fire", Shown("Equipment"));
+		Assert.Equal("Sword, Leather Boots, Sharp Blade, Blade of Fire", Shown("Equipment"));
 	}
 }
 
@@ -184,11 +255,13 @@ public class LootTests : ItemTest
 		Input("click Fire Root");
 		Assert.Equal("", Shown("Chest Contents"));
 		Use("Strongbox Lid");
-		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5", Shown("Strongbox Contents"));
-		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "wait 3.1");
+		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5, Coin Purse, Moonrock Sword", Shown("Strongbox Contents"));
+		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "click Coin Purse", "click Moonrock Sword");
+		Assert.True(InfoShows("The blade hums in your hand."));
+		Input("wait 3.1");
 		Assert.Null(GameObject.Find("Strongbox Lid"));
 		Input("press Inventory", "wait 0.5");
-		Assert.Equal("Sword, Iron Helmet, Bow, Arrow x5", Shown("Equipment"));
+		Assert.Equal("Sword, Leather Boots, Iron Helmet, Bow, Arrow x5, Moonrock Sword", Shown("Equipment"));
 		Assert.Equal("Fire Root x1", Shown("Materials"));
 
 		Give(5, 1);
@@ -214,7 +287,7 @@ public class MerchantTests : ItemTest
 		Assert.Equal(1, Inventory.instance.money);
 		Input("click Healing Draught");
 		Assert.Equal(1, Inventory.instance.money);
-		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2", Shown("Merchant Stock"));
+		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2, Feather Charm", Shown("Merchant Stock"));
 		Assert.Equal(3, Inventory.instance.GetItemWithID(7).stackSize);
 		Input("press Inventory", "wait 0.5", "click Journal", "click Bread", "type Options Number 3", "click Options Button 1");
 		Assert.Equal(7, Inventory.instance.money);
@@ -226,6 +299,24 @@ public class MerchantTests : ItemTest
 		Assert.Equal(32, Inventory.instance.money);
 		Assert.Null(Inventory.instance.GetItemWithID(7));
 		Assert.True(StaticPositionalSaveMaster.instance.HasPosition("QuestComplete", GameObject.Find("Iron For Gold(Clone)").transform.GetVirtualPosition()));
+	}
+
+	// The sell dialog offers what the merchant's window does not trade, a boat in the boat window, and
+	// breaks the salvageable boat up for wood.
+	[Fact]
+	public void TheSellDialogSalvagesABoatForWood()
+	{
+		NewGameAtCamp();
+		Give(16, 1);
+		Use("Merchant(Clone)");
+		Input("press Boat", "wait 0.5", "click Sailboat");
+		var screen = Screen();
+		Assert.Contains("gui: Sailboat", screen);
+		Assert.Contains("gui: Price Per: 100", screen);
+		Input("click Sell 1");
+		Assert.True(InfoShows("You manage to salvage some materials"));
+		Assert.Equal(3, Inventory.instance.GetItemWithID(8).stackSize);
+		Assert.Empty(BoatWindow.instance.itemContainer.items);
 	}
 }
 
