@@ -10,6 +10,11 @@ public class StrengthBuffWhileJumping : MonoBehaviour {
         PlayerMovement.instance.groundedStateChangedEvent += OnGroundedStateChanged;
 	}
 
+	// Taken off the player (as AddPrefabToPlayerAffix does), it stops buffing.
+	void OnDestroy () {
+		PlayerMovement.instance.groundedStateChangedEvent -= OnGroundedStateChanged;
+	}
+
 	private void OnGroundedStateChanged(bool state)
 	{
 		// Leaving the ground applies the buff once. The next grounded change removes exactly the

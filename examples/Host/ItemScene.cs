@@ -142,8 +142,13 @@ public static partial class Scenes
 		charm.canActivate = true;
 		charm.gameObject.AddComponent<IncreaseJumpHeightOnActivate>();
 		charm.gameObject.AddComponent<IncreaseSpeedOnActivate>();
-		charm.gameObject.AddComponent<AddPrefabToPlayerAffix>().prefab = Prefab("Updraft");
-		charm.GetComponent<AddPrefabToPlayerAffix>().prefab.AddComponent<StrengthBuffWhileJumping>().buffAmount = 20f;
+		var updraft = Prefab<StrengthBuffWhileJumping>("Updraft");
+		updraft.buffAmount = 20f;
+		charm.gameObject.AddComponent<AddPrefabToPlayerAffix>().prefab = updraft.gameObject;
+		// While the charm is worn, the strength tonic's buff lasts half as long again.
+		charm.metaTags.Add("Charm");
+		Prefab<DurationEffectModifier>("Charm's Favour", charm.transform).durationScalar = 1.5f;
+		Prefab<RemoteEffectModifierFromEquippedItem>("Charmed", _items["Strength Tonic"].transform.Find("Strength")).requiredMetaTags = new[] { "Charm" };
 
 		var lamp = Prefab("Helmet Lamp", helmet.transform);
 		lamp.AddComponent<Light>();
@@ -368,9 +373,11 @@ public static partial class Scenes
 		things = things.Concat(BuildEventThings()).ToArray();
 		var berries = Interactable<GiveItemOnInteract>("Berry Bush", null, Vector3.zero);
 		berries.itemPrefab = _items["Swamp Berry"].gameObject;
+		// Brushing past the bush now and then shakes a berry loose.
 		var branches = Prefab<GiveItemOnTriggerEnter>("Berry Branches", berries.transform);
-		branches.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-		branches.GetComponent<BoxCollider>().size = new Vector3(3f, 2f, 3f);
+		var reach = branches.gameObject.AddComponent<BoxCollider>();
+		reach.isTrigger = true;
+		reach.size = new Vector3(3f, 2f, 3f);
 		branches.itemPrefab = berries.itemPrefab;
 		branches.chance = 0.5f;
 		branches.successMessage = "A berry drops into your hand";

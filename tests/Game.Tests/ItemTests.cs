@@ -123,7 +123,8 @@ public class EquipTests : ItemTest
 	}
 
 	// The tester's boots, the merchant's charm, the helmet's lamp and the moonrock sword, which is
-	// strong by night, change the player while worn; the berry bush drops a berry on a passer-by.
+	// strong by night, change the player while worn; the berry bush drops a berry on a passer-by; the
+	// worn charm makes the strength tonic last longer.
 	[Fact]
 	public void GearChangesThePlayerWhileWornAndTheBerryBushDropsBerries()
 	{
@@ -155,10 +156,16 @@ public class EquipTests : ItemTest
 		Assert.Equal(0f, Player.unitStats.GetStat(UnitStat.Strength));
 		Assert.DoesNotContain("Lamp Hiss", Screen());
 		Assert.Null(GameObject.Find("Updraft(Clone)"));
+		Input("press Inventory", "wait 0.5", "press Jump", "wait 0.2");
+		Assert.Equal(0f, Player.unitStats.GetStat(UnitStat.Strength));
+		Input("wait 4");
 
-		Input("press Inventory", "wait 0.5");
 		for(int i = 0; i < 10 && !Inventory.instance.GetItemWithID(34); i++) { Face("Berry Bush(Clone)", 8f); Face("Berry Bush(Clone)", 1.4f); }
 		Assert.NotNull(Inventory.instance.GetItemWithID(34));
+
+		Give(36, 1);
+		Input("press Inventory", "wait 0.5", "click Feather Charm", "click Strength Tonic");
+		Assert.Equal(30f, Player.instance.transform.Find("Strength(Clone)").GetComponent<BuffStats>().duration);
 	}
 }
 
