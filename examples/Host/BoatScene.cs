@@ -52,6 +52,8 @@ public static partial class Scenes
 		floats.fpMaxDepth = 1f;
 		boat.AddComponent<WaterDrag>();
 		boat.AddComponent<VirtualPositionRigidbody>();
+		boat.AddComponent<MoveVessel>();
+		boat.AddComponent<DragByRotation>();
 		foreach(var corner in new[] { new Vector3(-1, -0.2f, -2), new Vector3(1, -0.2f, -2), new Vector3(-1, -0.2f, 2), new Vector3(1, -0.2f, 2) })
 		{
 			var point = Prefab<FloatPoint>("Float Point", boat.transform);

@@ -71,6 +71,7 @@ public static partial class Scenes
 		throwable.prefab = Prefab("Thrown Stone");
 		throwable.prefab.AddComponent<Rigidbody>();
 		throwable.prefab.AddComponent<SphereCollider>().radius = 0.1f;
+		throwable.prefab.AddComponent<DestroyInWater>();
 
 		// Effects: a berry that poisons, stuns and later mends, its antidote, and a tonic that makes the player
 		// strong for a while and slows time.

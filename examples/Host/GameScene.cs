@@ -23,6 +23,12 @@ public static partial class Scenes
 	// Missing art: a silent clip that has a length, and a blank texture.
 	public static AudioClip Silence(string name, float seconds = 0.5f) { return AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false, false); }
 	public static Texture2D Blank() { return new Texture2D(4, 4); }
+	// A flat square of missing art, facing up, with its texture coordinates.
+	static Mesh Quad()
+	{
+		return new Mesh { vertices = new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 1), new Vector3(1, 0, 1), new Vector3(1, 0, 0) }, uv = new[] { Vector2.zero, Vector2.up, Vector2.one, Vector2.right },
+			normals = new[] { Vector3.up, Vector3.up, Vector3.up, Vector3.up }, triangles = new[] { 0, 1, 2, 0, 2, 3 } };
+	}
 
 	static void BuildGame()
 	{
@@ -37,6 +43,9 @@ public static partial class Scenes
 		masters.AddComponent<SaveFlags>();
 		masters.AddComponent<StaticPositionalSaveMaster>();
 		masters.AddComponent<PrefabMaster>();
+		masters.AddComponent<ParticleMaster>();
+		masters.AddComponent<SetTargetVsyncFramerate>();
+		masters.AddComponent<FoliageWindMaster>();
 		var sound = Make<SoundMaster>("Sound");
 		sound.gameObject.AddComponent<AudioSource>();
 		sound.quickSoundSource = Make<AudioSource>("Quick Sound", sound.transform);
@@ -121,6 +130,15 @@ public static partial class Scenes
 		var moonDisc = Disc<UpdateMoonlight>("Moon Disc", player, environment.moon);
 		moonDisc.sun = environment.moon.transform;
 		moonDisc.moon = environment.moon;
+		// The sun casts soft shadows by day and hands them to the moon by night; the camera's sun shafts
+		// follow the sun disc.
+		environment.sun.light.shadows = LightShadows.Soft;
+		environment.moon.light.shadows = LightShadows.Hard;
+		var shadows = time.AddComponent<SunShadowController>();
+		shadows.sun = environment.sun;
+		shadows.moon = environment.moon;
+		player.Find("Main Camera").GetComponent<SunShafts>().sunTransform = sunDisc.transform;
+		time.AddComponent<UpdateSunshafts>();
 	}
 
 	static T Disc<T>(string name, Transform anchor, Sun body) where T : Component
@@ -149,6 +167,9 @@ public static partial class Scenes
 		ocean.AddComponent<XZLock>().target = player;
 		ocean.transform.position = new Vector3(0, 55, 0);
 		ocean.AddComponent<MeshRenderer>();
+		ocean.AddComponent<SetRenderQueue>();
+		ocean.AddComponent<MeshFilter>().sharedMesh = Quad();
+		ocean.AddComponent<CalculateTangents>().mesh = ocean.GetComponent<MeshFilter>();
 		var oceanOption = ocean.AddComponent<OceanShaderOption>();
 		oceanOption.oldOceanMat = new Material(Shader.Find("Diffuse")) { name = "Simple Ocean" };
 		oceanOption.newOceanMat = new Material(Shader.Find("Ocean")) { name = "Ocean" };
@@ -179,6 +200,13 @@ public static partial class Scenes
 		var cubes = placement.gameObject.AddComponent<IslandGridVisualization>();
 		cubes.prefab = cube;
 		cubes.length = 4;
+		var placementView = Make("Island Placement View").AddComponent<MeshRenderer>().gameObject.AddComponent<IslandPlacementVisualization>();
+		placementView.size = 64;
+		placementView.ipScript = placement;
+		placementView.smallIslandColor = Color.green;
+		placementView.largeIslandColor = Color.yellow;
+		placementView.oceanColor = Color.blue;
+		placementView.errorColor = Color.red;
 	}
 
 	// The camp near the home island's centre: a campfire to rest and save at, a teleporter up to the
@@ -250,6 +278,14 @@ public static partial class Scenes
 			if(first) point.gameObject.AddComponent<SoundOnFloatpointUnderwater>().audio.clip = Silence("Splash");
 			first = false;
 		}
+		// The first float point splashes as it comes down into the water; the barrel is hidden beyond
+		// the camp's view.
+		var splash = barrel.transform.GetChild(0).gameObject.AddComponent<ParticleSystem>();
+		splash.playOnAwake = splash.loop = false;
+		splash.gameObject.AddComponent<SplashPoint>();
+		splash.gameObject.AddComponent<ScaleParticleWithAmbientLight>();
+		barrel.AddComponent<MeshRenderer>();
+		barrel.AddComponent<HideAtDistance>().hideDistance = 300f;
 		return barrel;
 	}
 
@@ -298,6 +334,19 @@ public static partial class Scenes
 		camera.AddComponent<LoadYInversionOption>();
 		camera.AddComponent<Animator>();
 		camera.AddComponent<TakeScreenshot>();
+		var culling = camera.AddComponent<CameraCullingDistances>();
+		culling.distances[0] = 600f;
+		// Below the surface the underwater camera, kept at the main camera's place, takes over.
+		var underwater = camera.AddComponent<UnderwaterCamera>();
+		underwater.mainCam = camera.GetComponent<Camera>();
+		underwater.waterCam = Make<Camera>("Underwater Camera", go.transform);
+		underwater.waterCam.enabled = false;
+		underwater.waterCam.tag = "MainCamera";
+		underwater.waterCam.gameObject.AddComponent<SyncLocalPosition>().target = camera.transform;
+		var underwaterSound = camera.AddComponent<AudioSource>();
+		underwaterSound.clip = Silence("Underwater", 10f);
+		underwaterSound.loop = true;
+		underwaterSound.playOnAwake = false;
 		var handPosition = Make<GhettoAnimator>("Hand Position", camera.transform);
 		var offhandPosition = Make<GhettoAnimator>("Offhand Position", camera.transform);
 
@@ -375,6 +424,10 @@ public static partial class Scenes
 		trees.perlinParams = new PerlinNoiseParameters { zoom = 60, threshold = 0.55f };
 		var rocks = Prefab<BlanketPrefabsAddon>("Rocks", trees.transform);
 		rocks.prefab = Prefab("Rock");
+		// Each rock is a pile of pieces, drawn as one mesh.
+		foreach(var piece in new[] { rocks.prefab, Prefab("Piece", rocks.prefab.transform), Prefab("Piece", rocks.prefab.transform) })
+			piece.AddComponent<MeshFilter>().sharedMesh = Quad();
+		rocks.prefab.AddComponent<MeshCombine>();
 		rocks.radius = 1.5f;
 		rocks.minAltitude = 56f;
 		rocks.steepnessThreshold = 60f;
@@ -406,6 +459,25 @@ public static partial class Scenes
 			spawnCamp.maxSlope = 25f;
 			spawnCamp.children = BuildCampThings(spawnCamp);
 			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings, BuildHerd(spawnCamp) };
+		}
+		if(!camp)
+		{
+			// The wild island: driftwood out in deep water, the older addon graph with its forest and
+			// a dummy addon that reports each step, and the developers' toggle, which reports the spawn.
+			var driftwood = Prefab<SpawnPrefabInWaterAddon>("Driftwood", decoration.transform);
+			driftwood.prefab = Prefab("Floating Log");
+			driftwood.minSpawnPointCount = 2;
+			driftwood.maxSpawnPointCount = 4;
+			decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings, driftwood };
+			var legacy = Prefab<TestAddonStarter>("Legacy Addons", island.transform);
+			Prefab<EmptyAddon>("Empty Addon", legacy.transform);
+			var forest = Prefab<AddTreesAddon>("Forest", legacy.transform);
+			forest.treePrefab = trees.prefabs[1];
+			forest.lowerTreeLine = 65f;
+			forest.steepnessThreshold = 35f;
+			forest.treeSpread = 32f;
+			forest.perlinParams = new PerlinNoiseParameters { zoom = 60, threshold = 0.5f };
+			island.AddComponent<IslandGenToggle>().iGenScript = generator;
 		}
 		generator.normalGenTree = decoration;
 		return island;

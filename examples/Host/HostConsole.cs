@@ -149,6 +149,14 @@ public class HostConsole
 		RaycastHit hit;
 		if(PlayerWorldInteraction.instance && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, PlayerWorldInteraction.instance.reach, LayerMaskMaster.GetMask(LayerMaskType.Interactable)))
 			output.WriteLine("looking at: " + hit.collider.name);
+		if(Player.instance && Camera.main)
+		{
+			var shadows = UnityEngine.Object.FindObjectsOfType<Light>().FirstOrDefault(l => l.shadows != LightShadows.None);
+			var shafts = Camera.main.GetComponent<SunShafts>();
+			output.WriteLine("view: " + Camera.main.name + (shadows ? ", shadows from " + shadows.name + " at " + shadows.shadowStrength.ToString("0.##", CultureInfo.InvariantCulture) : "")
+				+ (shafts ? ", sun shafts " + shafts.sunShaftIntensity.ToString("0.##", CultureInfo.InvariantCulture) : "") + ", props culled beyond " + Camera.main.layerCullDistances[0]
+				+ ", foliage wind " + FoliageWind.windVector + ", " + Application.targetFrameRate + " fps cap");
+		}
 		Scenes.DescribeSea(output);
 		foreach(var ai in UnityEngine.Object.FindObjectsOfType<AIMovement>())
 		{

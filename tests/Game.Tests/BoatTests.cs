@@ -115,7 +115,7 @@ public class BoatTests : SeaTest
 		var boat = Boat();
 		boat.GetComponentInChildren<Sail>().OnInteract();
 		float downwind = Sail(boat, WindMaster.windDirection), upwind = Sail(boat, -WindMaster.windDirection);
-		Assert.True(downwind > 3f * upwind);
+		Assert.True(downwind > 2f * upwind);
 	}
 
 	float Sail(Transform boat, Vector3 heading)

@@ -199,6 +199,9 @@ public class MapTextureTests : GameSceneTest
 		Assert.Equal(Color.green, grid[32 * 64 + 32]);
 		Assert.Equal(Color.green, grid[31 * 64 + 32]);
 		Assert.Equal(Color.blue, grid[32 * 64 + 33]);
+		var placementView = Pixels("Island Placement View");
+		Assert.Equal(Color.green, placementView[31 * 64 + 32]);
+		Assert.Equal(Color.blue, placementView[32 * 64 + 33]);
 
 		Input("press Screenshot", "wait 0.1");
 		var shot = Directory.GetFiles(Path.Combine(dataFolder, "Screenshots")).Single();
@@ -252,5 +255,34 @@ public class PlayerMovementTests : GameSceneTest
 		Input("wait 5");
 		Assert.Contains(", swimming", Screen());
 		Assert.InRange(At().y, OceanMaster.seaLevel - 2f, OceanMaster.seaLevel + 1f);
+	}
+}
+
+public class WorldPlacementTests : GameSceneTest
+{
+	[Fact]
+	public void TheWildIslandDriftsAndPlantsTheBarrelSplashesAndHidesAndACrouchingSwimmerLooksUnderwater()
+	{
+		NewGame("isle53");
+		var barrel = GameObject.Find("Barrel");
+		Input("wait 3");
+		Assert.True(barrel.GetComponentInChildren<ParticleSystem>().isPlaying);
+		Assert.NotEqual(Color.white, barrel.GetComponentInChildren<ParticleSystem>().startColor);
+		Assert.False(barrel.renderer.enabled);
+		WaitForIslands();
+		var wild = Island(0, -1).transform;
+		Assert.True(wild.Find("Decoration Addons/Driftwood/PrefabFolder").childCount >= 2);
+		Assert.Contains("spwn complete", Debug.Lines());
+		Assert.Contains("Finalized dummy", Debug.Lines());
+		Assert.Equal(12, wild.Find("Decoration Addons/Trees/Rocks/PrefabFolder").GetChild(0).GetComponent<MeshFilter>().mesh.vertices.Length);
+		Assert.Equal(4, GameObject.Find("Ocean").GetComponent<MeshFilter>().mesh.tangents.Length);
+
+		MovePlayerTo(700, 80, 256);
+		Input("wait 5", "press Crouch", "wait 1");
+		var screen = Screen();
+		Assert.Contains("view: Underwater Camera", screen);
+		Assert.Contains("sound Main Camera: Underwater", screen);
+		Input("press Crouch", "wait 1");
+		Assert.Contains("view: Main Camera, shadows from", Screen());
 	}
 }
