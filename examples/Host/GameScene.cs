@@ -415,6 +415,20 @@ public static partial class Scenes
 		nav.gameObject.AddComponent<NavGrid>();
 		var trees = Prefab<BlanketPrefabMultiAddon>("Trees", decoration.transform);
 		trees.prefabs = new[] { Prefab("Palm Tree"), Prefab("Pine Tree") };
+		// A palm bears a coconut in its crown, which drops when the trunk is hit.
+		var palm = trees.prefabs[0].AddComponent<FruitBearer>();
+		palm.treeHitCollider = palm.gameObject.AddComponent<BoxCollider>();
+		((BoxCollider)palm.treeHitCollider).size = new Vector3(1, 8, 1);
+		((BoxCollider)palm.treeHitCollider).center = new Vector3(0, 4, 0);
+		palm.spawnOnStart = palm.canSpawnNearPlayer = true;
+		palm.maxCount = 1;
+		palm.AddSpawnPosition(Prefab("Crown", palm.transform).transform);
+		palm.spawnPositions[0].transform.localPosition = new Vector3(0, 7, 0);
+		var coconut = Prefab<TreeFruit>("Coconut");
+		coconut.landSound = Silence("Thud");
+		coconut.gameObject.AddComponent<AudioSource>();
+		coconut.gameObject.AddComponent<SphereCollider>().radius = 0.2f;
+		palm.prefabs.Add(new SpawnGroupPrefab { prefab = coconut.gameObject });
 		trees.radius = 2f;
 		trees.minAltitude = 65f;
 		trees.steepnessThreshold = 35f;

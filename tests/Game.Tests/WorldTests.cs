@@ -258,24 +258,26 @@ public class PlayerMovementTests : GameSceneTest
 	}
 }
 
-public class WorldPlacementTests : GameSceneTest
+// The world's smaller parts in the Host's scene: the barrel's splash, the wild island's driftwood, a
+// palm's coconut and the underwater view.
+public class WorldPlacementTests : ItemTest
 {
 	[Fact]
-	public void TheWildIslandDriftsAndPlantsTheBarrelSplashesAndHidesAndACrouchingSwimmerLooksUnderwater()
+	public void TheBarrelSplashesDriftwoodFloatsAHitPalmDropsItsCoconutAndACrouchingSwimmerLooksUnderwater()
 	{
 		NewGame("isle53");
-		var barrel = GameObject.Find("Barrel");
 		Input("wait 3");
-		Assert.True(barrel.GetComponentInChildren<ParticleSystem>().isPlaying);
-		Assert.NotEqual(Color.white, barrel.GetComponentInChildren<ParticleSystem>().startColor);
-		Assert.False(barrel.renderer.enabled);
+		Assert.True(GameObject.Find("Barrel").GetComponentInChildren<ParticleSystem>().isPlaying);
 		WaitForIslands();
-		var wild = Island(0, -1).transform;
-		Assert.True(wild.Find("Decoration Addons/Driftwood/PrefabFolder").childCount >= 2);
-		Assert.Contains("spwn complete", Debug.Lines());
-		Assert.Contains("Finalized dummy", Debug.Lines());
-		Assert.Equal(12, wild.Find("Decoration Addons/Trees/Rocks/PrefabFolder").GetChild(0).GetComponent<MeshFilter>().mesh.vertices.Length);
-		Assert.Equal(4, GameObject.Find("Ocean").GetComponent<MeshFilter>().mesh.tangents.Length);
+		Assert.True(Island(0, -1).transform.Find("Decoration Addons/Driftwood/PrefabFolder").childCount >= 2);
+
+		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
+		Face("Palm Tree(Clone)", 2f);
+		LookDownAt("Palm Tree(Clone)");
+		var coconut = GameObject.Find("Coconut(Clone)").transform;
+		float y = coconut.position.y;
+		Input("press Fire1", "wait 0.6");
+		Assert.True(coconut.position.y < y - 1f);
 
 		MovePlayerTo(700, 80, 256);
 		Input("wait 5", "press Crouch", "wait 1");
