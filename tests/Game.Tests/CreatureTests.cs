@@ -48,7 +48,7 @@ public class CreatureTests : CampTest
 	public void TheHerdSpawnsAwayFromThePlayerAKillQueuesARespawnInGameHoursTheCountIsSavedAndCrowsComeToTheLastKill()
 	{
 		NewGameAtCamp();
-		var herd = Object.FindObjectOfType<SpawnGroup>();
+		var herd = Object.FindObjectsOfType<SpawnGroup>().First(g => !(g is FruitBearer));
 		System.Action awayFromThePlayer = () => Assert.All(herd.spawnPositions.Where(p => p.relatedUnit), p => Assert.True(Vector3.Distance(p.transform.position, Player.instance.transform.position) > 30f));
 		Assert.Equal(2, herd.currentSpawnedCount);
 		awayFromThePlayer();
