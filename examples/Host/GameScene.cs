@@ -417,9 +417,10 @@ public static partial class Scenes
 		trees.prefabs = new[] { Prefab("Palm Tree"), Prefab("Pine Tree") };
 		// A palm bears a coconut in its crown, which drops when the trunk is hit.
 		var palm = trees.prefabs[0].AddComponent<FruitBearer>();
-		palm.treeHitCollider = palm.gameObject.AddComponent<BoxCollider>();
-		((BoxCollider)palm.treeHitCollider).size = new Vector3(1, 8, 1);
-		((BoxCollider)palm.treeHitCollider).center = new Vector3(0, 4, 0);
+		var trunk = palm.gameObject.AddComponent<BoxCollider>();
+		trunk.size = new Vector3(1, 8, 1);
+		trunk.center = new Vector3(0, 4, 0);
+		palm.treeHitCollider = trunk;
 		palm.spawnOnStart = palm.canSpawnNearPlayer = true;
 		palm.maxCount = 1;
 		palm.AddSpawnPosition(Prefab("Crown", palm.transform).transform);
