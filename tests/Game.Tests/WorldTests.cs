@@ -199,6 +199,9 @@ public class MapTextureTests : GameSceneTest
 		Assert.Equal(Color.green, grid[32 * 64 + 32]);
 		Assert.Equal(Color.green, grid[31 * 64 + 32]);
 		Assert.Equal(Color.blue, grid[32 * 64 + 33]);
+		var placementView = Pixels("Island Placement View");
+		Assert.Equal(Color.green, placementView[31 * 64 + 32]);
+		Assert.Equal(Color.blue, placementView[32 * 64 + 33]);
 
 		Input("press Screenshot", "wait 0.1");
 		var shot = Directory.GetFiles(Path.Combine(dataFolder, "Screenshots")).Single();
@@ -252,5 +255,36 @@ public class PlayerMovementTests : GameSceneTest
 		Input("wait 5");
 		Assert.Contains(", swimming", Screen());
 		Assert.InRange(At().y, OceanMaster.seaLevel - 2f, OceanMaster.seaLevel + 1f);
+	}
+}
+
+// The world's smaller parts in the Host's scene: the barrel's splash, the wild island's driftwood, a
+// palm's coconut and the underwater view.
+public class WorldPlacementTests : ItemTest
+{
+	[Fact]
+	public void TheBarrelSplashesDriftwoodFloatsAHitPalmDropsItsCoconutAndACrouchingSwimmerLooksUnderwater()
+	{
+		NewGame("isle53");
+		Input("wait 3");
+		Assert.True(GameObject.Find("Barrel").GetComponentInChildren<ParticleSystem>().isPlaying);
+		WaitForIslands();
+		Assert.True(Island(0, -1).transform.Find("Decoration Addons/Driftwood/PrefabFolder").childCount >= 2);
+
+		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
+		Face("Palm Tree(Clone)", 2f);
+		LookDownAt("Palm Tree(Clone)");
+		var coconut = GameObject.Find("Coconut(Clone)").transform;
+		float y = coconut.position.y;
+		Input("press Fire1", "wait 0.6");
+		Assert.True(coconut.position.y < y - 1f);
+
+		MovePlayerTo(700, 80, 256);
+		Input("wait 5", "press Crouch", "wait 1");
+		var screen = Screen();
+		Assert.Contains("view: Underwater Camera", screen);
+		Assert.Contains("sound Main Camera: Underwater", screen);
+		Input("press Crouch", "wait 1");
+		Assert.Contains("view: Main Camera, shadows from", Screen());
 	}
 }
