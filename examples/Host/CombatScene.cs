@@ -94,6 +94,87 @@ public static partial class Scenes
 		strength.statBuffs = new[] { new UnitStatValue(UnitStat.Strength, 50) };
 		Prefab<DurationEffectModifier>("Lasting", strength.transform).durationScalar = 2f;
 		Prefab<SlowTimeEffect>("Focus", tonic.transform).duration = 5f;
+		// The berry's mending is doubled, and each berry toughens the eater for good.
+		Prefab<ScalableEffectModifier>("Ripe", mend.transform).scalar = 2f;
+		var vigor = Prefab<ModiftyStatPermanantlyEffect>("Berry Vigor", berry.transform);
+		vigor.duration = 1f;
+		vigor.statBuffs = new[] { new UnitStatValue(UnitStat.MaxHealth, 2) };
+		BuildMoonrockSword();
+		BuildEffectItems();
+	}
+
+	// A sword of moonrock that glows by moonlight and strikes twice as hard from behind; a click copies its
+	// edge onto the sword in hand.
+	static void BuildMoonrockSword()
+	{
+		var item = NewItem("Moonrock Sword", 38, 0, 60, ItemTag.MainHand);
+		var model = Handheld<HandheldActionController>(item);
+		Weapon(model, 15f);
+		model.gameObject.AddComponent<MeshRenderer>();
+		var glow = model.gameObject.AddComponent<MoonrockSword>();
+		glow.glowLight = Prefab<Light>("Moon Glow", model.transform);
+		foreach(var swing in new[] { model.action1Swing, model.action2Swing }) swing.gameObject.AddComponent<BehindTargetConditionalHitModifier>().scalar = 2f;
+		ClickEffect<ItemClickHitMessageMod>(item).consumeOnEffect = false;
+		Prefab<HitMessageModifier>("Moon Edge", item.transform).hitMessageAddition.AddPower(HitMessageTag.Cold, 5f);
+	}
+
+	static ApplyEffectsOnEventEffect _shanty;
+
+	// Items of effects: a bomb that blasts all around and leaves its smoke, a home stone that takes the player
+	// home and down to the ground, a ghost tonic that hides, lightens the step and wards off blows, a buckler
+	// that rings when struck and spends stamina on the blows, a compass that fills the sails and lengthens the
+	// night watch, and a grog that sings through it.
+	static void BuildEffectItems()
+	{
+		var bomb = ClickEffect<ApplyEffectOnClick>(NewItem("Powder Bomb", 39, 10, 3)).transform;
+		var blast = Prefab<AOEDamageEffect>("Blast", bomb);
+		blast.damage.AddPower(HitMessageTag.Explosion, 20f);
+		blast.damageRadius = 4f;
+		blast.linearDropoff = true;
+		var bang = Prefab<AudioEffect>("Bang", bomb);
+		bang.clip = Silence("Blast");
+		bang.quick2D = true;
+		Prefab<DetachFromParentEffect>("Smoke", bomb);
+
+		var stone = ClickEffect<ApplyEffectOnClick>(NewItem("Home Stone", 40, 0, 30));
+		stone.consumeOnEffect = false;
+		Prefab<TeleportHomeEffect>("Recall", stone.transform);
+		Prefab<GroundPlayerEffect>("Landing", stone.transform);
+
+		var ghost = ClickEffect<ApplyEffectOnClick>(NewItem("Ghost Tonic", 41, 5, 3)).transform;
+		var shade = Prefab<VisibilityEffect>("Shade", ghost);
+		shade.duration = 30f;
+		shade.concealmentChange = 50f;
+		shade.camoChange = 1f;
+		Prefab<PlayerSprintCostEffect>("Light Step", ghost).duration = 30f;
+		var ward = Prefab<AddHitFilterEffect>("Ward", ghost);
+		ward.duration = 10f;
+		ward.gameObject.AddComponent<InvulnerabilityHitMessageFilter>().audioClip = Silence("Ward");
+
+		var buckler = NewItem("Iron Buckler", 42, 0, 18);
+		buckler.canActivate = true;
+		buckler.gameObject.AddComponent<ApplyEffectAffix>();
+		Prefab<ChangePlayerHitSoundEffect>("Clang", buckler.transform).newHitSound = Silence("Clang");
+		Prefab<StaminaConsumedOnPlayerDamaged>("Brace", buckler.transform).applyEffectsOnNoStamina = false;
+
+		var compass = NewItem("Night Compass", 43, 0, 25);
+		compass.gameObject.AddComponent<ApplyEffectsOnEvent>().eventName = "Night Watch";
+		var dawn = compass.gameObject.AddComponent<ApplyEffectsOnEvent>();
+		dawn.eventName = "Night Watch";
+		dawn.onEventEnd = dawn.unApplyEffects = true;
+		Prefab<BoatBonusSpeedEffect>("Fair Wind", compass.transform).amount = 5f;
+		Prefab<DayLengthEffect>("Long Watch", compass.transform).minPerDayMod = 12f;
+
+		var grog = ClickEffect<ApplyEffectOnClick>(NewItem("Captain's Grog", 44, 10, 2)).transform;
+		_shanty = Prefab<ApplyEffectsOnEventEffect>("Shanty", grog);
+		_shanty.effectsTransform = Prefab<ActivateGameObjectEffect>("Verse", _shanty.transform).transform;
+		_shanty.effectsTransform.gameObject.SetActive(false);
+		var song = Prefab<GUIObject>("Song", _shanty.effectsTransform);
+		song.text.text = "Yo ho, through the watch we sail";
+		song.position.pixelInset = new Rect(440, 620, 400, 30);
+		song.position.ignoreTransformPosition = true;
+		song.gameObject.SetActive(false);
+		_shanty.effectsTransform.GetComponent<ActivateGameObjectEffect>().targetGO = song.gameObject;
 	}
 
 	// A creature of the herd near the camp: a body to hit, health and armour, and meat on its remains.
@@ -114,6 +195,52 @@ public static partial class Scenes
 		vein.eventPrefab = Prefab("Glint");
 		vein.eventChance = 0.5f;
 		return vein;
+	}
+
+	// By the camp: a wasp nest that a hit knocks loose and that falls whole when its health is gone, each hit
+	// sending out a wasp whose sting hurts and slows the player; and a moon pool whose glow goes out with a
+	// splash as the player steps in.
+	static void BuildCampHazards(Transform camp)
+	{
+		var nest = Prefab<NonPlayerGameUnit>("Wasp Nest", camp);
+		nest.transform.localPosition = new Vector3(-4, 0, 4);
+		nest.unitName = "Wasp Nest";
+		nest.GetComponent<UnitStats>().initialStats = new[] { new UnitStatValue(UnitStat.MaxHealth, 5), new UnitStatValue(UnitStat.Health, 5) };
+		nest.gameObject.AddComponent<RigidOnDeath>();
+		nest.model = Prefab("Nest Body", nest.transform);
+		var body = nest.model.AddComponent<BoxCollider>();
+		body.center = new Vector3(0, 2, 0);
+		body.size = new Vector3(1f, 8f, 1f);
+		nest.model.AddComponent<AddRigidbodyOnHit>();
+		var swarm = Prefab<SparkActionOnHit>("Swarm", camp);
+		swarm.transform.localPosition = nest.transform.localPosition;
+		swarm.hitableSurfaceScript = nest.model.AddComponent<HitableSurface>();
+		var spawn = swarm.gameObject.AddComponent<SpawnPrefabAction>();
+		spawn.offset = new Vector3(0, 1.5f, 0);
+		spawn.prefab = Prefab("Wasp");
+		spawn.prefab.AddComponent<Rigidbody>().useGravity = false;
+		var wasp = spawn.prefab.AddComponent<SphereCollider>();
+		wasp.isTrigger = true;
+		wasp.radius = 0.3f;
+		spawn.prefab.AddComponent<ThrowTowardsPlayer>().velocity = 15f;
+		spawn.prefab.AddComponent<UnitEffectOnCollision>();
+		var swelling = Prefab<ReduceSpeedUnitEffect>("Swelling", spawn.prefab.transform);
+		swelling.duration = 5f;
+		swelling.reductionPercent = 0.3f;
+		var sting = Prefab<DamageOverTimeEffect>("Sting", spawn.prefab.transform);
+		sting.tags = new List<string> { "Poison" };
+		sting.duration = 3f;
+		sting.damagePerTick.AddPower(HitMessageTag.Poison, 1f);
+
+		var pool = Prefab<ApplyEffectsOnPlayerTriggerEnter>("Moon Pool", camp);
+		pool.transform.localPosition = new Vector3(4, 0, -4);
+		var water = pool.gameObject.AddComponent<BoxCollider>();
+		water.isTrigger = true;
+		water.size = new Vector3(2, 10, 2);
+		pool.gameObject.AddComponent<AudioSource>();
+		pool.gameObject.AddComponent<AudioEffect>().clip = Silence("Splash");
+		pool.gameObject.AddComponent<DisableRendererEffect>();
+		Prefab("Pool Glow", pool.transform).AddComponent<MeshRenderer>();
 	}
 
 	// A unit that leaves loot: its stats, a model with a hitable box, its loot and the container for it.

@@ -10,7 +10,7 @@ public static partial class Scenes
 	static void BuildEvents()
 	{
 		var master = Make<EventMaster>("Events").transform;
-		Event<LogMessageEvent>("Night Watch", master, 21, 3);
+		_shanty.gameEvent = Event<LogMessageEvent>("Night Watch", master, 21, 3);
 		Event<ModifyPlayerStatEvent>("Noon Heat", master, 12, 15).statMods = new[] { new UnitStatValue(UnitStat.MaxCombatStamina, -30) };
 		Event<RemoveInventoryItemEvent>("Camp Upkeep", master, 18, 19).itemID = 58;
 		var blessing = Event<ModifyPlayerStatEvent>("Moon Blessing", master, 0, 0);

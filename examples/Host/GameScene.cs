@@ -206,6 +206,7 @@ public static partial class Scenes
 		music.music = Silence("Camp Theme", 60f);
 		music.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		music.GetComponent<BoxCollider>().size = new Vector3(40, 40, 40);
+		BuildCampHazards(camp.transform);
 		return camp;
 	}
 

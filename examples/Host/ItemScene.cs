@@ -258,7 +258,7 @@ public static partial class Scenes
 		var contents = Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
 		strongbox.gameObject.AddComponent<Lootable>();
 		strongbox.gameObject.AddComponent<DestroyOnContainerEmpty>().itemContainer = contents;
-		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow" }.Select(title => _items[title].gameObject).ToArray();
+		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow", "Moonrock Sword", "Home Stone", "Iron Buckler", "Night Compass" }.Select(title => _items[title].gameObject).ToArray();
 
 		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero, "Toggle");
 		BuildCraftingWindow(bench);
@@ -269,7 +269,7 @@ public static partial class Scenes
 		stock.moneyPrefab = _items["Gold Coin"].gameObject;
 		stock.gameObject.AddComponent<AddChildItemsToContainer>().ic = stock;
 		// A copy keeps no stack size of its own, so a prefab stocks one item per copy.
-		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone" })
+		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone", "Powder Bomb", "Ghost Tonic", "Captain's Grog" })
 			ItemCopy(title, stock.transform, 1);
 		merchant.itemContainers = new ItemContainer[] { stock };
 		merchant.gameObject.AddComponent<AddMerchantQuestOnSpawn>();

@@ -138,3 +138,33 @@ public class TargetHudTests : CombatTest
 		Assert.Contains("bar Health Bar: 50%", Screen());
 	}
 }
+
+public class CampHazardAndEffectItemTests : CombatTest
+{
+	[Fact]
+	public void TheNestFallsAndItsWaspStingsAndSlowsAndTheMoonrockSwordStrikesHarderFromBehind()
+	{
+		NewGameWith();
+		Give(38, 1);
+		float speed = PlayerMovement.maxForwardSpeed;
+		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
+		Face("Wasp Nest", 1.8f);
+		Input("press Fire1", "wait 0.6");
+		Assert.True(GameObject.Find("Nest Body").transform.position.y < GameObject.Find("Swarm").transform.position.y - 1);
+		Assert.NotNull(GameObject.Find("Wasp Nest").rigidbody);
+		Assert.Null(GameObject.Find("Wasp(Clone)"));
+		Assert.Equal(speed * 0.7f, PlayerMovement.maxForwardSpeed, 2);
+		Assert.NotNull(Player.instance.GetComponentInChildren<DamageOverTimeEffect>());
+
+		Input("press Inventory", "wait 0.5", "click Moonrock Sword", "wait 0.6");
+		AtTheBoar(1.8f);
+		boar.GetComponent<AIMovement>().enabled = false;
+		boar.transform.rotation = Quaternion.LookRotation(-Player.instance.transform.forward);
+		Input("press Fire1", "wait 1.1");
+		float front = 40 - BoarHealth();
+		boar.transform.rotation = Player.instance.transform.rotation;
+		Input("press Fire1", "wait 1.1");
+		float behind = 40 - front - BoarHealth();
+		Assert.True(behind > front * 1.5f);
+	}
+}

@@ -184,11 +184,11 @@ public class LootTests : ItemTest
 		Input("click Fire Root");
 		Assert.Equal("", Shown("Chest Contents"));
 		Use("Strongbox Lid");
-		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5", Shown("Strongbox Contents"));
-		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "wait 3.1");
+		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5, Moonrock Sword, Home Stone, Iron Buckler, Night Compass", Shown("Strongbox Contents"));
+		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "click Moonrock Sword", "click Home Stone", "click Iron Buckler", "click Night Compass", "wait 3.1");
 		Assert.Null(GameObject.Find("Strongbox Lid"));
 		Input("press Inventory", "wait 0.5");
-		Assert.Equal("Sword, Iron Helmet, Bow, Arrow x5", Shown("Equipment"));
+		Assert.Equal("Sword, Iron Helmet, Bow, Arrow x5, Moonrock Sword, Iron Buckler", Shown("Equipment"));
 		Assert.Equal("Fire Root x1", Shown("Materials"));
 
 		Give(5, 1);
@@ -214,7 +214,7 @@ public class MerchantTests : ItemTest
 		Assert.Equal(1, Inventory.instance.money);
 		Input("click Healing Draught");
 		Assert.Equal(1, Inventory.instance.money);
-		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2", Shown("Merchant Stock"));
+		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2, Powder Bomb x1, Ghost Tonic x1, Captain's Grog x1", Shown("Merchant Stock"));
 		Assert.Equal(3, Inventory.instance.GetItemWithID(7).stackSize);
 		Input("press Inventory", "wait 0.5", "click Journal", "click Bread", "type Options Number 3", "click Options Button 1");
 		Assert.Equal(7, Inventory.instance.money);
