@@ -122,8 +122,7 @@ public static partial class Scenes
 
 	// Items of effects: a bomb that blasts all around and leaves its smoke, a home stone that takes the player
 	// home and down to the ground, a ghost tonic that hides, lightens the step and wards off blows, a buckler
-	// that rings when struck and spends stamina on the blows, a compass that fills the sails and lengthens the
-	// night watch, and a grog that sings through it.
+	// that rings when struck and spends stamina on the blows, and a grog that sings through the night watch.
 	static void BuildEffectItems()
 	{
 		var bomb = ClickEffect<ApplyEffectOnClick>(NewItem("Powder Bomb", 39, 10, 3)).transform;
@@ -147,9 +146,9 @@ public static partial class Scenes
 		shade.concealmentChange = 50f;
 		shade.camoChange = 1f;
 		Prefab<PlayerSprintCostEffect>("Light Step", ghost).duration = 30f;
-		var ward = Prefab<AddHitFilterEffect>("Ward", ghost);
-		ward.duration = 10f;
-		ward.gameObject.AddComponent<InvulnerabilityHitMessageFilter>().audioClip = Silence("Ward");
+		var ward = Prefab<InvulnerabilityHitMessageFilter>("Ward", ghost);
+		ward.audioClip = Silence("Ward");
+		ward.gameObject.AddComponent<AddHitFilterEffect>().duration = 10f;
 
 		var buckler = NewItem("Iron Buckler", 42, 0, 18);
 		buckler.canActivate = true;
@@ -157,19 +156,11 @@ public static partial class Scenes
 		Prefab<ChangePlayerHitSoundEffect>("Clang", buckler.transform).newHitSound = Silence("Clang");
 		Prefab<StaminaConsumedOnPlayerDamaged>("Brace", buckler.transform).applyEffectsOnNoStamina = false;
 
-		var compass = NewItem("Night Compass", 43, 0, 25);
-		compass.gameObject.AddComponent<ApplyEffectsOnEvent>().eventName = "Night Watch";
-		var dawn = compass.gameObject.AddComponent<ApplyEffectsOnEvent>();
-		dawn.eventName = "Night Watch";
-		dawn.onEventEnd = dawn.unApplyEffects = true;
-		Prefab<BoatBonusSpeedEffect>("Fair Wind", compass.transform).amount = 5f;
-		Prefab<DayLengthEffect>("Long Watch", compass.transform).minPerDayMod = 12f;
-
 		var grog = ClickEffect<ApplyEffectOnClick>(NewItem("Captain's Grog", 44, 10, 2)).transform;
 		_shanty = Prefab<ApplyEffectsOnEventEffect>("Shanty", grog);
 		_shanty.effectsTransform = Prefab<ActivateGameObjectEffect>("Verse", _shanty.transform).transform;
 		_shanty.effectsTransform.gameObject.SetActive(false);
-		var song = Prefab<GUIObject>("Song", _shanty.effectsTransform);
+		var song = Prefab<GUIObject>("Song", _shanty.transform);
 		song.text.text = "Yo ho, through the watch we sail";
 		song.position.pixelInset = new Rect(440, 620, 400, 30);
 		song.position.ignoreTransformPosition = true;
@@ -198,8 +189,8 @@ public static partial class Scenes
 	}
 
 	// By the camp: a wasp nest that a hit knocks loose and that falls whole when its health is gone, each hit
-	// sending out a wasp whose sting hurts and slows the player; and a moon pool whose glow goes out with a
-	// splash as the player steps in.
+	// sending out a wasp whose sting hurts and slows the player; a beacon that through the night watch fills
+	// the sails and slows the clock; and a moon pool whose glow goes out with a splash as the player steps in.
 	static void BuildCampHazards(Transform camp)
 	{
 		var nest = Prefab<NonPlayerGameUnit>("Wasp Nest", camp);
@@ -231,6 +222,14 @@ public static partial class Scenes
 		sting.tags = new List<string> { "Poison" };
 		sting.duration = 3f;
 		sting.damagePerTick.AddPower(HitMessageTag.Poison, 1f);
+
+		var beacon = Prefab<ApplyEffectsOnEvent>("Beacon", camp);
+		beacon.eventName = "Night Watch";
+		var dawn = beacon.gameObject.AddComponent<ApplyEffectsOnEvent>();
+		dawn.eventName = "Night Watch";
+		dawn.onEventEnd = dawn.unApplyEffects = true;
+		Prefab<BoatBonusSpeedEffect>("Fair Wind", beacon.transform).amount = 5f;
+		Prefab<DayLengthEffect>("Long Watch", beacon.transform).minPerDayMod = 12f;
 
 		var pool = Prefab<ApplyEffectsOnPlayerTriggerEnter>("Moon Pool", camp);
 		pool.transform.localPosition = new Vector3(4, 0, -4);

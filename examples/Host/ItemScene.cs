@@ -258,7 +258,7 @@ public static partial class Scenes
 		var contents = Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
 		strongbox.gameObject.AddComponent<Lootable>();
 		strongbox.gameObject.AddComponent<DestroyOnContainerEmpty>().itemContainer = contents;
-		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow", "Moonrock Sword", "Home Stone", "Iron Buckler", "Night Compass" }.Select(title => _items[title].gameObject).ToArray();
+		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow", "Moonrock Sword", "Home Stone", "Iron Buckler" }.Select(title => _items[title].gameObject).ToArray();
 
 		var bench = Interactable<RecipeBook>("Workbench", null, Vector3.zero, "Toggle");
 		BuildCraftingWindow(bench);

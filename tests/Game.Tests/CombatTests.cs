@@ -167,4 +167,38 @@ public class CampHazardAndEffectItemTests : CombatTest
 		float behind = 40 - front - BoarHealth();
 		Assert.True(behind > front * 1.5f);
 	}
+
+	[Fact]
+	public void TheEffectItemsBlastWardRingTakeHomeAndActByNightAndThePoolGoesDark()
+	{
+		NewGameWith(34, 39, 41, 44);
+		foreach(var id in new[] { 40, 42 }) Give(id, 1);
+		Player.unitStats.SetStat(UnitStat.Food, 50);
+		Assert.Equal(5f, BoatMaster.speedBonus);
+		Assert.Equal(36f, TimeMaster.instance.realMinutesPerDay);
+		Input("click Swamp Berry", "click Iron Buckler", "click Powder Bomb", "wait 0.1");
+		Assert.Contains("sound Quick Sound: Blast", Screen());
+		Assert.Equal(102f, Player.unitStats.GetStat(UnitStat.MaxHealth));
+		Assert.Null(GameObject.Find("Smoke(Clone)").transform.parent);
+		Input("wait 1");
+		Assert.Equal("Clang", Player.gameUnit.hitSound.name);
+		Assert.True(Player.unitStats.GetStat(UnitStat.CombatStamina) < 100);
+
+		float health = Health();
+		Input("click Ghost Tonic", "click Captain's Grog", "wait 1.8");
+		Assert.True(Health() >= health);
+		Assert.Equal(50f, Player.instance.GetComponent<AIVisible>().concealment);
+		var screen = Screen();
+		Assert.Contains("sound Quick Sound: Ward", screen);
+		Assert.Contains("gui: Yo ho, through the watch we sail", screen);
+
+		Input("click Home Stone", "wait 0.1");
+		var home = Player.instance.transform.GetVirtualPosition();
+		Assert.Equal(256f, home.x, 0);
+		Assert.True(home.y < 300);
+		Input("press Inventory", "wait 0.5", "click Resume");
+		Face("Moon Pool", 0.5f);
+		Assert.False(GameObject.Find("Pool Glow").renderer.enabled);
+		Assert.Contains("sound Moon Pool: Splash", Screen());
+	}
 }

@@ -184,8 +184,8 @@ public class LootTests : ItemTest
 		Input("click Fire Root");
 		Assert.Equal("", Shown("Chest Contents"));
 		Use("Strongbox Lid");
-		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5, Moonrock Sword, Home Stone, Iron Buckler, Night Compass", Shown("Strongbox Contents"));
-		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "click Moonrock Sword", "click Home Stone", "click Iron Buckler", "click Night Compass", "wait 3.1");
+		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5, Moonrock Sword, Home Stone, Iron Buckler", Shown("Strongbox Contents"));
+		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "click Moonrock Sword", "click Home Stone", "click Iron Buckler", "wait 3.1");
 		Assert.Null(GameObject.Find("Strongbox Lid"));
 		Input("press Inventory", "wait 0.5");
 		Assert.Equal("Sword, Iron Helmet, Bow, Arrow x5, Moonrock Sword, Iron Buckler", Shown("Equipment"));
