@@ -107,7 +107,7 @@ public static partial class Scenes
 	// edge onto the sword in hand.
 	static void BuildMoonrockSword()
 	{
-		var item = NewItem("Moonrock Sword", 38, 0, 60, ItemTag.MainHand);
+		var item = NewItem("Moonrock Sword", 44, 0, 60, ItemTag.MainHand);
 		var model = Handheld<HandheldActionController>(item);
 		Weapon(model, 15f);
 		model.gameObject.AddComponent<MeshRenderer>();
@@ -125,7 +125,7 @@ public static partial class Scenes
 	// that rings when struck and spends stamina on the blows, and a grog that sings through the night watch.
 	static void BuildEffectItems()
 	{
-		var bomb = ClickEffect<ApplyEffectOnClick>(NewItem("Powder Bomb", 39, 10, 3)).transform;
+		var bomb = ClickEffect<ApplyEffectOnClick>(NewItem("Powder Bomb", 46, 10, 3)).transform;
 		var blast = Prefab<AOEDamageEffect>("Blast", bomb);
 		blast.damage.AddPower(HitMessageTag.Explosion, 20f);
 		blast.damageRadius = 4f;
@@ -135,12 +135,12 @@ public static partial class Scenes
 		bang.quick2D = true;
 		Prefab<DetachFromParentEffect>("Smoke", bomb);
 
-		var stone = ClickEffect<ApplyEffectOnClick>(NewItem("Home Stone", 40, 0, 30));
+		var stone = ClickEffect<ApplyEffectOnClick>(NewItem("Home Stone", 47, 0, 30));
 		stone.consumeOnEffect = false;
 		Prefab<TeleportHomeEffect>("Recall", stone.transform);
 		Prefab<GroundPlayerEffect>("Landing", stone.transform);
 
-		var ghost = ClickEffect<ApplyEffectOnClick>(NewItem("Ghost Tonic", 41, 5, 3)).transform;
+		var ghost = ClickEffect<ApplyEffectOnClick>(NewItem("Ghost Tonic", 48, 5, 3)).transform;
 		var shade = Prefab<VisibilityEffect>("Shade", ghost);
 		shade.duration = 30f;
 		shade.concealmentChange = 50f;
@@ -150,22 +150,24 @@ public static partial class Scenes
 		ward.audioClip = Silence("Ward");
 		ward.gameObject.AddComponent<AddHitFilterEffect>().duration = 10f;
 
-		var buckler = NewItem("Iron Buckler", 42, 0, 18);
+		var buckler = NewItem("Iron Buckler", 49, 0, 18);
 		buckler.canActivate = true;
 		buckler.gameObject.AddComponent<ApplyEffectAffix>();
 		Prefab<ChangePlayerHitSoundEffect>("Clang", buckler.transform).newHitSound = Silence("Clang");
 		Prefab<StaminaConsumedOnPlayerDamaged>("Brace", buckler.transform).applyEffectsOnNoStamina = false;
 
-		var grog = ClickEffect<ApplyEffectOnClick>(NewItem("Captain's Grog", 44, 10, 2)).transform;
+		var grog = ClickEffect<ApplyEffectOnClick>(NewItem("Captain's Grog", 50, 10, 2)).transform;
+		// The verse is hidden, so that only the shanty, not the click, applies it; the song shows while it is.
 		_shanty = Prefab<ApplyEffectsOnEventEffect>("Shanty", grog);
-		_shanty.effectsTransform = Prefab<ActivateGameObjectEffect>("Verse", _shanty.transform).transform;
-		_shanty.effectsTransform.gameObject.SetActive(false);
+		var verse = Prefab<ActivateGameObjectEffect>("Verse", _shanty.transform);
+		verse.gameObject.SetActive(false);
+		_shanty.effectsTransform = verse.transform;
 		var song = Prefab<GUIObject>("Song", _shanty.transform);
 		song.text.text = "Yo ho, through the watch we sail";
 		song.position.pixelInset = new Rect(440, 620, 400, 30);
 		song.position.ignoreTransformPosition = true;
 		song.gameObject.SetActive(false);
-		_shanty.effectsTransform.GetComponent<ActivateGameObjectEffect>().targetGO = song.gameObject;
+		verse.targetGO = song.gameObject;
 	}
 
 	// A creature of the herd near the camp: a body to hit, health and armour, and meat on its remains.
@@ -189,8 +191,8 @@ public static partial class Scenes
 	}
 
 	// By the camp: a wasp nest that a hit knocks loose and that falls whole when its health is gone, each hit
-	// sending out a wasp whose sting hurts and slows the player; a beacon that through the night watch fills
-	// the sails and slows the clock; and a moon pool whose glow goes out with a splash as the player steps in.
+	// sending out a wasp whose sting hurts and slows the player; a sundial by which the noon heat drags on while
+	// its breeze fills the sails; and a moon pool whose glow goes out with a splash as the player steps in.
 	static void BuildCampHazards(Transform camp)
 	{
 		var nest = Prefab<NonPlayerGameUnit>("Wasp Nest", camp);
@@ -223,13 +225,13 @@ public static partial class Scenes
 		sting.duration = 3f;
 		sting.damagePerTick.AddPower(HitMessageTag.Poison, 1f);
 
-		var beacon = Prefab<ApplyEffectsOnEvent>("Beacon", camp);
-		beacon.eventName = "Night Watch";
-		var dawn = beacon.gameObject.AddComponent<ApplyEffectsOnEvent>();
-		dawn.eventName = "Night Watch";
-		dawn.onEventEnd = dawn.unApplyEffects = true;
-		Prefab<BoatBonusSpeedEffect>("Fair Wind", beacon.transform).amount = 5f;
-		Prefab<DayLengthEffect>("Long Watch", beacon.transform).minPerDayMod = 12f;
+		var sundial = Prefab<ApplyEffectsOnEvent>("Sundial", camp);
+		sundial.eventName = "Noon Heat";
+		var cool = sundial.gameObject.AddComponent<ApplyEffectsOnEvent>();
+		cool.eventName = "Noon Heat";
+		cool.onEventEnd = cool.unApplyEffects = true;
+		Prefab<BoatBonusSpeedEffect>("Sea Breeze", sundial.transform).amount = 5f;
+		Prefab<DayLengthEffect>("Long Noon", sundial.transform).minPerDayMod = 12f;
 
 		var pool = Prefab<ApplyEffectsOnPlayerTriggerEnter>("Moon Pool", camp);
 		pool.transform.localPosition = new Vector3(4, 0, -4);

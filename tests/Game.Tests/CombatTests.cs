@@ -145,7 +145,7 @@ public class CampHazardAndEffectItemTests : CombatTest
 	public void TheNestFallsAndItsWaspStingsAndSlowsAndTheMoonrockSwordStrikesHarderFromBehind()
 	{
 		NewGameWith();
-		Give(38, 1);
+		Give(44, 1);
 		float speed = PlayerMovement.maxForwardSpeed;
 		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
 		Face("Wasp Nest", 1.8f);
@@ -169,13 +169,11 @@ public class CampHazardAndEffectItemTests : CombatTest
 	}
 
 	[Fact]
-	public void TheEffectItemsBlastWardRingTakeHomeAndActByNightAndThePoolGoesDark()
+	public void TheEffectItemsBlastWardRingTakeHomeAndActByTheHourAndThePoolGoesDark()
 	{
-		NewGameWith(34, 39, 41, 44);
-		foreach(var id in new[] { 40, 42 }) Give(id, 1);
+		NewGameWith(34, 46, 48, 50);
+		foreach(var id in new[] { 47, 49 }) Give(id, 1);
 		Player.unitStats.SetStat(UnitStat.Food, 50);
-		Assert.Equal(5f, BoatMaster.speedBonus);
-		Assert.Equal(36f, TimeMaster.instance.realMinutesPerDay);
 		Input("click Swamp Berry", "click Iron Buckler", "click Powder Bomb", "wait 0.1");
 		Assert.Contains("sound Quick Sound: Blast", Screen());
 		Assert.Equal(102f, Player.unitStats.GetStat(UnitStat.MaxHealth));
@@ -200,5 +198,10 @@ public class CampHazardAndEffectItemTests : CombatTest
 		Face("Moon Pool", 0.5f);
 		Assert.False(GameObject.Find("Pool Glow").renderer.enabled);
 		Assert.Contains("sound Moon Pool: Splash", Screen());
+
+		TimeMaster.instance.time = new TimeObject(0, 0, 12, 0, 0);
+		Input("wait 0.1");
+		Assert.Equal(5f, BoatMaster.speedBonus);
+		Assert.Equal(36f, TimeMaster.instance.realMinutesPerDay);
 	}
 }
