@@ -186,6 +186,7 @@ public class CampHazardAndEffectItemTests : CombatTest
 		Input("click Ghost Tonic", "click Captain's Grog", "wait 1.8");
 		Assert.True(Health() >= health);
 		Assert.Equal(50f, Player.instance.GetComponent<AIVisible>().concealment);
+		Assert.Equal(0f, Player.instance.GetComponent<PlayerMovement>().sprintStaminaConsumptionRate);
 		var screen = Screen();
 		Assert.Contains("sound Quick Sound: Ward", screen);
 		Assert.Contains("gui: Yo ho, through the watch we sail", screen);
