@@ -95,6 +95,64 @@ public static partial class Scenes
 		strength.statBuffs = new[] { new UnitStatValue(UnitStat.Strength, 50) };
 		Prefab<DurationEffectModifier>("Lasting", strength.transform).durationScalar = 2f;
 		Prefab<SlowTimeEffect>("Focus", tonic.transform).duration = 5f;
+		// The berry's mending is doubled, and each berry toughens the eater for good.
+		Prefab<ScalableEffectModifier>("Ripe", mend.transform).scalar = 2f;
+		var vigor = Prefab<ModiftyStatPermanantlyEffect>("Berry Vigor", berry.transform);
+		vigor.duration = 1f;
+		vigor.statBuffs = new[] { new UnitStatValue(UnitStat.MaxHealth, 2) };
+		BuildEffectItems();
+	}
+
+	static ApplyEffectsOnEventEffect _shanty;
+
+	// Items of effects: a bomb that blasts all around and leaves its smoke, a home stone that takes the player
+	// home and down to the ground, a ghost tonic that hides, lightens the step and wards off blows, a buckler
+	// that rings when struck and spends stamina on the blows, and a grog that sings through the night watch.
+	static void BuildEffectItems()
+	{
+		var bomb = ClickEffect<ApplyEffectOnClick>(NewItem("Powder Bomb", 46, 10, 3)).transform;
+		var blast = Prefab<AOEDamageEffect>("Blast", bomb);
+		blast.damage.AddPower(HitMessageTag.Explosion, 20f);
+		blast.damageRadius = 4f;
+		blast.linearDropoff = true;
+		var bang = Prefab<AudioEffect>("Bang", bomb);
+		bang.clip = Silence("Blast");
+		bang.quick2D = true;
+		Prefab<DetachFromParentEffect>("Smoke", bomb);
+
+		var stone = ClickEffect<ApplyEffectOnClick>(NewItem("Home Stone", 47, 0, 30));
+		stone.consumeOnEffect = false;
+		Prefab<TeleportHomeEffect>("Recall", stone.transform);
+		Prefab<GroundPlayerEffect>("Landing", stone.transform);
+
+		var ghost = ClickEffect<ApplyEffectOnClick>(NewItem("Ghost Tonic", 48, 5, 3)).transform;
+		var shade = Prefab<VisibilityEffect>("Shade", ghost);
+		shade.duration = 30f;
+		shade.concealmentChange = 50f;
+		shade.camoChange = 1f;
+		Prefab<PlayerSprintCostEffect>("Light Step", ghost).duration = 30f;
+		var ward = Prefab<InvulnerabilityHitMessageFilter>("Ward", ghost);
+		ward.audioClip = Silence("Ward");
+		ward.gameObject.AddComponent<AddHitFilterEffect>().duration = 10f;
+
+		var buckler = NewItem("Iron Buckler", 49, 0, 18);
+		buckler.canActivate = true;
+		buckler.gameObject.AddComponent<ApplyEffectAffix>();
+		Prefab<ChangePlayerHitSoundEffect>("Clang", buckler.transform).newHitSound = Silence("Clang");
+		Prefab<StaminaConsumedOnPlayerDamaged>("Brace", buckler.transform).applyEffectsOnNoStamina = false;
+
+		var grog = ClickEffect<ApplyEffectOnClick>(NewItem("Captain's Grog", 50, 10, 2)).transform;
+		// The verse is hidden, so that only the shanty, not the click, applies it; the song shows while it is.
+		_shanty = Prefab<ApplyEffectsOnEventEffect>("Shanty", grog);
+		var verse = Prefab<ActivateGameObjectEffect>("Verse", _shanty.transform);
+		verse.gameObject.SetActive(false);
+		_shanty.effectsTransform = verse.transform;
+		var song = Prefab<GUIObject>("Song", _shanty.transform);
+		song.text.text = "Yo ho, through the watch we sail";
+		song.position.pixelInset = new Rect(440, 620, 400, 30);
+		song.position.ignoreTransformPosition = true;
+		song.gameObject.SetActive(false);
+		verse.targetGO = song.gameObject;
 	}
 
 	// A creature of the herd near the camp: a body to hit, health and armour, and meat on its remains.
@@ -115,6 +173,60 @@ public static partial class Scenes
 		vein.eventPrefab = Prefab("Glint");
 		vein.eventChance = 0.5f;
 		return vein;
+	}
+
+	// By the camp: a wasp nest that a hit knocks loose and that falls whole when its health is gone, each hit
+	// sending out a wasp whose sting hurts and slows the player; a sundial by which the noon heat drags on while
+	// its breeze fills the sails; and a moon pool whose glow goes out with a splash as the player steps in.
+	static void BuildCampHazards(Transform camp)
+	{
+		var nest = Prefab<NonPlayerGameUnit>("Wasp Nest", camp);
+		nest.transform.localPosition = new Vector3(-4, 0, 4);
+		nest.unitName = "Wasp Nest";
+		nest.GetComponent<UnitStats>().initialStats = new[] { new UnitStatValue(UnitStat.MaxHealth, 5), new UnitStatValue(UnitStat.Health, 5) };
+		nest.gameObject.AddComponent<RigidOnDeath>();
+		nest.model = Prefab("Nest Body", nest.transform);
+		var body = nest.model.AddComponent<BoxCollider>();
+		body.center = new Vector3(0, 2, 0);
+		body.size = new Vector3(1f, 8f, 1f);
+		nest.model.AddComponent<AddRigidbodyOnHit>();
+		var swarm = Prefab<SparkActionOnHit>("Swarm", camp);
+		swarm.transform.localPosition = nest.transform.localPosition;
+		swarm.hitableSurfaceScript = nest.model.AddComponent<HitableSurface>();
+		var spawn = swarm.gameObject.AddComponent<SpawnPrefabAction>();
+		spawn.offset = new Vector3(0, 1.5f, 0);
+		spawn.prefab = Prefab("Wasp");
+		spawn.prefab.AddComponent<Rigidbody>().useGravity = false;
+		var wasp = spawn.prefab.AddComponent<SphereCollider>();
+		wasp.isTrigger = true;
+		wasp.radius = 0.3f;
+		spawn.prefab.AddComponent<ThrowTowardsPlayer>().velocity = 15f;
+		spawn.prefab.AddComponent<UnitEffectOnCollision>();
+		var swelling = Prefab<ReduceSpeedUnitEffect>("Swelling", spawn.prefab.transform);
+		swelling.duration = 5f;
+		swelling.reductionPercent = 0.3f;
+		var sting = Prefab<DamageOverTimeEffect>("Sting", spawn.prefab.transform);
+		sting.tags = new List<string> { "Poison" };
+		sting.duration = 3f;
+		sting.damagePerTick.AddPower(HitMessageTag.Poison, 1f);
+
+		var sundial = Prefab<ApplyEffectsOnEvent>("Sundial", camp);
+		sundial.eventName = "Noon Heat";
+		var cool = sundial.gameObject.AddComponent<ApplyEffectsOnEvent>();
+		cool.eventName = "Noon Heat";
+		cool.onEventEnd = cool.unApplyEffects = true;
+		Prefab<BoatBonusSpeedEffect>("Sea Breeze", sundial.transform).amount = 5f;
+		Prefab<DayLengthEffect>("Long Noon", sundial.transform).minPerDayMod = 12f;
+
+		var pool = Prefab<ApplyEffectsOnPlayerTriggerEnter>("Moon Pool", camp);
+		pool.transform.localPosition = new Vector3(4, 0, -4);
+		var water = pool.gameObject.AddComponent<BoxCollider>();
+		water.isTrigger = true;
+		water.size = new Vector3(2, 10, 2);
+		pool.gameObject.AddComponent<AudioSource>();
+		pool.gameObject.AddComponent<AudioEffect>().clip = Silence("Splash");
+		pool.gameObject.AddComponent<DisableRendererEffect>();
+		Prefab("Pool Glow", pool.transform).AddComponent<MeshRenderer>();
 	}
 
 	// A unit that leaves loot: its stats, a model with a hitable box, its loot and the container for it.

@@ -145,7 +145,7 @@ public static partial class Scenes
 	}
 
 	// The gear: boots and a charm that quicken the player, a helmet's lamp, a moonrock sword that draws
-	// strength from the night, oils that coat the held weapon, and a purse of coins.
+	// strength from the night and strikes twice as hard from behind, oils that coat the held weapon, and a purse of coins.
 	static void BuildGearItems(Item helmet)
 	{
 		var boots = NewItem("Leather Boots", 40, 0, 12);
@@ -183,6 +183,7 @@ public static partial class Scenes
 		var moonSword = NewItem("Moonrock Sword", 44, 0, 60, ItemTag.MainHand);
 		var moonBlade = Handheld<HandheldActionController>(moonSword);
 		Weapon(moonBlade, 16f);
+		foreach(var swing in new[] { moonBlade.action1Swing, moonBlade.action2Swing }) swing.gameObject.AddComponent<BehindTargetConditionalHitModifier>().scalar = 2f;
 		moonBlade.gameObject.AddComponent<MeshRenderer>();
 		moonBlade.gameObject.AddComponent<MoonrockSword>().glowLight = moonBlade.gameObject.AddComponent<Light>();
 		moonSword.gameObject.AddComponent<SparkActionOnAddToInventory>();
@@ -361,7 +362,7 @@ public static partial class Scenes
 		var contents = Prefab<ItemContainer>("Strongbox Contents", strongbox.transform);
 		strongbox.gameObject.AddComponent<Lootable>();
 		strongbox.gameObject.AddComponent<DestroyOnContainerEmpty>().itemContainer = contents;
-		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow", "Coin Purse" }.Select(title => _items[title].gameObject).ToArray();
+		strongbox.gameObject.AddComponent<TreasureChest>().contents = new[] { "Iron Helmet", "Hearty Stew", "Bow", "Arrow", "Arrow", "Arrow", "Arrow", "Arrow", "Coin Purse", "Home Stone", "Iron Buckler" }.Select(title => _items[title].gameObject).ToArray();
 
 		ItemCopy("Moonrock Sword", contents.transform, 1).gameObject.AddComponent<AddToItemContainer>();
 
@@ -374,7 +375,7 @@ public static partial class Scenes
 		stock.moneyPrefab = _items["Gold Coin"].gameObject;
 		stock.gameObject.AddComponent<AddChildItemsToContainer>().ic = stock;
 		// A copy keeps no stack size of its own, so a prefab stocks one item per copy.
-		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone", "Feather Charm" })
+		foreach(var title in new[] { "Bread", "Bread", "Iron Ore", "Iron Ore", "Iron Ore", "Iron Ore", "Wooden Crate", "Healing Draught", "Antidote", "Strength Tonic", "Throwing Stone", "Throwing Stone", "Feather Charm", "Powder Bomb", "Ghost Tonic", "Captain's Grog" })
 			ItemCopy(title, stock.transform, 1);
 		merchant.itemContainers = new ItemContainer[] { stock };
 		merchant.gameObject.AddComponent<AddMerchantQuestOnSpawn>();

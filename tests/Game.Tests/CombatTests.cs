@@ -138,3 +138,71 @@ public class TargetHudTests : CombatTest
 		Assert.Contains("bar Health Bar: 50%", Screen());
 	}
 }
+
+public class CampHazardAndEffectItemTests : CombatTest
+{
+	[Fact]
+	public void TheNestFallsAndItsWaspStingsAndSlowsAndTheMoonrockSwordStrikesHarderFromBehind()
+	{
+		NewGameWith();
+		Give(44, 1);
+		float speed = PlayerMovement.maxForwardSpeed;
+		Input("click Sword", "wait 0.6", "press Inventory", "wait 0.5", "click Resume");
+		Face("Wasp Nest", 1.8f);
+		Input("press Fire1", "wait 0.6");
+		Assert.True(GameObject.Find("Nest Body").transform.position.y < GameObject.Find("Swarm").transform.position.y - 1);
+		Assert.NotNull(GameObject.Find("Wasp Nest").rigidbody);
+		Assert.Null(GameObject.Find("Wasp(Clone)"));
+		Assert.Equal(speed * 0.7f, PlayerMovement.maxForwardSpeed, 2);
+		Assert.NotNull(Player.instance.GetComponentInChildren<DamageOverTimeEffect>());
+
+		Input("press Inventory", "wait 0.5", "click Moonrock Sword", "wait 0.6");
+		AtTheBoar(1.8f);
+		boar.GetComponent<AIMovement>().enabled = false;
+		boar.transform.rotation = Quaternion.LookRotation(-Player.instance.transform.forward);
+		Input("press Fire1", "wait 1.1");
+		float front = 40 - BoarHealth();
+		boar.transform.rotation = Player.instance.transform.rotation;
+		Input("press Fire1", "wait 1.1");
+		float behind = 40 - front - BoarHealth();
+		Assert.True(behind > front * 1.5f);
+	}
+
+	[Fact]
+	public void TheEffectItemsBlastWardRingTakeHomeAndActByTheHourAndThePoolGoesDark()
+	{
+		NewGameWith(34, 46, 48, 50);
+		foreach(var id in new[] { 47, 49 }) Give(id, 1);
+		Player.unitStats.SetStat(UnitStat.Food, 50);
+		Input("click Swamp Berry", "click Iron Buckler", "click Powder Bomb", "wait 0.1");
+		Assert.Contains("sound Quick Sound: Blast", Screen());
+		Assert.Equal(102f, Player.unitStats.GetStat(UnitStat.MaxHealth));
+		Assert.Null(GameObject.Find("Smoke(Clone)").transform.parent);
+		Input("wait 1");
+		Assert.Equal("Clang", Player.gameUnit.hitSound.name);
+		Assert.True(Player.unitStats.GetStat(UnitStat.CombatStamina) < 100);
+
+		float health = Health();
+		Input("click Ghost Tonic", "click Captain's Grog", "wait 1.8");
+		Assert.True(Health() >= health);
+		Assert.Equal(50f, Player.instance.GetComponent<AIVisible>().concealment);
+		Assert.Equal(0f, Player.instance.GetComponent<PlayerMovement>().sprintStaminaConsumptionRate);
+		var screen = Screen();
+		Assert.Contains("sound Quick Sound: Ward", screen);
+		Assert.Contains("gui: Yo ho, through the watch we sail", screen);
+
+		Input("click Home Stone", "wait 0.1");
+		var home = Player.instance.transform.GetVirtualPosition();
+		Assert.Equal(256f, home.x, 0);
+		Assert.True(home.y < 300);
+		Input("press Inventory", "wait 0.5", "click Resume");
+		Face("Moon Pool", 0.5f);
+		Assert.False(GameObject.Find("Pool Glow").renderer.enabled);
+		Assert.Contains("sound Moon Pool: Splash", Screen());
+
+		TimeMaster.instance.time = new TimeObject(0, 0, 12, 0, 0);
+		Input("wait 0.1");
+		Assert.Equal(5f, BoatMaster.speedBonus);
+		Assert.Equal(36f, TimeMaster.instance.realMinutesPerDay);
+	}
+}

@@ -263,13 +263,13 @@ public class LootTests : ItemTest
 		Input("click Fire Root");
 		Assert.Equal("", Shown("Chest Contents"));
 		Use("Strongbox Lid");
-		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5, Coin Purse, Moonrock Sword", Shown("Strongbox Contents"));
-		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "click Coin Purse", "click Moonrock Sword");
+		Assert.Equal("Iron Helmet, Hearty Stew x1, Bow, Arrow x5, Coin Purse, Home Stone, Iron Buckler, Moonrock Sword", Shown("Strongbox Contents"));
+		Input("click Iron Helmet", "click Hearty Stew", "click Bow", "click Arrow", "click Coin Purse", "click Moonrock Sword", "click Home Stone", "click Iron Buckler");
 		Assert.True(InfoShows("The blade hums in your hand."));
 		Input("wait 3.1");
 		Assert.Null(GameObject.Find("Strongbox Lid"));
 		Input("press Inventory", "wait 0.5");
-		Assert.Equal("Sword, Leather Boots, Iron Helmet, Bow, Arrow x5, Moonrock Sword", Shown("Equipment"));
+		Assert.Equal("Sword, Leather Boots, Iron Helmet, Bow, Arrow x5, Moonrock Sword, Iron Buckler", Shown("Equipment"));
 		Assert.Equal("Fire Root x1", Shown("Materials"));
 
 		Give(5, 1);
@@ -297,7 +297,7 @@ public class MerchantTests : ItemTest
 		Assert.Equal(1, Inventory.instance.money);
 		Input("click Healing Draught");
 		Assert.Equal(1, Inventory.instance.money);
-		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2, Feather Charm", Shown("Merchant Stock"));
+		Assert.Equal("Bread x2, Iron Ore x1, Wooden Crate x1, Healing Draught, Antidote x1, Strength Tonic x1, Throwing Stone x2, Feather Charm, Powder Bomb x1, Ghost Tonic x1, Captain's Grog x1", Shown("Merchant Stock"));
 		Assert.Equal(3, Inventory.instance.GetItemWithID(7).stackSize);
 		Input("press Inventory", "wait 0.5", "click Journal", "click Bread", "type Options Number 3", "click Options Button 1");
 		Assert.Equal(7, Inventory.instance.money);
