@@ -282,7 +282,8 @@ public static partial class Scenes
 		var footsteps = go.AddComponent<PlayerFootsteps>();
 		footsteps.footstepSounds = new[] { Silence("Step") };
 		var unit = go.AddComponent<PlayerUnit>();
-		unit.model = Make("Body", go.transform);
+		unit.model = go;
+		go.AddComponent<HitableSurface>().type = SurfaceType.Meat;
 		unit.hitSound = Silence("Hurt");
 		unit.deathGUI = OldText("Death Text", null, "You have died", new Rect(540, 300, 200, 40));
 		unit.deathGUI.appearance.draw = false;
@@ -395,6 +396,7 @@ public static partial class Scenes
 		stones.scaleNormalDistScalar = 0.1f;
 		clearings.children = new AsyncTreeNode[] { stones };
 		decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings };
+		if(!camp) BuildLairs(decoration, clearings);
 		if(camp)
 		{
 			var spawnCamp = Prefab<SpawnPrefabAddon>("Camp", decoration.transform);

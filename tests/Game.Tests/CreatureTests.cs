@@ -48,7 +48,7 @@ public class CreatureTests : CampTest
 	public void TheHerdSpawnsAwayFromThePlayerAKillQueuesARespawnInGameHoursTheCountIsSavedAndCrowsComeToTheLastKill()
 	{
 		NewGameAtCamp();
-		var herd = Object.FindObjectOfType<SpawnGroup>();
+		var herd = GameObject.Find("Boar Herd(Clone)").GetComponent<SpawnGroup>();
 		System.Action awayFromThePlayer = () => Assert.All(herd.spawnPositions.Where(p => p.relatedUnit), p => Assert.True(Vector3.Distance(p.transform.position, Player.instance.transform.position) > 30f));
 		Assert.Equal(2, herd.currentSpawnedCount);
 		awayFromThePlayer();
@@ -71,6 +71,55 @@ public class CreatureTests : CampTest
 		Assert.Equal(2, herd.currentSpawnedCount);
 		Assert.Equal(0, herd.spawnsQueued);
 		awayFromThePlayer();
+	}
+}
+
+// The wild island's creatures, each met face to face: they see the player, close in and hurt it their own way.
+public class WildCreatureTests : CampTest
+{
+	// The player stands before the creature, looking at it; it acts until the player is hurt.
+	Transform Meet(string name, float distance)
+	{
+		Random.seed = 5;
+		NewGameAtCamp();
+		var creature = GameObject.Find(name + "(Clone)").transform;
+		var player = Player.instance.transform;
+		player.position = creature.position + creature.forward * distance + new Vector3(0, 1.05f, 0);
+		player.rotation = Quaternion.LookRotation(-creature.forward);
+		for(int i = 0; i < 20 && Health() == 100f; i++) Input("wait 0.5");
+		Assert.True(Health() < 100f, Screen());
+		return creature;
+	}
+
+	[Fact]
+	public void TheGuardianThrowsRocksFromAfar()
+	{
+		var guardian = Meet("Ancient Guardian", 6f);
+		Assert.True(Vector3.Distance(guardian.position, Player.instance.transform.position) > 4f);
+		Assert.Contains("creature Ancient Guardian(Clone) at " + guardian.position + ", facing " + Mathf.RoundToInt(guardian.eulerAngles.y) + "°, standing, after Player", Screen());
+	}
+
+	[Fact]
+	public void TheTrollsStompHitsThePlayerAndNotItself()
+	{
+		var troll = Meet("Troll", 4f);
+		Assert.Equal(80f, troll.GetComponent<UnitStats>().GetStat(UnitStat.Health));
+	}
+
+	[Fact]
+	public void APirateCutsThePlayerWithItsSwayingCutlass()
+	{
+		var pirate = Meet("Pirate", 1.5f);
+		Assert.True(Vector3.Distance(pirate.position, Player.instance.transform.position) < 3f);
+	}
+
+	[Fact]
+	public void TheSpiderQueensBitesBringSpiderlingsThatHuntThePlayerAndBiteOnce()
+	{
+		Meet("Spider Queen", 1.8f);
+		for(int i = 0; i < 20 && !GameObject.Find("Spiderling(Clone)"); i++) Input("wait 0.5");
+		Assert.Contains("creature Spiderling(Clone)", Screen());
+		Assert.Contains(", after Player", Screen().Split('\n').First(l => l.StartsWith("creature Spiderling")));
 	}
 }
 

@@ -67,7 +67,8 @@ namespace UnityEngine
 
 		void OnEnable() { if(playAutomatically && clip != null) Play(); }
 
-		// Moves each playing state by deltaTime times its speed, sending the events passed; a clip that does not loop or clamp stops at its end.
+		// Moves each playing state by deltaTime times its speed, sending the events passed; a looping clip samples within its length, and
+		// a clip that does not loop or clamp stops at its end.
 		void Update()
 		{
 			foreach(var s in m_States.ToArray())
@@ -79,7 +80,7 @@ namespace UnityEngine
 				var passed = to >= from ? ClipPlayhead.Step(s.clip, wrap, from, to, s.fresh, out ended) : new List<AnimationEvent>();
 				s.fresh = false;
 				s.time = to;
-				s.clip.Sample(transform, Mathf.Min(to, s.clip.length));
+				s.clip.Sample(transform, wrap == WrapMode.Loop ? Mathf.Repeat(to, s.clip.length) : wrap == WrapMode.PingPong ? Mathf.PingPong(to, s.clip.length) : Mathf.Min(to, s.clip.length));
 				foreach(var e in passed)
 				{
 					if(!isActiveAndEnabled || !s.playing) break;
