@@ -9,11 +9,11 @@ public class DamageTakenConditionalSparker : ConditionalSparker
 	public UnitStats _unitStats;
 
 	/// <summary>
-	/// Left empty so base Start is skipped; the spark methods do nothing while the base conditional
-	/// reference stays unset.
+	/// The health is watched from OnEnable; Start finds the conditional to spark.
 	/// </summary>
 	protected override void Start ()
 	{
+		base.Start();
 	}
 
 	void OnEnable ()

@@ -87,7 +87,7 @@ public static partial class Scenes
 	}
 
 	// The herd: two boars at spots well away from the camp's things, each back one to four game hours
-	// after a kill; when the last one falls, crows gather there, once.
+	// after a kill; when the last one falls, crows gather there, once, unless the player stands by.
 	static SpawnGroupAddon BuildHerd(LocationChooserAddon camp)
 	{
 		var group = Prefab<SpawnGroup>("Boar Herd");
@@ -99,6 +99,7 @@ public static partial class Scenes
 		crows.name = "Crows";
 		crows.timeDependent = false;
 		crows.prefab = Prefab("Carrion Crows");
+		crows.prefab.AddComponent<DespawnIfNearTagged>().compareTag = "Player";
 		crows.delay = 2f;
 		crows.spawnMessage = "Crows gather where the boar fell.";
 		crows.spawnSound = Silence("Caw");
@@ -139,6 +140,7 @@ public static partial class Scenes
 		bruise.duration = 2f;
 		bruise.damagePerTick.AddPower(HitMessageTag.Blunt, 4f);
 		guardian.rockballPrefab = rock.gameObject;
+		Compare(Marker<DamageTakenConditionalSparker>("Wrath", guardian.transform, "The guardian's eyes blaze.").AddComponent<UnitStatCondition>(), UnitStat.Health, CompareType.Less, 60);
 		var mind = guardian.GetComponent<AIBehaviorTreePrefab>().behaviorTree.GetComponent<BehaviorTreeRoot>();
 		var waking = Prefab<Counter>("Waking", mind.transform);
 		waking.maxCount = 30;

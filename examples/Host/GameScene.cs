@@ -53,6 +53,7 @@ public static partial class Scenes
 		BuildBoatItem();
 		BuildFishingItems();
 		BuildItemPrefabs(_made.Find(g => g.name == "SaveMaster").GetComponent<SaveMaster>());
+		BuildItemMarkers();
 		BuildInventory();
 		BuildQuests();
 		BuildHud(player.GetComponent<UnitStats>());

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 31 from the game scene: the camp's shrine and bramble act when their conditions hold, and the
-// day's events start and end with the clock.
+// Job 31 from the game scene: the camp's shrine and bramble act when their conditions hold, the
+// day's events start and end with the clock, and the markers speak when their sparkers fire.
 public class EventTests : ItemTest
 {
 	[Fact]
@@ -30,6 +30,65 @@ public class EventTests : ItemTest
 		Assert.Equal("Sword, Healing Draught", Shown("Equipment"));
 		Assert.Equal("Wood x2", Shown("Materials"));
 		Assert.Equal("Gold Coin x9", Shown("Bag"));
+	}
+
+	// Info texts queue: one shows within a few seconds of the last.
+	void Said(string text, bool expected = true)
+	{
+		for(int i = 0; i < 12 && !Screen().Contains("gui: " + text); i++) Input("wait 0.25");
+		Assert.True(Screen().Contains("gui: " + text) == expected, text);
+	}
+
+	// The sparkers and their conditions: what the player carries, the camp's marks and the things it uses
+	// each speak when what their names say happens and their conditions hold.
+	[Fact]
+	public void TheMarkersSpeakWhenTheirSparkersFireAndTheirConditionsHold()
+	{
+		Random.seed = 9;
+		NewGameAtCamp();
+		var player = Player.instance.transform;
+		Give(36, 1);
+		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6", "click Strength Tonic", "wait 0.1", "press Inventory", "wait 0.5", "click Resume");
+		var boar = GameObject.Find("Wild Boar(Clone)").GetComponent<GameUnit>();
+		boar.GetComponentInChildren<BTree.BehaviorTreeRoot>().Stop();
+		boar.GetComponent<NavUnit>().Stop();
+		Face("Wild Boar(Clone)", 1.8f);
+		LookDownAt("Boar Body");
+		for(int i = 0; i < 10 && boar.unitStats.GetStat(UnitStat.Health) == 40f; i++) Input("press Fire1", "wait 1.1");
+		Said("A mighty blow!");
+		Input("press Crouch", "wait 0.1");
+		Said("You move like a hunter.");
+		Input("press Crouch", "wait 0.1");
+		Give(6, 1);
+		Input("press Inventory", "wait 0.5", "click Iron Helmet", "wait 0.1", "press Inventory", "wait 0.5", "click Resume");
+		Said("The helmet fits snugly.");
+
+		Player.unitStats.SetStat(UnitStat.Health, 40);
+		Input("wait 0.1");
+		Said("You are badly hurt.");
+		var wrath = GameObject.Find("Ancient Guardian(Clone)").GetComponent<UnitStats>();
+		wrath.SetStat(UnitStat.Health, 70);
+		Input("wait 0.1");
+		Said("The guardian's eyes blaze.", false);
+		wrath.SetStat(UnitStat.Health, 50);
+		Input("wait 0.1");
+		Said("The guardian's eyes blaze.");
+
+		player.position = new Vector3(-345, 50, -199);
+		for(int i = 0; i < 10 && !Screen().Contains("swimming"); i++) Input("wait 0.5");
+		Face("Shore Stone", 3f);
+		Input("wait 0.5");
+		Said("You wade ashore.");
+		Assert.NotNull(GameObject.Find("Shore Crab(Clone)"));
+
+		Face("Thicket", 0f);
+		Input("axis Vertical 1", "wait 0.2", "axis Vertical 0");
+		Assert.Equal(0.5f, player.GetComponent<AIVisible>().concealment);
+		var guardian = GameObject.Find("Ancient Guardian(Clone)").transform;
+		player.position = guardian.position + guardian.forward * 6f + new Vector3(0, 1.05f, 0);
+		Said("You have left home waters.");
+		for(int i = 0; i < 10 && !Debug.Lines().Contains("EVENT: Hunted Started"); i++) Input("wait 0.5");
+		Assert.Contains("EVENT: Hunted Started", Debug.Lines());
 	}
 }
 
