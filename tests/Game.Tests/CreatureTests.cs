@@ -116,7 +116,8 @@ public class WildCreatureTests : CampTest
 	[Fact]
 	public void TheSpiderQueensBitesBringSpiderlingsThatHuntThePlayerAndBiteOnce()
 	{
-		Meet("Spider Queen", 1.8f);
+		var queen = Meet("Spider Queen", 1.8f);
+		Assert.Equal(1f, queen.GetComponent<GameUnit>().model.GetComponent<Animator>().GetFloat("Brood"));
 		for(int i = 0; i < 20 && !GameObject.Find("Spiderling(Clone)"); i++) Input("wait 0.5");
 		Assert.Contains("creature Spiderling(Clone)", Screen());
 		Assert.Contains(", after Player", Screen().Split('\n').First(l => l.StartsWith("creature Spiderling")));
