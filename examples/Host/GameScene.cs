@@ -283,6 +283,7 @@ public static partial class Scenes
 		var footsteps = go.AddComponent<PlayerFootsteps>();
 		footsteps.footstepSounds = new[] { Silence("Step") };
 		var unit = go.AddComponent<PlayerUnit>();
+		// Hits that creatures send to the player's own object reach its unit.
 		unit.model = go;
 		go.AddComponent<HitableSurface>().type = SurfaceType.Meat;
 		unit.hitSound = Silence("Hurt");
