@@ -366,10 +366,11 @@ public class PlaceObjectTests : ItemTest
 
 		// The lantern post and the repaired boat come back in the next run, the boat without its gear.
 		var placed = GameObject.Find("Lantern Post(Clone)").transform.GetVirtualPosition() + " " + GameObject.Find("Repaired Boat(Clone)").transform.GetVirtualPosition();
+		int boats = BoatWindow.instance.itemContainer.items.Count;
 		SaveFromThePauseMenu();
 		Restart();
 		Input("press Space", "wait 0.05", "click Continue", "wait 20");
 		Assert.Equal(placed, GameObject.Find("Lantern Post(Clone)").transform.GetVirtualPosition() + " " + GameObject.Find("Repaired Boat(Clone)").transform.GetVirtualPosition());
-		Assert.Single(BoatWindow.instance.itemContainer.items);
+		Assert.Equal(boats, BoatWindow.instance.itemContainer.items.Count);
 	}
 }
