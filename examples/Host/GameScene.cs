@@ -247,7 +247,12 @@ public static partial class Scenes
 			var point = Make<FloatPoint>("Float Point", barrel.transform);
 			point.transform.localPosition = corner;
 			point.gameObject.AddComponent<FloatPoint2>();
-			if(first) point.gameObject.AddComponent<SoundOnFloatpointUnderwater>().audio.clip = Silence("Splash");
+			if(first)
+			{
+				var splash = point.gameObject.AddComponent<SoundOnFloatpointUnderwater>().audio;
+				splash.clip = Silence("Splash");
+				splash.playOnAwake = false;
+			}
 			first = false;
 		}
 		return barrel;
@@ -321,16 +326,17 @@ public static partial class Scenes
 
 	static IslandPlacement BuildIslandPlacement(Transform world)
 	{
-		var placement = Make<IslandPlacement>("IslandPlacement", world);
-		placement.homeIsland = BuildIslandPrefab("Home Island", BuildCampPrefab());
-		Make<IslandSpawnConstraints>("Wild Island", placement.transform).islandGenPrefab = BuildIslandPrefab("Wild Island", null);
-
-		var loading = OldText("Loading", null, "Loading islands", new Rect(440, 680, 400, 20));
+		// The bar wakes before the placement, under the same root, so that it hears the first count.
+		var loading = OldText("Loading", world, "Loading islands", new Rect(440, 680, 400, 20));
 		var bar = Make<GUIProgressBar>("Loading Bar", loading.transform);
 		bar.position.pixelInset = new Rect(440, 700, 400, 10);
 		bar.position.ignoreTransformPosition = true;
 		bar.appearance.texture = Blank();
 		bar.gameObject.AddComponent<UpdateProgressBarOnIslandSpawn>().drawTarget = loading;
+
+		var placement = Make<IslandPlacement>("IslandPlacement", world);
+		placement.homeIsland = BuildIslandPrefab("Home Island", BuildCampPrefab());
+		Make<IslandSpawnConstraints>("Wild Island", placement.transform).islandGenPrefab = BuildIslandPrefab("Wild Island", null);
 		return placement;
 	}
 

@@ -112,7 +112,8 @@ public class HostConsole
 	}
 
 	// What the player would see: the scene, the drawn GUI, the shown uGUI texts and controls, the open
-	// windows, the creatures' places and gaits, and the player's position and stats.
+	// windows, the sun's height and the ambient light, the creatures' places and gaits, and the player's
+	// position and stats.
 	void Screen()
 	{
 		output.WriteLine("scene: " + Application.loadedLevelName);
@@ -141,6 +142,11 @@ public class HostConsole
 		{
 			var clock = TimeMaster.instance.timeDisplay;
 			output.WriteLine("time: day " + clock.day + ", " + clock.hour.ToString("00") + ":" + clock.minute.ToString("00"));
+		}
+		if(EnvironmentControl.instance)
+		{
+			var ambient = RenderSettings.ambientLight;
+			output.WriteLine("sun height: " + Mathf.RoundToInt(EnvironmentControl.instance.sun.angleFromHorizon) + "°, ambient light: " + new Vector3(ambient.r, ambient.g, ambient.b));
 		}
 		foreach(var source in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying))
 			output.WriteLine("sound " + source.name + ": " + source.clip.name + ", volume " + (source.volume * AudioListener.volume).ToString("0.##", CultureInfo.InvariantCulture));

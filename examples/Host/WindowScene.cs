@@ -1,8 +1,9 @@
+using System.Linq;
 using UnityEngine;
 
 // Beside the pause menu: a window that shows when the cursor is freed and stays until Escape or its
-// Resume button closes it, and the HUD (help text and seed) that ToggleHUD hides and shows; the
-// inventory keeps it shown.
+// Resume button closes it, and the HUD (the bars and the seed) that ToggleHUD hides and shows; the
+// inventory keeps it shown. The help text is no part of it, so the trial-bounds notice stays.
 public static partial class Scenes
 {
 	static void BuildCursorWindowAndHUD()
@@ -14,7 +15,7 @@ public static partial class Scenes
 		OldButton<GUIButton>("Resume", cursor.transform, "Resume", new Rect(850, 20, 80, 30)).gameObject.AddComponent<CloseParentWindowButtonAction>();
 
 		var hud = Make<ToggleHUD>("HUD");
-		hud.hudElements = new[] { _made.Find(g => g.name == "Help Text").GetComponent<GUIObject>(), _made.Find(g => g.name == "Seed").GetComponent<GUIObject>() };
+		hud.hudElements = new[] { "Health Bar", "Combat Stamina Bar", "Food Bar", "Special Food Bar", "Seed" }.Select(name => _made.Find(g => g.name == name).GetComponent<GUIObject>()).ToArray();
 		hud.showWhenShown = _made.Find(g => g.name == "Inventory Window").GetComponent<GUIObject>();
 	}
 }

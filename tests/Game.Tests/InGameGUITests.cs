@@ -33,6 +33,7 @@ public class InGameGUITests : ItemTest
 		Input("press Inventory", "wait 0.5");
 		var hidden = Screen();
 		Assert.DoesNotContain("gui: Seed", hidden);
+		Assert.DoesNotContain("bar Health Bar", hidden);
 		Assert.Contains("window Cursor Window open", hidden);
 		Assert.Contains("mouse free", hidden);
 		Input("press Escape", "wait 0.5");

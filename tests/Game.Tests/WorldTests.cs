@@ -59,6 +59,13 @@ public class WorldStreamingTests : GameSceneTest
 		Restart();
 		NewGame("isle53");
 		Assert.Equal(first, IslandLines());
+
+		// With one island in range the bar hears its count too and fills.
+		Restart();
+		NewGame("kestrel");
+		Assert.Single(IslandLines());
+		WaitForIslands();
+		Assert.Contains("bar Loading Bar: 100%", Screen());
 	}
 
 	[Fact]
@@ -148,6 +155,8 @@ public class TrialBoundsNoticeTests : GameSceneTest
 		MovePlayerTo(3 * 1024 + 10, 300, 256);
 		Input("wait 6");
 		Assert.Contains("purchasing the full version", Screen());
+		Input("press ToggleHUD", "wait 0.1");
+		Assert.Contains("purchasing the full version", Screen());
 		MovePlayerTo(256, 300, 256);
 		Input("wait 11");
 		Assert.DoesNotContain("purchasing the full version", Screen());
@@ -160,6 +169,7 @@ public class OceanTests : GameSceneTest
 	public void AFloatingBodyRestsAtTheWaterAndRisesAndFallsWithIt()
 	{
 		NewGame("isle53");
+		Assert.DoesNotContain("Splash", Screen());
 		Input("wait 3");
 		var barrel = GameObject.Find("Barrel").transform;
 		float lowest = float.MaxValue, highest = float.MinValue;
