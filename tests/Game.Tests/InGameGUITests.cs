@@ -34,6 +34,7 @@ public class InGameGUITests : ItemTest
 		Input("press Inventory", "wait 0.5");
 		var hidden = Screen();
 		Assert.DoesNotContain("gui: Seed", hidden);
+		Assert.DoesNotContain("bar Health Bar", hidden);
 		Assert.DoesNotContain("window Cursor Window open", hidden);
 		Assert.Contains("mouse locked", hidden);
 		float facing = Player.instance.transform.eulerAngles.y;
