@@ -41,7 +41,6 @@ public static partial class Scenes
 	static void BuildExtras(Player player)
 	{
 		player.gameObject.AddComponent<TeleportPlayerToNearbyIsland>().north = -2;
-		_made.Find(g => g.name == "Time").GetComponent<EnvironmentControl>().moonPower = 0.5f;
 		var aboard = Event<LogMessageEvent>("At Sea", _made.Find(g => g.name == "Events").transform, 0, 0);
 		aboard.timeDependent = false;
 		aboard.gameObject.AddComponent<PlayerOnBoatEventStarter>();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // The game scene: the systems, the world root, the sky, the ocean, the player, the island placement
@@ -475,7 +476,6 @@ public static partial class Scenes
 		stones.scaleNormalDistScalar = 0.1f;
 		clearings.children = new AsyncTreeNode[] { stones };
 		decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings };
-		if(!camp) BuildLairs(decoration, clearings);
 		if(camp)
 		{
 			var spawnCamp = Prefab<SpawnPrefabAddon>("Camp", decoration.transform);
@@ -496,7 +496,8 @@ public static partial class Scenes
 			driftwood.prefab = Prefab("Floating Log");
 			driftwood.minSpawnPointCount = 2;
 			driftwood.maxSpawnPointCount = 4;
-			decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings, driftwood };
+			BuildLairs(decoration, clearings);
+			decoration.children = decoration.children.Concat(new[] { driftwood }).ToArray();
 			var legacy = Prefab<TestAddonStarter>("Legacy Addons", island.transform);
 			Prefab<EmptyAddon>("Empty Addon", legacy.transform);
 			var forest = Prefab<AddTreesAddon>("Forest", legacy.transform);

@@ -135,7 +135,7 @@ public class EquipTests : ItemTest
 		Give(6, 1);
 		Give(44, 1);
 		Input("press Inventory", "wait 0.5", "click Leather Boots", "click Feather Charm", "click Iron Helmet", "click Moonrock Sword");
-		Assert.Contains("gui: The moon lends you strength", Screen());
+		Assert.True(InfoShows("The moon lends you strength"));
 		Assert.Equal(speed + 13f, motor.movement.maxForwardSpeed);
 		Assert.Equal(jump + 11f, motor.jumping.baseHeight);
 		Assert.Equal(12f, Player.instance.GetComponent<PlayerFootsteps>().hearDistance);
