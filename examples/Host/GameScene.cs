@@ -492,6 +492,12 @@ public static partial class Scenes
 		{
 			// The wild island: driftwood out in deep water, the older addon graph with its forest and
 			// a dummy addon that reports each step, and the developers' toggle, which reports the spawn.
+			// Its bumps are one octave at the broad end of the code's zooms, as the random ones made a third of
+			// its land too steep for the nav grid, so that its creatures could not chase the player over it.
+			bump.randomize = false;
+			bump.perlin1 = new PerlinNoiseParameters { octaves = 1, zoom = 40 };
+			bump.perlin2 = new PerlinNoiseParameters { octaves = 1, zoom = 30 };
+			bump.mixMask.zoom = 55;
 			var driftwood = Prefab<SpawnPrefabInWaterAddon>("Driftwood", decoration.transform);
 			driftwood.prefab = Prefab("Floating Log");
 			driftwood.minSpawnPointCount = 2;

@@ -10,7 +10,7 @@ public class CreatureTests : CampTest
 	[Fact]
 	public void TheBoarHearsThePlayerTurnsChargesAndGoresItToDeathThenGoesHome()
 	{
-		Random.seed = 9;
+		Random.seed = 1;
 		NewGameAtCamp();
 		SaveFromThePauseMenu();
 		var boar = GameObject.Find("Wild Boar(Clone)").transform;
@@ -122,7 +122,9 @@ public class WildCreatureTests : CampTest
 	[Fact]
 	public void TheSpiderQueensBitesBringSpiderlingsThatHuntThePlayerAndBiteOnce()
 	{
-		var queen = Meet("Spider Queen", 1.8f);
+		// She runs over the wild island's ground to the player before she bites.
+		var queen = Meet("Spider Queen", 8f);
+		Assert.True(Vector3.Distance(queen.position, Player.instance.transform.position) < 4f);
 		Assert.Equal(1f, queen.GetComponent<GameUnit>().model.GetComponent<Animator>().GetFloat("Brood"));
 		for(int i = 0; i < 20 && !GameObject.Find("Spiderling(Clone)"); i++) Input("wait 0.5");
 		Assert.Contains("creature Spiderling(Clone)", Screen());
