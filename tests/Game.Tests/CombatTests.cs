@@ -12,7 +12,7 @@ public abstract class CombatTest : ItemTest
 	// hold the boar still where it stands.
 	protected void NewGameWith(params int[] itemIds)
 	{
-		Random.seed = 9;
+		Random.seed = 2;
 		NewGameAtCamp();
 		boar = GameObject.Find("Wild Boar(Clone)").GetComponent<GameUnit>();
 		boar.GetComponentInChildren<BehaviorTreeRoot>().Stop();
