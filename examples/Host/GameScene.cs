@@ -61,7 +61,7 @@ public static partial class Scenes
 		BuildSky(player.transform);
 		BuildOcean(player.transform);
 		var placement = BuildIslandPlacement(world.transform);
-		BuildBarrel(world.transform, new Vector3(600, 60, 256));
+		BuildBarrel(world.transform, new Vector3(600, 80, 256));
 		BuildMapViews(placement);
 		BuildGameWindows();
 
@@ -110,8 +110,11 @@ public static partial class Scenes
 		time.AddComponent<WaitMaster>();
 		time.AddComponent<Wait>();
 		var environment = time.AddComponent<EnvironmentControl>();
-		environment.sun = Body<Sun>("Sun", 0f);
-		environment.moon = Body<Sun>("Moon", 180f);
+		// Noon at 12:00 and the moon opposite; the moon's light and ambient are dim.
+		environment.sun = Body<Sun>("Sun", 270f);
+		environment.moon = Body<Sun>("Moon", 90f);
+		environment.moon.lightGraph = new AnimationCurve(new Keyframe(-10, 0), new Keyframe(45, 0.2f));
+		environment.moon.ambientLightColor = new Color(0.1f, 0.1f, 0.2f);
 		var sky = Make<Skysphere>("Sky");
 		sky.gameObject.AddComponent<MeshRenderer>();
 		sky.dayColor = new Color(0.4f, 0.6f, 1f);
@@ -181,8 +184,8 @@ public static partial class Scenes
 		cubes.length = 4;
 	}
 
-	// The camp near the home island's centre: a campfire to rest and save at, a teleporter up to the
-	// lookout, a door that opens as the player comes near, and the camp's music.
+	// The camp near the home island's centre: a campfire to rest and save at, a teleporter to the
+	// lookout across the camp, a door that opens as the player comes near, and the camp's music.
 	static GameObject BuildCampPrefab()
 	{
 		var camp = Prefab("Camp");
@@ -194,7 +197,7 @@ public static partial class Scenes
 		fire.gameObject.AddComponent<SoundOnInteract>().clip = Silence("Fire Crackle");
 		var teleporter = Interactable<Teleporter>("Teleporter", camp.transform, new Vector3(5, 0, 0));
 		teleporter.target = Prefab("Lookout", camp.transform).transform;
-		teleporter.target.localPosition = new Vector3(0, 40, -60);
+		teleporter.target.localPosition = new Vector3(0, 0, -40);
 		var door = Prefab<ScifiDoor>("Door", camp.transform);
 		door.transform.localPosition = new Vector3(-5, 0, 0);
 		var doorway = door.gameObject.AddComponent<BoxCollider>();
@@ -403,13 +406,21 @@ public static partial class Scenes
 		decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings };
 		if(camp)
 		{
+			// The home island: of fixed height and with the broadest one-octave bumps, so that the camp,
+			// leant with the ground, and the herd stand where they can walk; the world seed still shapes it.
+			generator.randomize = bump.randomize = false;
+			generator.terrainDimensions.y = 350f;
+			bump.perlin1 = new PerlinNoiseParameters { octaves = 1, zoom = 40 };
+			bump.perlin2 = new PerlinNoiseParameters { octaves = 1, zoom = 30 };
+			bump.mixMask.zoom = 55;
 			var spawnCamp = Prefab<SpawnPrefabAddon>("Camp", decoration.transform);
 			spawnCamp.prefab = camp;
 			spawnCamp.minSpawnPointCount = spawnCamp.maxSpawnPointCount = 1;
-			spawnCamp.radiusFromCenter = 10f;
+			spawnCamp.radiusFromCenter = 20f;
 			spawnCamp.chooseLocationAttempts = 100;
 			spawnCamp.exclusiveRadius = 12f;
 			spawnCamp.maxSlope = 25f;
+			spawnCamp.orientToSlope = true;
 			spawnCamp.children = BuildCampThings(spawnCamp);
 			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings, BuildHerd(spawnCamp) };
 		}

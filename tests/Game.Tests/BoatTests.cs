@@ -3,13 +3,13 @@ using UnityEngine;
 using Xunit;
 
 // The boat from the boat window, placed from the home island's west shore (its water line is near
-// x -137 at low tide), boarded from the water, sailed and steered.
+// x -92 at the first night's high tide), boarded from the water, sailed and steered.
 public abstract class SeaTest : ItemTest
 {
 	// On the shore facing west over the sea.
 	protected void AtTheWestShore()
 	{
-		Player.instance.transform.position = new Vector3(-134, 56, 5);
+		Player.instance.transform.position = new Vector3(-78, 68f, -65);
 		Player.instance.transform.rotation = Quaternion.Euler(0, 270, 0);
 		Input("wait 1");
 	}
@@ -37,10 +37,10 @@ public class BoatTests : SeaTest
 		NewGameAtCamp();
 		Give(16, 1);
 		AtTheWestShore();
-		LookUp(-15);
+		LookUp(-7);
 		ClickTheBoatInItsWindow();
 		var boat = Boat();
-		Assert.InRange(boat.position.x, -175f, -140f);
+		Assert.InRange(boat.position.x, -105f, -92f);
 		Assert.Contains("sail down", Screen());
 
 		// Swimming up to the stern, the player boards the boat and looks over the wheel at the sail.
@@ -88,13 +88,13 @@ public class BoatTests : SeaTest
 		// Steeply down from the shore, the sea floor is within the boat's radius.
 		Input("wait 3");
 		AtTheWestShore();
-		LookUp(-35);
+		LookUp(-18);
 		ClickTheBoatInItsWindow();
 		Assert.Contains("gui: That position is too close to land or another object", Screen());
 		Assert.False(BoatMaster.currentBoat);
 
 		Input("wait 3");
-		LookUp(25);
+		LookUp(11);
 		ClickTheBoatInItsWindow();
 		var first = BoatMaster.currentBoat;
 		Assert.True(first);
@@ -110,7 +110,7 @@ public class BoatTests : SeaTest
 		NewGameAtCamp();
 		Give(16, 1);
 		AtTheWestShore();
-		LookUp(-15);
+		LookUp(-7);
 		ClickTheBoatInItsWindow();
 		var boat = Boat();
 		boat.GetComponentInChildren<Sail>().OnInteract();

@@ -135,11 +135,9 @@ public class TimeOfDayTests : CampTest
 		NewGameAtCamp();
 		var sun = EnvironmentControl.instance.sun;
 		float angle = sun.angleFromHorizon;
-		var sky = GameObject.Find("Sky").renderer.material.color;
 		Input("wait 60");
 		Assert.Contains("time: day 0, 01:", Screen());
 		Assert.NotEqual(angle, sun.angleFromHorizon, 1);
-		Assert.NotEqual(sky, GameObject.Find("Sky").renderer.material.color);
 
 		Face("Campfire", 2.5f);
 		Input("press Interact", "type Options Number 3", "click Options Button 2", "wait 1");
@@ -149,6 +147,17 @@ public class TimeOfDayTests : CampTest
 		Input("press Wait", "wait 0.05", "press Wait", "wait 0.05");
 		Assert.Contains("time: day 0, 06:", Screen());
 		Assert.Null(GameObject.Find("Campfire"));
+
+		// The sun stands highest at noon; at midnight the sky is dark and the moon gives a dim light of its own.
+		TimeMaster.instance.time = new TimeObject(0, 0, 12, 0, 0);
+		Input("wait 0.1");
+		Assert.Contains("sun height: 90°, ambient light: (1.0, 1.0, 1.0)", Screen());
+		var sky = GameObject.Find("Sky").renderer.material.color;
+		TimeMaster.instance.time = new TimeObject(0, 1, 0, 0, 0);
+		Input("wait 0.1");
+		Assert.Contains("sun height: -90°, ambient light: (0.1, 0.1, 0.2)", Screen());
+		Assert.NotEqual(sky, GameObject.Find("Sky").renderer.material.color);
+		Assert.Equal(0.2f, EnvironmentControl.instance.moon.light.intensity, 2);
 	}
 
 	[Fact]

@@ -120,6 +120,35 @@ public class IslandGenerationTests : GameSceneTest
 		Assert.Contains(path, p => Mathf.Abs(p.z - from.z) > 2f);
 	}
 
+	// On any seed the camp and each of its things stand on the ground near where the player lands,
+	// and each boar of the herd stands where it can walk.
+	[Fact]
+	public void TheCampAndItsThingsStandOnTheGroundNearTheLandingPointAndTheHerdCanWalk()
+	{
+		foreach(var seed in new[] { "otter42", "gullrock", "ferncliff", "ochre77" })
+		{
+			Restart();
+			NewGame(seed);
+			Input("wait 20");
+			var island = Island(0, 0);
+			var terrain = island.terrainTransform.GetComponent<Terrain>();
+			var camp = island.transform.Find("Decoration Addons/Camp");
+			foreach(var spawner in camp.GetComponentsInChildren<SpawnPrefabAddon>()) Assert.True(spawner.transform.Find("PrefabFolder").childCount == 1, seed + ": no " + spawner.name);
+			var things = camp.GetComponentsInChildren<Transform>().Where(t => t.parent.name == "PrefabFolder" || t.parent.name == "Camp(Clone)").ToArray();
+			Assert.Equal(camp.GetComponentsInChildren<SpawnPrefabAddon>().Length + 5, things.Length);
+			// The teleporter's lookout lies out of the camp's music, over land that the player comes down on.
+			var lookout = things.Single(t => t.name == "Lookout").position;
+			Assert.True(terrain.transform.position.y + terrain.SampleHeight(lookout) > 65f, seed + ": the lookout is over the sea");
+			foreach(var thing in things.Where(t => t.name != "Lookout"))
+			{
+				Assert.True(Mathf.Abs(thing.position.y - terrain.transform.position.y - terrain.SampleHeight(thing.position)) < 1.5f, seed + ": " + thing.name + " off the ground");
+				Assert.True((thing.position - Player.instance.transform.position).ToVector2().magnitude < 50f, seed + ": " + thing.name + " far away");
+			}
+			var nav = island.terrainTransform.GetComponent<NavGrid>();
+			foreach(var boar in camp.GetComponentsInChildren<GameUnit>()) Assert.True(nav.IsVirtualPositionWalkable(boar.transform.GetVirtualPosition()), seed + ": a boar cannot walk");
+		}
+	}
+
 	[Fact]
 	public void TheSamePlaceGivesTheSameIslandWhateverSpawnedBeforeAndOneColumnDiffers()
 	{
