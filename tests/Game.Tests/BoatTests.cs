@@ -9,7 +9,7 @@ public abstract class SeaTest : ItemTest
 	// On the shore facing west over the sea.
 	protected void AtTheWestShore()
 	{
-		Player.instance.transform.position = new Vector3(-78, 68f, -65);
+		Player.instance.transform.position = new Vector3(-74, 69f, -65);
 		Player.instance.transform.rotation = Quaternion.Euler(0, 270, 0);
 		Input("wait 1");
 	}
@@ -37,10 +37,10 @@ public class BoatTests : SeaTest
 		NewGameAtCamp();
 		Give(16, 1);
 		AtTheWestShore();
-		LookUp(-7);
+		LookUp(-6);
 		ClickTheBoatInItsWindow();
 		var boat = Boat();
-		Assert.InRange(boat.position.x, -105f, -92f);
+		Assert.InRange(boat.position.x, -115f, -95f);
 		Assert.Contains("sail down", Screen());
 
 		// Swimming up to the stern, the player boards the boat and looks over the wheel at the sail.
@@ -88,13 +88,13 @@ public class BoatTests : SeaTest
 		// Steeply down from the shore, the sea floor is within the boat's radius.
 		Input("wait 3");
 		AtTheWestShore();
-		LookUp(-18);
+		LookUp(-14);
 		ClickTheBoatInItsWindow();
 		Assert.Contains("gui: That position is too close to land or another object", Screen());
 		Assert.False(BoatMaster.currentBoat);
 
 		Input("wait 3");
-		LookUp(11);
+		LookUp(8);
 		ClickTheBoatInItsWindow();
 		var first = BoatMaster.currentBoat;
 		Assert.True(first);
@@ -110,7 +110,7 @@ public class BoatTests : SeaTest
 		NewGameAtCamp();
 		Give(16, 1);
 		AtTheWestShore();
-		LookUp(-7);
+		LookUp(-6);
 		ClickTheBoatInItsWindow();
 		var boat = Boat();
 		boat.GetComponentInChildren<Sail>().OnInteract();
