@@ -143,7 +143,7 @@ public static partial class Scenes
 		hunter.GetComponent<PlayerMovementStateChangedConditionalSparker>().sprint = true;
 		Cooldown(hunter, 5f);
 		var thicket = Prefab<VisionConcealer>("Thicket", camp);
-		thicket.transform.localPosition = new Vector3(0, 0, -10);
+		thicket.transform.localPosition = new Vector3(0, 0, -8);
 		var leaves = thicket.gameObject.AddComponent<BoxCollider>();
 		leaves.isTrigger = true;
 		leaves.center = new Vector3(0, 1, 0);

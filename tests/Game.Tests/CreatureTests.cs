@@ -84,10 +84,12 @@ public class CreatureTests : CampTest
 public class WildCreatureTests : CampTest
 {
 	// The player stands before the creature, looking at it; it acts until the player is hurt.
-	Transform Meet(string name, float distance)
+	// Hours skipped first bring the tide down from the first night's high.
+	Transform Meet(string name, float distance, int hours = 0)
 	{
-		Random.seed = 5;
+		Random.seed = 2;
 		NewGameAtCamp();
+		TimeMaster.instance.waitForTime(new TimeObject(0, 0, hours, 0, 0));
 		var creature = GameObject.Find(name + "(Clone)").transform;
 		var player = Player.instance.transform;
 		player.position = creature.position + creature.forward * distance + new Vector3(0, 1.05f, 0);
@@ -108,7 +110,7 @@ public class WildCreatureTests : CampTest
 	[Fact]
 	public void TheTrollsStompHitsThePlayerAndNotItself()
 	{
-		var troll = Meet("Troll", 4f);
+		var troll = Meet("Troll", 4f, 6);
 		Assert.Equal(80f, troll.GetComponent<UnitStats>().GetStat(UnitStat.Health));
 	}
 
@@ -122,7 +124,7 @@ public class WildCreatureTests : CampTest
 	[Fact]
 	public void TheSpiderQueensBitesBringSpiderlingsThatHuntThePlayerAndBiteOnce()
 	{
-		var queen = Meet("Spider Queen", 1.8f);
+		var queen = Meet("Spider Queen", 1.8f, 6);
 		Assert.Equal(1f, queen.GetComponent<GameUnit>().model.GetComponent<Animator>().GetFloat("Brood"));
 		for(int i = 0; i < 20 && !GameObject.Find("Spiderling(Clone)"); i++) Input("wait 0.5");
 		Assert.Contains("creature Spiderling(Clone)", Screen());

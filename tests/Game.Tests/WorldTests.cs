@@ -135,7 +135,7 @@ public class IslandGenerationTests : GameSceneTest
 			var camp = island.transform.Find("Decoration Addons/Camp");
 			foreach(var spawner in camp.GetComponentsInChildren<SpawnPrefabAddon>()) Assert.True(spawner.transform.Find("PrefabFolder").childCount == 1, seed + ": no " + spawner.name);
 			var things = camp.GetComponentsInChildren<Transform>().Where(t => t.parent.name == "PrefabFolder" || t.parent.name == "Camp(Clone)").ToArray();
-			Assert.Equal(camp.GetComponentsInChildren<SpawnPrefabAddon>().Length + 5, things.Length);
+			Assert.Equal(camp.GetComponentsInChildren<SpawnPrefabAddon>().Length + 12, things.Length);
 			// The teleporter's lookout lies out of the camp's music, over land that the player comes down on.
 			var lookout = things.Single(t => t.name == "Lookout").position;
 			Assert.True(terrain.transform.position.y + terrain.SampleHeight(lookout) > 65f, seed + ": the lookout is over the sea");
