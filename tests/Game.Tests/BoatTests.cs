@@ -94,7 +94,7 @@ public class BoatTests : SeaTest
 		Assert.False(BoatMaster.currentBoat);
 
 		Input("wait 3");
-		LookUp(8);
+		LookUp(14);
 		ClickTheBoatInItsWindow();
 		var first = BoatMaster.currentBoat;
 		Assert.True(first);

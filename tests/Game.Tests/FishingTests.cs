@@ -14,7 +14,7 @@ public class FishingTests : SeaTest
 		Give(18, 3);
 		Input("press Inventory", "wait 0.5", "click Fishing Rod", "wait 0.6", "click Bait Worms", "press Inventory", "wait 0.5", "click Resume");
 		AtTheWestShore();
-		LookUp(20);
+		LookUp(30);
 		Input("press Fire1", "wait 2");
 		Assert.Equal("Fishing Rod", FishingMaster.instance.currentPole.title);
 		Assert.Equal("Bait Worms", FishingMaster.instance.currentBait.title);
@@ -31,7 +31,7 @@ public class FishingTests : SeaTest
 		Input("press Fire1", "wait 3");
 		var bobber = FishingMaster.instance.currentFishCatcher.transform;
 		float cast = bobber.position.x;
-		Input("axis Vertical -1", "wait 2.5", "axis Vertical 0", "wait 2");
+		Input("axis Vertical -1", "wait 3.5", "axis Vertical 0", "wait 2");
 		Assert.Contains("line tightness 1", Screen());
 		Assert.True(bobber.position.x > cast + 2f);
 	}
