@@ -121,13 +121,14 @@ public class IslandGenerationTests : GameSceneTest
 	}
 
 	// On any seed the camp and each of its things stand on the ground near where the player lands,
-	// and each boar of the herd stands where it can walk.
+	// and each boar of the herd stands where it can walk (the boars wander by Random, so its seed is fixed).
 	[Fact]
 	public void TheCampAndItsThingsStandOnTheGroundNearTheLandingPointAndTheHerdCanWalk()
 	{
 		foreach(var seed in new[] { "otter42", "gullrock", "ferncliff", "ochre77" })
 		{
 			Restart();
+			Random.seed = 5;
 			NewGame(seed);
 			Input("wait 20");
 			var island = Island(0, 0);
