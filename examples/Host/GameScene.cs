@@ -412,10 +412,11 @@ public static partial class Scenes
 
 		var terrainTree = Prefab<AsyncTree>("Terrain Addons", island.transform);
 		var bump = Prefab<PerlinBumpAddon>("Perlin Bump", terrainTree.transform);
-		bump.randomize = true;
-		bump.perlin1 = new PerlinNoiseParameters { octaves = 3, zoom = 30 };
-		bump.perlin2 = new PerlinNoiseParameters { octaves = 4, zoom = 20 };
-		bump.mixMask = new PerlinNoiseParameters { zoom = 40 };
+		// Bumps of one octave at the broad end of the code's zooms, so that the ground is walkable for the
+		// nav grid: the random ones made much of it too steep. The world seed still shapes it.
+		bump.perlin1 = new PerlinNoiseParameters { octaves = 1, zoom = 40 };
+		bump.perlin2 = new PerlinNoiseParameters { octaves = 1, zoom = 30 };
+		bump.mixMask = new PerlinNoiseParameters { zoom = 55 };
 		var mask = Prefab<CircularGradientMaskAddon>("Gradient Mask", terrainTree.transform);
 		var pin = Prefab<PinEdgesAddon>("Pin Edges", terrainTree.transform);
 		terrainTree.children = new AsyncTreeNode[] { bump, mask, pin };
@@ -481,13 +482,9 @@ public static partial class Scenes
 		decoration.children = new AsyncTreeNode[] { paint, foliage, nav, trees, clearings };
 		if(camp)
 		{
-			// The home island: of fixed height and with the broadest one-octave bumps, so that the camp,
-			// leant with the ground, and the herd stand where they can walk; the world seed still shapes it.
-			generator.randomize = bump.randomize = false;
+			// The home island is of fixed height, so that the camp, leant with the ground, stands on it.
+			generator.randomize = false;
 			generator.terrainDimensions.y = 350f;
-			bump.perlin1 = new PerlinNoiseParameters { octaves = 1, zoom = 40 };
-			bump.perlin2 = new PerlinNoiseParameters { octaves = 1, zoom = 30 };
-			bump.mixMask.zoom = 55;
 			var spawnCamp = Prefab<SpawnPrefabAddon>("Camp", decoration.transform);
 			spawnCamp.prefab = camp;
 			spawnCamp.minSpawnPointCount = spawnCamp.maxSpawnPointCount = 1;
@@ -503,12 +500,6 @@ public static partial class Scenes
 		{
 			// The wild island: driftwood out in deep water, the older addon graph with its forest and
 			// a dummy addon that reports each step, and the developers' toggle, which reports the spawn.
-			// Its bumps are one octave at the broad end of the code's zooms, as the random ones made a third of
-			// its land too steep for the nav grid, so that its creatures could not chase the player over it.
-			bump.randomize = false;
-			bump.perlin1 = new PerlinNoiseParameters { octaves = 1, zoom = 40 };
-			bump.perlin2 = new PerlinNoiseParameters { octaves = 1, zoom = 30 };
-			bump.mixMask.zoom = 55;
 			var driftwood = Prefab<SpawnPrefabInWaterAddon>("Driftwood", decoration.transform);
 			driftwood.prefab = Prefab("Floating Log");
 			driftwood.minSpawnPointCount = 2;
