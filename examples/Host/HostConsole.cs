@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The player's input lines: wait, press, hold, axis, click, type, screen, add and quit.
+// The player's input lines: wait, press, hold, axis, click, type, hover, screen, look, add and quit.
 public class HostConsole
 {
 	readonly TextWriter output;
@@ -45,6 +45,7 @@ public class HostConsole
 				break;
 			case "hover": if(!Hover(rest) && rest != "") output.WriteLine("nothing to hover: " + rest); Engine.RunFrame(); break;
 			case "screen": Screen(); break;
+			case "look": Look(rest); break;
 			case "add":
 				var go = new GameObject(rest);
 				if(go.AddComponent(rest) == null) UnityEngine.Object.Destroy(go);
@@ -178,5 +179,28 @@ public class HostConsole
 			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina })
 				output.WriteLine("player " + stat + ": " + stats.GetStat(stat).ToString("0.#", CultureInfo.InvariantCulture));
 		}
+	}
+
+	// The thing of that name nearest the eye, as the player would see it: where it stands and faces and
+	// what holds it, whether it is drawn, its material, mesh and particles, and how its body moves.
+	void Look(string name)
+	{
+		var all = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name && t.gameObject.activeInHierarchy).ToList();
+		var eye = Camera.main ? Camera.main.transform.position : Vector3.zero;
+		var thing = all.OrderBy(t => Vector3.Distance(t.position, eye)).FirstOrDefault();
+		if(thing == null) { output.WriteLine("nothing named " + name); return; }
+		string line = name + " (" + all.Count + " in all) at " + thing.position + ", facing " + Mathf.RoundToInt(thing.eulerAngles.y) + "°" + (thing.parent ? ", in " + thing.parent.name : ", on its own");
+		var renderer = thing.renderer;
+		if(renderer) line += renderer.enabled ? ", drawn" : ", hidden";
+		var material = renderer ? renderer.sharedMaterial : null;
+		if(material) line += ", material " + material.name + " in queue " + material.renderQueue + (material.HasProperty("_EmissionPower") ? ", glowing " + material.GetFloat("_EmissionPower").ToString("0.##", CultureInfo.InvariantCulture) : "");
+		var filter = thing.GetComponent<MeshFilter>();
+		if(filter && filter.sharedMesh) line += ", mesh of " + filter.sharedMesh.vertexCount + " vertices, " + filter.sharedMesh.tangents.Length + " tangents";
+		var particles = thing.GetComponentInChildren<ParticleSystem>();
+		if(particles) line += ", particles " + particles.startColor + (particles.isPlaying ? " playing" : "");
+		if(thing.rigidbody) line += ", speed " + thing.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture) + ", drag " + thing.rigidbody.drag.ToString("0.##", CultureInfo.InvariantCulture);
+		var controller = thing.GetComponent<CharacterController>();
+		if(controller && !controller.detectCollisions) line += ", passes through others";
+		output.WriteLine(line);
 	}
 }
