@@ -182,7 +182,8 @@ public class HostConsole
 	}
 
 	// The thing of that name nearest the eye, as the player would see it: where it stands and faces and
-	// what holds it, whether it is drawn, its material, mesh and particles, and how its body moves.
+	// what holds it, whether it is drawn, its material, mesh and particles, a GUI element's colours, and how its body
+	// moves.
 	void Look(string name)
 	{
 		var all = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name && t.gameObject.activeInHierarchy).ToList();
@@ -199,6 +200,8 @@ public class HostConsole
 		var particles = thing.GetComponentInChildren<ParticleSystem>();
 		if(particles) line += ", particles " + particles.startColor + (particles.isPlaying ? " playing" : "");
 		if(thing.rigidbody) line += ", speed " + thing.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture) + ", drag " + thing.rigidbody.drag.ToString("0.##", CultureInfo.InvariantCulture);
+		var gui = thing.GetComponent<GUIObject>();
+		if(gui) line += ", backdrop " + gui.appearance.textureColor + ", text " + gui.text.textStyle.normal.textColor;
 		var controller = thing.GetComponent<CharacterController>();
 		if(controller && !controller.detectCollisions) line += ", passes through others";
 		output.WriteLine(line);
