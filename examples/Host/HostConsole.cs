@@ -182,7 +182,7 @@ public class HostConsole
 	}
 
 	// The thing of that name nearest the eye, as the player would see it: where it stands and faces and
-	// what holds it, whether it is drawn, its material, mesh and particles, a GUI element's colours, and how its body
+	// what holds it, whether it is drawn, its material and texture, mesh and particles, a GUI element's colours, and how its body
 	// moves.
 	void Look(string name)
 	{
@@ -195,6 +195,8 @@ public class HostConsole
 		if(renderer) line += renderer.enabled ? ", drawn" : ", hidden";
 		var material = renderer ? renderer.sharedMaterial : null;
 		if(material) line += ", material " + material.name + " in queue " + material.renderQueue + (material.HasProperty("_EmissionPower") ? ", glowing " + material.GetFloat("_EmissionPower").ToString("0.##", CultureInfo.InvariantCulture) : "");
+		var texture = material ? material.mainTexture as Texture2D : null;
+		if(texture) line += ", texture " + texture.width + "x" + texture.height + " in " + texture.GetPixels().Distinct().Count() + " colours";
 		var filter = thing.GetComponent<MeshFilter>();
 		if(filter && filter.sharedMesh) line += ", mesh of " + filter.sharedMesh.vertexCount + " vertices, " + filter.sharedMesh.tangents.Length + " tangents";
 		var particles = thing.GetComponentInChildren<ParticleSystem>();
