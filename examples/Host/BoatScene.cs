@@ -114,7 +114,7 @@ public static partial class Scenes
 		{
 			var sail = boat.GetComponentInChildren<Sail>();
 			output.WriteLine("boat at " + boat.transform.position + ", heading " + Mathf.RoundToInt(boat.transform.eulerAngles.y) + "°, speed "
-				+ boat.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture) + ", sail " + (sail.isActive ? "up" : "down") + ", rudder "
+				+ boat.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture) + (BoatMaster.speedBonus != 0 ? " (speed bonus " + BoatMaster.speedBonus + ")" : "") + ", sail " + (sail.isActive ? "up" : "down") + ", rudder "
 				+ Mathf.RoundToInt(boat.GetComponentInChildren<TurnRudder>().currentDegrees) + "°, wind vane " + Mathf.RoundToInt(boat.GetComponentInChildren<PointAlongWind>().transform.eulerAngles.y) + "°"
 				+ (Framework.playerMovement.floorTransform == boat.transform ? ", player aboard" : ""));
 		}

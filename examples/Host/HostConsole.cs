@@ -176,14 +176,14 @@ public class HostConsole
 		{
 			output.WriteLine("player at " + Player.instance.transform.position + ", facing " + Mathf.RoundToInt(Player.instance.transform.eulerAngles.y) + "°" + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : ""));
 			var stats = Player.instance.GetComponent<UnitStats>();
-			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina })
+			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina, UnitStat.Strength })
 				output.WriteLine("player " + stat + ": " + stats.GetStat(stat).ToString("0.#", CultureInfo.InvariantCulture));
 		}
 	}
 
 	// The thing of that name nearest the eye, as the player would see it: where it stands and faces and
-	// what holds it, whether it is drawn, its material and texture, mesh and particles, a GUI element's colours, and how its body
-	// moves.
+	// what holds it, whether it is drawn, its material (colour, glow, texture), light, mesh and particles,
+	// a GUI element's colours, and how its body moves.
 	void Look(string name)
 	{
 		var all = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name && t.gameObject.activeInHierarchy).ToList();
@@ -194,7 +194,9 @@ public class HostConsole
 		var renderer = thing.renderer;
 		if(renderer) line += renderer.enabled ? ", drawn" : ", hidden";
 		var material = renderer ? renderer.sharedMaterial : null;
-		if(material) line += ", material " + material.name + " in queue " + material.renderQueue + (material.HasProperty("_EmissionPower") ? ", glowing " + material.GetFloat("_EmissionPower").ToString("0.##", CultureInfo.InvariantCulture) : "");
+		if(material) line += ", material " + material.name + " in queue " + material.renderQueue + (material.HasProperty("_Color") ? ", colour " + material.color : "")
+			+ (material.HasProperty("_EmissionPower") ? ", glowing " + material.GetFloat("_EmissionPower").ToString("0.##", CultureInfo.InvariantCulture) : "");
+		if(thing.light) line += ", light " + thing.light.intensity.ToString("0.##", CultureInfo.InvariantCulture);
 		var texture = material ? material.mainTexture as Texture2D : null;
 		if(texture) line += ", texture " + texture.width + "x" + texture.height + " in " + texture.GetPixels().Distinct().Count() + " colours";
 		var filter = thing.GetComponent<MeshFilter>();
