@@ -36,9 +36,9 @@ public static partial class Scenes
 		var gear = repaired.gameObject.AddComponent<AddChildrenToInventory>();
 		gear.waitForLoadComplete = false;
 		gear.stackSize = 5;
-		foreach(var title in new[] { "Sailboat", "Fishing Rod", "Bait Worms" }) ItemCopy(title, repaired, 1);
 		// At the merchant, the boat's sell dialog breaks it up for wood.
 		_items["Sailboat"].gameObject.AddComponent<SalvageableItem>().GetComponent<Lootable>().lootGroups.Add(Loot(1f, 1, new LootItem { prefab = _items["Wood"].gameObject, minStackSize = 3, maxStackSize = 3 }));
+		foreach(var title in new[] { "Sailboat", "Fishing Rod", "Bait Worms" }) ItemCopy(title, repaired, 1);
 	}
 
 	static GameObject BuildBoatPrefab()
