@@ -312,12 +312,15 @@ public class MerchantTests : ItemTest
 	}
 
 	// The sell dialog offers what the merchant's window does not trade, a boat in the boat window, and
-	// breaks the salvageable boat up for wood.
+	// breaks the salvageable boat from the repaired wreck up for wood.
 	[Fact]
 	public void TheSellDialogSalvagesABoatForWood()
 	{
 		NewGameAtCamp();
-		Give(16, 1);
+		Give(8, 2);
+		Give(7, 1);
+		Use("Wreck(Clone)");
+		Input("click Dialog Yes", "wait 0.1");
 		Use("Merchant(Clone)");
 		Input("press Boat", "wait 0.5", "click Sailboat");
 		var screen = Screen();
@@ -326,7 +329,7 @@ public class MerchantTests : ItemTest
 		Input("click Sell 1");
 		Assert.True(InfoShows("You manage to salvage some materials"));
 		Assert.Equal(3, Inventory.instance.GetItemWithID(8).stackSize);
-		Assert.Empty(BoatWindow.instance.itemContainer.items);
+		Assert.Equal("Raft", Shown("Boats"));
 	}
 }
 
