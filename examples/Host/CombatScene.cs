@@ -107,7 +107,8 @@ public static partial class Scenes
 
 	// Items of effects: a bomb that blasts all around and leaves its smoke, a home stone that takes the player
 	// home and down to the ground, a ghost tonic that hides, lightens the step and wards off blows, a buckler
-	// that rings when struck and spends stamina on the blows, and a grog that sings through the night watch.
+	// that rings when struck and spends stamina on the blows, and a grog that sings its verse and chorus through the
+	// night watch.
 	static void BuildEffectItems()
 	{
 		var bomb = ClickEffect<ApplyEffectOnClick>(NewItem("Powder Bomb", 46, 10, 3)).transform;
@@ -146,6 +147,11 @@ public static partial class Scenes
 		_shanty = Prefab<ApplyEffectsOnEventEffect>("Shanty", grog);
 		var verse = Prefab<ActivateGameObjectEffect>("Verse", _shanty.transform);
 		verse.gameObject.SetActive(false);
+		// The verse's chorus is its child, sung with it.
+		verse.gameObject.AddComponent<ApplyChildEffectsEffect>();
+		var chorus = Prefab<AudioEffect>("Chorus", verse.transform);
+		chorus.clip = Silence("Chorus");
+		chorus.quick2D = true;
 		_shanty.effectsTransform = verse.transform;
 		var song = Prefab<GUIObject>("Song", _shanty.transform);
 		song.text.text = "Yo ho, through the watch we sail";

@@ -183,7 +183,9 @@ public class CampHazardAndEffectItemTests : CombatTest
 		Assert.True(Player.unitStats.GetStat(UnitStat.CombatStamina) < 100);
 
 		float health = Health();
-		Input("click Ghost Tonic", "click Captain's Grog", "wait 1.8");
+		Input("click Ghost Tonic", "click Captain's Grog");
+		Assert.Contains("sound Quick Sound: Chorus", Screen());
+		Input("wait 1.8");
 		Assert.True(Health() >= health);
 		Assert.Equal(50f, Player.instance.GetComponent<AIVisible>().concealment);
 		Assert.Equal(0f, Player.instance.GetComponent<PlayerMovement>().sprintStaminaConsumptionRate);
