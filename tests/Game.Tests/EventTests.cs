@@ -34,11 +34,7 @@ public class EventTests : ItemTest
 	}
 
 	// Info texts queue: one shows within a few seconds of the last.
-	void Said(string text, bool expected = true)
-	{
-		for(int i = 0; i < 12 && !Screen().Contains("gui: " + text); i++) Input("wait 0.25");
-		Assert.True(Screen().Contains("gui: " + text) == expected, text);
-	}
+	void Said(string text, bool expected = true) { Assert.True(InfoShows(text) == expected, text); }
 
 	// The sparkers and their conditions: what the player carries, the camp's marks and the things it uses
 	// each speak when what their names say happens and their conditions hold.
