@@ -496,7 +496,7 @@ public static partial class Scenes
 			spawnCamp.children = BuildCampThings(spawnCamp);
 			decoration.children = new AsyncTreeNode[] { paint, spawnCamp, foliage, nav, trees, clearings, BuildHerd(spawnCamp) };
 		}
-		if(!camp)
+		else
 		{
 			// The wild island: driftwood out in deep water, the older addon graph with its forest and
 			// a dummy addon that reports each step, and the developers' toggle, which reports the spawn.
