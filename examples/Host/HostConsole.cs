@@ -175,7 +175,7 @@ public class HostConsole
 		if(Player.instance)
 		{
 			output.WriteLine("player at " + Player.instance.transform.position + ", facing " + Mathf.RoundToInt(Player.instance.transform.eulerAngles.y) + "°" + (Player.instance.GetComponent<PlayerSwim>().inWater ? ", swimming" : "")
-				+ ", steps heard within " + Player.instance.GetComponentInChildren<PlayerFootsteps>().hearDistance + " m");
+				+ ", steps heard within " + Player.instance.GetComponent<PlayerFootsteps>().hearDistance + " m");
 			var stats = Player.instance.GetComponent<UnitStats>();
 			foreach(var stat in new[] { UnitStat.Health, UnitStat.Food, UnitStat.CombatStamina, UnitStat.Strength })
 				output.WriteLine("player " + stat + ": " + stats.GetStat(stat).ToString("0.#", CultureInfo.InvariantCulture));
