@@ -394,6 +394,9 @@ public static partial class Scenes
 		bar.gameObject.AddComponent<UpdateProgressBarOnIslandSpawn>().drawTarget = loading;
 
 		var placement = Make<IslandPlacement>("IslandPlacement", world);
+		// The text and its bar go once a batch's last island is spawned, and come back, afresh, when another batch starts.
+		placement.onAllIslandsSpawnedObserver.Register(loading.Hide);
+		placement.spawningIslandsCountChangeEvent += count => { if(count > 0 && !loading.appearance.draw) loading.Show(); };
 		placement.homeIsland = BuildIslandPrefab("Home Island", BuildCampPrefab());
 		Make<IslandSpawnConstraints>("Wild Island", placement.transform).islandGenPrefab = BuildIslandPrefab("Wild Island", null);
 		return placement;

@@ -47,7 +47,9 @@ public class WorldStreamingTests : GameSceneTest
 		Assert.Equal(Vector3.zero, Island(0, 0).transform.GetVirtualPosition());
 		Assert.Contains("bar Loading Bar: 10%", Screen());
 		WaitForIslands();
-		Assert.Contains("bar Loading Bar: 100%", Screen());
+		// Once the batch is in, the filled bar goes with its loading text.
+		Assert.Equal(1f, GameObject.Find("Loading Bar").GetComponent<GUIProgressBar>().percent);
+		Assert.DoesNotContain("Loading islands", Screen());
 
 		MovePlayerTo(256, 300, -3 * 1024 + 256);
 		Input("wait 5");
@@ -65,7 +67,7 @@ public class WorldStreamingTests : GameSceneTest
 		NewGame("kestrel");
 		Assert.Single(IslandLines());
 		WaitForIslands();
-		Assert.Contains("bar Loading Bar: 100%", Screen());
+		Assert.Equal(1f, GameObject.Find("Loading Bar").GetComponent<GUIProgressBar>().percent);
 	}
 
 	[Fact]
@@ -75,7 +77,11 @@ public class WorldStreamingTests : GameSceneTest
 		WaitForIslands();
 		Assert.Equal(2, IslandLines().Length);
 		MovePlayerTo(1024 + 256, 300, 256);
-		Input("wait 5");
+		// The loading text comes back, its bar afresh, while the new cell's ring spawns.
+		for(int i = 0; i < 25 && !IslandPlacement.instance.areIslandsCurrentlySpawning; i++) Input("wait 0.25");
+		var loading = Screen();
+		Assert.Contains("gui: Loading islands", loading);
+		Assert.Contains("bar Loading Bar: 10%", loading);
 		Assert.Equal(3, IslandLines().Length);
 	}
 }
