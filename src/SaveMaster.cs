@@ -169,10 +169,6 @@ public class SaveMaster : MonoBehaviour
 		{
 			savable.OnLoad(prefix);
 		}
-		if(instance && instance.loadCompleteEvent != null)
-		{
-			instance.loadCompleteEvent();
-		}
 		if(instance)
 		{
 			instance.StartCoroutine(EndLoading());
@@ -184,11 +180,16 @@ public class SaveMaster : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A frame after a load, once SavableItemContainer has added the loaded items.
+	/// A frame after a load, once SavableItemContainer has added the loaded items and saves its
+	/// changes again, the load is complete: what its listeners add is kept.
 	/// </summary>
 	static IEnumerator EndLoading()
 	{
 		yield return null;
+		if(instance && instance.loadCompleteEvent != null)
+		{
+			instance.loadCompleteEvent();
+		}
 		isLoading = false;
 	}
 

@@ -101,6 +101,11 @@ public class DeathTests : CampTest
 	public void ThePlayerRespawnsFromTheLastSaveWithInputWorking()
 	{
 		NewGameAtCamp();
+		// Dead before any save, the player keeps the starting kit that the first load gave.
+		Player.unitStats.SetStat(UnitStat.Health, 0);
+		Input("wait 3.1", "press Inventory", "wait 0.5");
+		Assert.Contains("container Equipment: Sword, Leather Boots", Screen());
+		Input("press Inventory", "wait 0.5");
 		SaveFromThePauseMenu();
 		var saved = Player.instance.transform.GetVirtualPosition();
 		Input("axis Vertical 1", "wait 2", "axis Vertical 0", "wait 1");
