@@ -8,7 +8,8 @@ public class ScifiDoor : MonoBehaviour {
 	public float speed = 3;
 	
 	void Start(){
-		_closedPosition = transform.position;
+		// Kept as a virtual position, so it follows the world's shifts on save and load.
+		_closedPosition = transform.GetVirtualPosition();
 	}
 	
 	void OnTriggerEnter(Collider other){
@@ -16,14 +17,14 @@ public class ScifiDoor : MonoBehaviour {
 			// This stops any running move first so two moves never fight over the door.
 			// StopCoroutine with a string only stops coroutines started by name.
 			StopCoroutine("MoveDoor");
-			Vector3 open = (_closedPosition+new Vector3(0,raiseHeight,0));
+			Vector3 open = (_closedPosition+VirtualPosition.position+new Vector3(0,raiseHeight,0));
 			StartCoroutine("MoveDoor",open);
 		}
 	}
 	
 	void OnTriggerExit(Collider other){
 		StopCoroutine("MoveDoor");
-		StartCoroutine("MoveDoor",_closedPosition);
+		StartCoroutine("MoveDoor",_closedPosition+VirtualPosition.position);
 	}
 	
 	IEnumerator MoveDoor(Vector3 endPos){

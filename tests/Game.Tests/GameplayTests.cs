@@ -47,11 +47,13 @@ public class WorldInteractionTests : CampTest
 		Assert.Equal(lookout.x, Player.instance.transform.position.x, 1);
 		Assert.Equal(lookout.z, Player.instance.transform.position.z, 1);
 
+		// The save shifts the world round the player, away from the camp; the door opens where it stands.
+		SaveFromThePauseMenu();
 		var door = GameObject.Find("Door Panel").transform;
-		float closed = door.position.y;
+		var closed = door.position;
 		Face("Door", 3f);
 		Input("axis Vertical 1", "wait 0.3", "axis Vertical 0", "wait 1");
-		Assert.Equal(closed + 3f, door.position.y, 1);
+		Assert.True((closed + Vector3.up * 3f - door.position).magnitude < 0.1f, door.position + " opened from " + closed);
 	}
 }
 
