@@ -261,9 +261,10 @@ public class HandheldBow : HandheldModel
 	private void StopAimingBow()
 	{
 		aiming = false;
-		aimed = false;
+		// Replacing the move calls a pending OnBowAimed at once, so aimed is cleared after it.
 		_handGhettoAnimator.Move(handheldItem.localHandPosition,aimSpeed);
 		_handGhettoAnimator.Rotate(handheldItem.localHandRotation,aimSpeed);
+		aimed = false;
 	}
 
 	private void DrawBow()

@@ -60,6 +60,9 @@ public class BowAndThrowingTests : CombatTest
 		NewGameWith(31, 32, 33);
 		Input("click Bow", "click Arrow", "wait 0.8");
 		AtTheBoar(4f);
+		// Quick taps only raise and lower the bow.
+		Input("press Fire1", "wait 0.5", "press Fire1", "wait 0.5");
+		Assert.Equal(5, Inventory.instance.GetItemWithID(32).stackSize);
 		Input("hold Fire1 1.2", "wait 0.5");
 		Assert.Equal(4, Inventory.instance.GetItemWithID(32).stackSize);
 		float hit = BoarHealth();
