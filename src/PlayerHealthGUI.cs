@@ -18,10 +18,16 @@ public class PlayerHealthGUI : MonoBehaviour
 		}
 	}
 	
+	void OnMaxHealthChange(float maxHealth)
+	{
+		OnHealthChange(_playerStats.GetStat(UnitStat.Health));
+	}
+	
 	void Start()
 	{
 		_playerStats = Player.instance.transform.GetComponent<UnitStats>();
 		_playerStats.GetOnChangeObserver(UnitStat.Health).Register(OnHealthChange);
+		_playerStats.GetOnChangeObserver(UnitStat.MaxHealth).Register(OnMaxHealthChange);
 		// The bar is filled once at start, without waiting for the first change.
 		OnHealthChange(_playerStats.GetStat(UnitStat.Health));
 		

@@ -118,6 +118,7 @@ public class EquipTests : ItemTest
 		Assert.Contains("gui: Iron set bonus", Screen());
 		Input("click Iron Helmet", "wait 0.1");
 		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxHealth));
+		Assert.Contains("bar Health Bar: 100%", Screen());
 		Input("click Sword", "wait 0.1");
 		Assert.Equal(100f, Player.unitStats.GetStat(UnitStat.MaxCombatStamina));
 	}
