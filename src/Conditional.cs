@@ -42,11 +42,14 @@ public class Conditional : MonoBehaviour
 	{
 		// Checks against another transform for one call only, then restores the old one.
 		var temp = this.conditionsTransform;
+		var tempConditions = _conditions;
 		this.conditionsTransform = conditionsTransform;
+		_conditions = null;
 
 		var ret = CheckConditions( o );
 
 		this.conditionsTransform = temp;
+		_conditions = tempConditions;
 
 		return ret;
 	}
