@@ -276,7 +276,11 @@ public class ItemContainer : Conditional {
             }
             if( container.CanAddItem(item) ) {
                 RemoveItem(item) ;
-                container.AddItem(item) ;
+                //refused by the target's conditions, or left over from a full stack: it comes back here
+                if( !container.AddItem(item) ) {
+                    ForceAddItem(item) ;
+                    return false ;
+                }
                 OnTransferItemToContainer(item,container);
                 if( transferItemToContainerEvent != null )
                     transferItemToContainerEvent(item,container) ;

@@ -110,6 +110,26 @@ public class ItemRuleTests : EngineTest
 		Assert.Empty(results.items);
 	}
 
+	// The bag's remove conditions sit on a lock of their own; the chest's own condition refuses.
+	[Fact]
+	public void ATransferThatTheLockOrTheTargetRefusesLeavesTheItemWhereItWas()
+	{
+		var bag = new GameObject("Bag").AddComponent<ItemContainer>();
+		var chest = new GameObject("Chest").AddComponent<ItemContainer>();
+		var sword = MakeItem("Sword", 50, 0);
+		bag.AddItem(sword);
+		var locked = new GameObject("Lock").AddComponent<TestCondition>();
+		locked.doesConditionPass = false;
+		bag.removeConditionsTransform = locked.transform;
+		Assert.False(bag.TransferItemToContainer(sword, chest));
+
+		locked.doesConditionPass = true;
+		chest.gameObject.AddComponent<TestCondition>().doesConditionPass = false;
+		Assert.False(bag.TransferItemToContainer(sword, chest));
+		Assert.Equal(new[] { sword }, bag.items.ToArray());
+		Assert.Equal(bag.transform, sword.transform.parent);
+	}
+
 	[Fact]
 	public void LootNeverPicksAWeightZeroItemAndFollowsTheWeights()
 	{
