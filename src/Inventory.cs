@@ -215,7 +215,10 @@ public class Inventory : MonoBehaviour
 		public void MoveToInactive (Item item)
 		{
 				activeItemContainer.RemoveItem (item);
-				inactiveItemContainer.AddItem (item);
+				if (!inactiveItemContainer.AddItem (item)) {
+						activeItemContainer.ForceAddItem (item);
+						return;
+				}
 				item.Deactivate ();
 				OnUpdateInventory.Notify ();
 		}

@@ -131,6 +131,28 @@ public class ItemRuleTests : EngineTest
 	}
 
 	[Fact]
+	public void UnequippingIntoABagWhoseStackIsFullKeepsTheItemEquipped()
+	{
+		var inventory = new GameObject("Inventory").AddComponent<Inventory>();
+		inventory.activeItemContainer = new GameObject("Equipped").AddComponent<ItemContainer>();
+		inventory.inactiveItemContainer = new GameObject("Bag").AddComponent<InactiveItemsContainer>();
+		var full = MakeItem("Arrow", 5, 20);
+		full.stackSize = 20;
+		inventory.inactiveItemContainer.AddItem(full);
+		var quiver = MakeItem("Arrow", 5, 20);
+		quiver.stackSize = 5;
+		quiver.canActivate = true;
+		inventory.activeItemContainer.AddItem(quiver);
+		quiver.Activate();
+
+		inventory.ToggleItemActivation(quiver);
+		Assert.Equal(new[] { quiver }, inventory.activeItemContainer.items.ToArray());
+		Assert.Equal(inventory.activeItemContainer.transform, quiver.transform.parent);
+		Assert.True(quiver.isActive);
+		Assert.Equal(5, quiver.stackSize);
+	}
+
+	[Fact]
 	public void LootNeverPicksAWeightZeroItemAndFollowsTheWeights()
 	{
 		var prefabs = new[] { MakeItem("Gold", 1, 0), MakeItem("Gem", 2, 0), MakeItem("Junk", 3, 0) };
