@@ -77,7 +77,7 @@ public class ItemSetMaster : MonoBehaviour
                     GUIMaster.ShowInfoText(effectHandle.removeMessage);
                 }
             }
-            else if (effectHandle.count + amount >= effectHandle.requiredSetCount)
+            else if (effectHandle.count < effectHandle.requiredSetCount && effectHandle.count + amount >= effectHandle.requiredSetCount)
             {
                 foreach (Effect effect in thisSetEffects)
                 {

@@ -152,6 +152,28 @@ public class ItemRuleTests : EngineTest
 		Assert.Equal(5, quiver.stackSize);
 	}
 
+	// A set of two: a third piece on and off again neither brings the bonus back nor loses it.
+	[Fact]
+	public void TheSetBonusComesAtItsCountOnlyAndGoesBelowIt()
+	{
+		var gui = new GameObject("GUIMaster").AddComponent<GUIMaster>();
+		gui.infoGUI = new GameObject("Info Text").AddComponent<GUIObject>();
+		var sets = new GameObject("Item Sets").AddComponent<ItemSetMaster>();
+		sets.setEffects = new[] { new ItemSetEffectReference { itemSetID = ItemSetEnum.Set1, requiredSetCount = 2, effectsTransform = sets.transform,
+			applyMessage = "Set bonus", removeMessage = "Set bonus lost" } };
+		ItemSetMaster.IncreaseSetCount(ItemSetEnum.Set1);
+		ItemSetMaster.IncreaseSetCount(ItemSetEnum.Set1);
+		Engine.RunFrame();
+		Assert.Equal("Set bonus", gui.infoGUI.text.text);
+		Engine.Run(4);
+
+		ItemSetMaster.IncreaseSetCount(ItemSetEnum.Set1);
+		ItemSetMaster.DecreaseSetCount(ItemSetEnum.Set1);
+		ItemSetMaster.DecreaseSetCount(ItemSetEnum.Set1);
+		Engine.RunFrame();
+		Assert.Equal("Set bonus lost", gui.infoGUI.text.text);
+	}
+
 	[Fact]
 	public void LootNeverPicksAWeightZeroItemAndFollowsTheWeights()
 	{
