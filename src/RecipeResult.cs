@@ -12,8 +12,8 @@ public class RecipeResult : CraftingTreeNode {
     // The result item becomes rootItem, which later affix leaves rename.
     passObject.rootItem = Instantiate(GetItemPrefab()) as GameObject;
     var item = passObject.rootItem.GetComponent< Item >();
-    item.stackSize = stackSize;
     if (passObject.itemContainer && item) {
+      item.stackSize = stackSize;
       ShowInfoText(item);
       passObject.itemContainer.AddItem(item);
       return true;

@@ -110,6 +110,21 @@ public class ItemRuleTests : EngineTest
 		Assert.Empty(results.items);
 	}
 
+	[Fact]
+	public void AResultPrefabWithoutAnItemIsDestroyedAndNothingIsMade()
+	{
+		var recipe = SwordRecipe();
+		recipe.GetComponentInChildren<RecipeResult>().itemPrefab = new GameObject("Rubble");
+		Ingredient("Iron", 1, 3, RecipeComponentTag.Metal, 2);
+		Ingredient("Plank", 2, 1, RecipeComponentTag.Wood, 1);
+		Engine.RunFrame();
+
+		Assert.True(recipe.Craft(bench, results));
+		Engine.RunFrame();
+		Assert.Null(GameObject.Find("Rubble(Clone)"));
+		Assert.Empty(results.items);
+	}
+
 	// The bag's remove conditions sit on a lock of their own; the chest's own condition refuses.
 	[Fact]
 	public void ATransferThatTheLockOrTheTargetRefusesLeavesTheItemWhereItWas()
