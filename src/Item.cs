@@ -261,7 +261,7 @@ public class Item : MonoBehaviour, IDescription {
                     activationStateChangedEvent(true,this);
                 BroadcastMessage("OnActivateItem",SendMessageOptions.DontRequireReceiver);
             }
-            else if( value != _isActive ) {
+            else if( !value && _isActive ) {
                 _isActive = false ;
                 onDeactivate.Notify();
                 if( activationStateChangedEvent != null )

@@ -167,6 +167,17 @@ public class ItemRuleTests : EngineTest
 		Assert.Equal(5, quiver.stackSize);
 	}
 
+	[Fact]
+	public void ActivatingAnItemThatCannotActivateSendsNoDeactivation()
+	{
+		var book = MakeItem("Book", 60, 0);
+		int changes = 0;
+		book.activationStateChangedEvent += (state, item) => changes++;
+		book.Activate();
+		Assert.Equal(0, changes);
+		Assert.False(book.isActive);
+	}
+
 	// A set of two: a third piece on and off again neither brings the bonus back nor loses it.
 	[Fact]
 	public void TheSetBonusComesAtItsCountOnlyAndGoesBelowIt()
