@@ -39,9 +39,9 @@ public class ItemContainerGUI : GUIObject
 				itemIconsPerColumn = 1;
 				
 			int count = _itemIcons.Count;
-			// This rounds down, so a partial last row adds no height; for example, 5 icons at 2
-			// per row gives 2 rows, which is 84.
-			int columns = Mathf.FloorToInt( (float) count / (float) (itemIconsPerColumn));
+			// This rounds up, so a partial last row counts as a whole one; for example, 5 icons at 2
+			// per row gives 3 rows, which is 126.
+			int columns = Mathf.CeilToInt( (float) count / (float) (itemIconsPerColumn));
 			return columns * 42;
 		}
 	}		

@@ -84,6 +84,8 @@ public class ManageInventoryTests : ItemTest
 		NewGameAtCamp();
 		Input("press Inventory", "wait 0.5", "click Sword", "wait 0.6");
 		Assert.Equal("Sword", Shown("Equipped"));
+		// One row of icons, the sword alone in it, is as high as a full one.
+		Assert.Equal(42f, GameObject.Find("Equipped Slots").GetComponent<ItemContainerGUI>().itemColumnHeight);
 		Input("click Sword", "wait 0.1");
 		Assert.Equal("Leather Boots, Sword", Shown("Equipment"));
 		Assert.Equal("", Shown("Equipped"));
