@@ -99,7 +99,7 @@ public class ProjectableObject : MonoBehaviour {
         // Valid positions show white, not the material's own color.
         _startColor = Color.white;
 
-        if (renderers == null)
+        if (renderers == null || renderers.Length == 0)
         {
             renderers = GetComponentsInChildren<Renderer>();
         }

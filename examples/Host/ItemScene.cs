@@ -108,6 +108,7 @@ public static partial class Scenes
 		placeCrate.consumeOnEffect = false;
 		placeCrate.prefab = Prefab("Placed Crate");
 		placeCrate.prefab.AddComponent<BoxCollider>();
+		placeCrate.prefab.AddComponent<MeshRenderer>();
 		placeCrate.prefab.AddComponent<PlacableObject>().maxSteepness = 40f;
 
 		var journal = NewItem("Journal", 14, 0, 0);

@@ -378,5 +378,15 @@ public class PlaceObjectTests : ItemTest
 		Input("press Space", "wait 0.05", "click Continue", "wait 20");
 		Assert.Equal(placed, GameObject.Find("Lantern Post(Clone)").transform.GetVirtualPosition() + " " + GameObject.Find("Repaired Boat(Clone)").transform.GetVirtualPosition());
 		Assert.Equal(boats, BoatWindow.instance.itemContainer.items.Count);
+
+		// The crate shows red over the campfire, where it can't go, and white on the ground.
+		Give(13, 1);
+		Face("Campfire", 2.5f);
+		Input("press Inventory", "wait 0.5", "click Wooden Crate", "wait 0.1");
+		var crate = GameObject.Find("Placed Crate(Clone)").renderer.material;
+		Assert.Equal(Color.red, crate.color);
+		Input("press Inventory", "wait 0.5", "axis Mouse X 1", "wait 0.5", "axis Mouse X 0", "wait 0.1");
+		LookDownAt("Terrain");
+		Assert.Equal(Color.white, crate.color);
 	}
 }
