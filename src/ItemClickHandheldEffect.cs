@@ -46,6 +46,9 @@ public class ItemClickHandheldEffect : ItemClickEffect
             if (h) {
                 _conditionsParam = h.model;
             }
+            else {
+                _conditionsParam = _targetItem.transform;
+            }
         }
 
         // Needs both a target and at least one child effect.
