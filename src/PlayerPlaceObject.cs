@@ -171,6 +171,11 @@ public class PlayerPlaceObject : Conditional {
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        // Destroyed mid-placement, the preview and the help text go too.
+        if (placing)
+        {
+            StopPlacement();
+        }
         // Unregister again in case the object is destroyed mid-placement.
         InputMaster.Unregister(InputActionType.Fire1, OnPlaceButtonPressed);
         InputMaster.Unregister(InputActionType.Fire2, StopPlacement);
