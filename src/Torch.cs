@@ -80,8 +80,8 @@ public class Torch : MonoBehaviour, IDescription
 			// the torch is held.
 			torchTimer.InitTimer(hoursDuration * 60 * 60);
 			torchTimer.paused = true;
-			torchTimer.onTimerEnd += onTorchTimerEnd;
 		}
+		torchTimer.onTimerEnd += onTorchTimerEnd;
 		
 		if(torchLight != null)
 		{
