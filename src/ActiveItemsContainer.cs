@@ -32,6 +32,12 @@ public class ActiveItemsContainer : SavableItemContainer
 				PlayerWorldInteraction.longInteractEvent += UnequipMainhand;
 		}
 
+		protected override void OnDestroy ()
+		{
+				base.OnDestroy ();
+				PlayerWorldInteraction.longInteractEvent -= UnequipMainhand;
+		}
+
 		protected override void OnPreAddItem (Item item)
 		{
 				// Adding to an existing stack neither re-equips nor plays the sound.
