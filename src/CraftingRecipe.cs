@@ -179,7 +179,7 @@ public class CraftingRecipe : IconObject {
         itemContainer.RemoveItem(item, 1);
         if (destroyItem) {
           print("destorying " + item.name);
-          Destroy(item);
+          Destroy(item.gameObject);
         }
       }
     }
