@@ -240,7 +240,7 @@ public class Item : MonoBehaviour, IDescription {
                 value = maxStackSize ;
             else if( value < 0 )
                 value = 0 ;
-            else if( value == 0 ) {
+            if( value == 0 ) {
                 Destroy(gameObject);
             }
 
