@@ -144,7 +144,7 @@ public class ProjectableObject : MonoBehaviour {
 
                 if (orientToSlope)
                 {
-                    transform.rotation = Quaternion.LookRotation(transform.forward, hit.normal);
+                    transform.rotation = Quaternion.LookRotation(Vector3.Cross(transform.right, hit.normal), hit.normal);
                 }
             }
 
