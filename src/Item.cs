@@ -240,7 +240,7 @@ public class Item : MonoBehaviour, IDescription {
                 value = maxStackSize ;
             else if( value < 0 )
                 value = 0 ;
-            else if( value == 0 ) {
+            if( value == 0 ) {
                 Destroy(gameObject);
             }
 
@@ -261,7 +261,7 @@ public class Item : MonoBehaviour, IDescription {
                     activationStateChangedEvent(true,this);
                 BroadcastMessage("OnActivateItem",SendMessageOptions.DontRequireReceiver);
             }
-            else if( value != _isActive ) {
+            else if( !value && _isActive ) {
                 _isActive = false ;
                 onDeactivate.Notify();
                 if( activationStateChangedEvent != null )

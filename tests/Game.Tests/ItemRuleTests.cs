@@ -111,6 +111,96 @@ public class ItemRuleTests : EngineTest
 	}
 
 	[Fact]
+	public void AResultPrefabWithoutAnItemIsDestroyedAndNothingIsMade()
+	{
+		var recipe = SwordRecipe();
+		recipe.GetComponentInChildren<RecipeResult>().itemPrefab = new GameObject("Rubble");
+		Ingredient("Iron", 1, 3, RecipeComponentTag.Metal, 2);
+		Ingredient("Plank", 2, 1, RecipeComponentTag.Wood, 1);
+		Engine.RunFrame();
+
+		Assert.True(recipe.Craft(bench, results));
+		Engine.RunFrame();
+		Assert.Null(GameObject.Find("Rubble(Clone)"));
+		Assert.Empty(results.items);
+	}
+
+	// The bag's remove conditions sit on a lock of their own; the chest's own condition refuses.
+	[Fact]
+	public void ATransferThatTheLockOrTheTargetRefusesLeavesTheItemWhereItWas()
+	{
+		var bag = new GameObject("Bag").AddComponent<ItemContainer>();
+		var chest = new GameObject("Chest").AddComponent<ItemContainer>();
+		var sword = MakeItem("Sword", 50, 0);
+		bag.AddItem(sword);
+		var locked = new GameObject("Lock").AddComponent<TestCondition>();
+		locked.doesConditionPass = false;
+		bag.removeConditionsTransform = locked.transform;
+		Assert.False(bag.TransferItemToContainer(sword, chest));
+
+		locked.doesConditionPass = true;
+		chest.gameObject.AddComponent<TestCondition>().doesConditionPass = false;
+		Assert.False(bag.TransferItemToContainer(sword, chest));
+		Assert.Equal(new[] { sword }, bag.items.ToArray());
+		Assert.Equal(bag.transform, sword.transform.parent);
+	}
+
+	[Fact]
+	public void UnequippingIntoABagWhoseStackIsFullKeepsTheItemEquipped()
+	{
+		var inventory = new GameObject("Inventory").AddComponent<Inventory>();
+		inventory.activeItemContainer = new GameObject("Equipped").AddComponent<ItemContainer>();
+		inventory.inactiveItemContainer = new GameObject("Bag").AddComponent<InactiveItemsContainer>();
+		var full = MakeItem("Arrow", 5, 20);
+		full.stackSize = 20;
+		inventory.inactiveItemContainer.AddItem(full);
+		var quiver = MakeItem("Arrow", 5, 20);
+		quiver.stackSize = 5;
+		quiver.canActivate = true;
+		inventory.activeItemContainer.AddItem(quiver);
+		quiver.Activate();
+
+		inventory.ToggleItemActivation(quiver);
+		Assert.Equal(new[] { quiver }, inventory.activeItemContainer.items.ToArray());
+		Assert.Equal(inventory.activeItemContainer.transform, quiver.transform.parent);
+		Assert.True(quiver.isActive);
+		Assert.Equal(5, quiver.stackSize);
+	}
+
+	[Fact]
+	public void ActivatingAnItemThatCannotActivateSendsNoDeactivation()
+	{
+		var book = MakeItem("Book", 60, 0);
+		int changes = 0;
+		book.activationStateChangedEvent += (state, item) => changes++;
+		book.Activate();
+		Assert.Equal(0, changes);
+		Assert.False(book.isActive);
+	}
+
+	// A set of two: a third piece on and off again neither brings the bonus back nor loses it.
+	[Fact]
+	public void TheSetBonusComesAtItsCountOnlyAndGoesBelowIt()
+	{
+		var gui = new GameObject("GUIMaster").AddComponent<GUIMaster>();
+		gui.infoGUI = new GameObject("Info Text").AddComponent<GUIObject>();
+		var sets = new GameObject("Item Sets").AddComponent<ItemSetMaster>();
+		sets.setEffects = new[] { new ItemSetEffectReference { itemSetID = ItemSetEnum.Set1, requiredSetCount = 2, effectsTransform = sets.transform,
+			applyMessage = "Set bonus", removeMessage = "Set bonus lost" } };
+		ItemSetMaster.IncreaseSetCount(ItemSetEnum.Set1);
+		ItemSetMaster.IncreaseSetCount(ItemSetEnum.Set1);
+		Engine.RunFrame();
+		Assert.Equal("Set bonus", gui.infoGUI.text.text);
+		Engine.Run(4);
+
+		ItemSetMaster.IncreaseSetCount(ItemSetEnum.Set1);
+		ItemSetMaster.DecreaseSetCount(ItemSetEnum.Set1);
+		ItemSetMaster.DecreaseSetCount(ItemSetEnum.Set1);
+		Engine.RunFrame();
+		Assert.Equal("Set bonus lost", gui.infoGUI.text.text);
+	}
+
+	[Fact]
 	public void LootNeverPicksAWeightZeroItemAndFollowsTheWeights()
 	{
 		var prefabs = new[] { MakeItem("Gold", 1, 0), MakeItem("Gem", 2, 0), MakeItem("Junk", 3, 0) };
