@@ -41,11 +41,10 @@ public class GUIMaster : MonoBehaviour
     /// </summary>
     private Dictionary<int, System.Action> onGUIEvents = new Dictionary<int, System.Action>();
     /// <summary>
-    /// Seeded with the default depth even though onGUIEvents starts empty, so an OnGUI before any
-    /// registration would look up a missing key and throw. The first registration at any depth
-    /// rebuilds this list.
+    /// Starts empty, as onGUIEvents does, so an OnGUI before any registration draws nothing. The
+    /// first registration at any depth rebuilds this list.
     /// </summary>
-    private List<int> keyOrder = new List<int>() { 100 };
+    private List<int> keyOrder = new List<int>();
 
     /** Shows each message for at least infoTextDuration before showing the next one. */
     private Queue<string> infoTextQueue = new Queue<string>();

@@ -63,6 +63,13 @@ public class InGameGUITests : ItemTest
 		Assert.Single(BoatWindow.instance.itemContainer.items);
 	}
 
+	[Fact]
+	public void AGUIMasterWithNothingRegisteredYetDrawsWithoutThrowing()
+	{
+		Input("add GUIMaster", "wait 0.1");
+		Assert.DoesNotContain(Debug.Lines(), l => l.StartsWith("Exception"));
+	}
+
 	static string Clock(string screen)
 	{
 		return screen.Substring(screen.IndexOf("time: "), 20);
