@@ -43,9 +43,13 @@ public class MusicMaster : MonoBehaviour {
 
 	public static void FadeIn(AudioClip clip) {
 		if(instance) {
-			if(instance.audio.isPlaying) { 
+			// Only the same clip, playing and not fading out, goes on as it is
+			if(instance.audio.isPlaying && instance.audio.clip == clip && !instance._fadingOut) { 
 				return;
 			}
+			// A fade still running would stop or fade the new clip
+			instance.StopAllCoroutines();
+			instance._fadingOut = false;
 			
 			instance.audio.volume = 0f;
 			instance.audio.clip = clip;
@@ -58,6 +62,7 @@ public class MusicMaster : MonoBehaviour {
 
 
 	float _volume = 1f;
+	bool _fadingOut;
     public float volume {
 		get { return _volume;}
 		set {
@@ -106,6 +111,7 @@ public class MusicMaster : MonoBehaviour {
 
 	IEnumerator FadeOutCoroutine() {
 		if(audio.isPlaying) {
+			_fadingOut = true;
 			float t = 0f;
 			float startVolume = audio.volume;
 			while(t < 1f) {
@@ -114,6 +120,7 @@ public class MusicMaster : MonoBehaviour {
 				yield return null;
 			}
 			audio.Stop();
+			_fadingOut = false;
 			// Volume is restored after stopping, so a later Play without a fade starts at normal
 			// volume.
 			audio.volume = normalVolume;

@@ -193,6 +193,19 @@ public class SoundTests : CampTest
 		Assert.Contains("sound Pause Menu: Open, volume 0.5, once", Screen());
 		Input("press Escape", "wait 0.5");
 
+		// Music comes back on a return while it fades out, and another area's clip takes over.
+		var shore = (GameObject)Object.Instantiate(GameObject.Find("Camp Music"));
+		shore.transform.position += new Vector3(-70, 0, 0);
+		shore.GetComponent<MusicArea>().music = Scenes.Silence("Shore Theme", 60f);
+		Face("Camp Music", 40f);
+		Input("wait 0.5");
+		Face("Camp Music", 5f);
+		Input("wait 3");
+		Assert.Contains("sound Music: Camp Theme, volume 0.4", Screen());
+		Face("Camp Music(Clone)", 5f);
+		Input("wait 3");
+		Assert.Contains("sound Music: Shore Theme, volume 0.4", Screen());
+
 		Face("Teleporter", 2.5f);
 		Input("press Interact", "wait 3");
 		Assert.DoesNotContain("Camp Theme", Screen());
