@@ -31,5 +31,10 @@ public class BloomOption : MonoBehaviour
 			// Subscribing after the first apply keeps later option changes in sync.
 			GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 		}
+
+		void OnDestroy ()
+		{
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
 	
 }

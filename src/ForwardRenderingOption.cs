@@ -30,4 +30,9 @@ public class ForwardRenderingOption : MonoBehaviour {
 			SetForwardRendering(GameOptionsMaster.instance.forwardRendering);
 			GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 		}
+
+		void OnDestroy ()
+		{
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
 }

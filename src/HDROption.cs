@@ -30,4 +30,9 @@ public class HDROption : MonoBehaviour
 			// Re-applies the HDR option whenever the options change.
 			GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 		}
+
+		void OnDestroy ()
+		{
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
 }

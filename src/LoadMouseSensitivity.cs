@@ -10,6 +10,11 @@ public class LoadMouseSensitivity : MonoBehaviour
 		GameOptionsMaster.instance.onOptionsUpdated += OnOptionsUpdated;
 	}
 
+	void OnDestroy()
+	{
+		GameOptionsMaster.instance.onOptionsUpdated -= OnOptionsUpdated;
+	}
+
 	void OnOptionsUpdated()
 	{
 		MouseLook m = GetComponent<MouseLook>();

@@ -15,6 +15,11 @@ public class OceanShaderOption : MonoBehaviour
 				ChangeOceanShader ();
 				GameOptionsMaster.instance.onOptionsUpdated += ChangeOceanShader;
 		}
+
+		void OnDestroy ()
+		{
+				GameOptionsMaster.instance.onOptionsUpdated -= ChangeOceanShader;
+		}
 		
 		void ChangeOceanShader ()
 		{

@@ -63,4 +63,9 @@ public class ShadowOption : MonoBehaviour
 			updateGraphics();
 			GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 		}
+
+		void OnDestroy ()
+		{
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
 }

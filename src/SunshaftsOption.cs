@@ -36,4 +36,9 @@ public class SunshaftsOption : MonoBehaviour
 				SetOption (GameOptionsMaster.instance.sunshafts);
 				GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 		}
+
+		void OnDestroy ()
+		{
+				GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
 }

@@ -170,6 +170,18 @@ public class OptionsTests : HostTest
 		Assert.Equal(-1f, look.inversionScalar);
 		Assert.StartsWith("Simple Ocean", GameObject.Find("Ocean").renderer.sharedMaterial.name);
 	}
+
+	[Fact]
+	public void AnOptionListenerThatIsDestroyedIsNotCalledByALaterApply()
+	{
+		Input("press Space", "add LoadMouseSensitivity", "wait 0.05");
+		var bloom = Camera.main.GetComponent<Bloom>();
+		Object.Destroy(Camera.main.gameObject);
+		Object.Destroy(Object.FindObjectOfType<LoadMouseSensitivity>().gameObject);
+		Input("wait 0.05", "click Options", "click Bloom", "click Apply");
+		Assert.True(bloom.enabled);
+		Assert.DoesNotContain(Debug.Lines(), l => l.StartsWith("Exception"));
+	}
 }
 
 public class QuitAndWebPageTests : HostTest
