@@ -9,6 +9,15 @@ public class GroundOnLoadComplete : MonoBehaviour {
         SaveMaster.instance.loadCompleteEvent += OnLoadComplete;
     }
 
+    private void OnDestroy()
+    {
+        // SaveMaster clears its instance when it goes first, as on a scene change.
+        if(SaveMaster.instance)
+        {
+            SaveMaster.instance.loadCompleteEvent -= OnLoadComplete;
+        }
+    }
+
     // We can't use bounds on all our objects, so just touch to ground.
     public void OnLoadComplete()
     {
