@@ -62,15 +62,20 @@ public class WorldInteractable : MonoBehaviour
 				}
 			}
 	
-			if(sendNullParam)
+			// The object's own components already get OnInteract, and sending it again would run
+			// this method again without end.
+			if(message != "OnInteract")
 			{
-				// The local message is sent without DontRequireReceiver, so Unity logs an error
-				// when no component handles it.
-				SendMessage(message, null);
-			}
-			else
-			{
-				SendMessage(message);
+				if(sendNullParam)
+				{
+					// The local message is sent without DontRequireReceiver, so Unity logs an error
+					// when no component handles it.
+					SendMessage(message, null);
+				}
+				else
+				{
+					SendMessage(message);
+				}
 			}
 		}
 		

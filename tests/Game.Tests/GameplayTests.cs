@@ -37,6 +37,8 @@ public class WorldInteractionTests : CampTest
 		var screen = Screen();
 		Assert.Contains("looking at: Campfire", screen);
 		Assert.Contains("gui: +", screen);
+		// Its interactable also sends the default message, which the campfire has already.
+		GameObject.Find("Campfire").GetComponent<WorldInteractable>().sendMessage = true;
 		Input("press Interact", "wait 0.05");
 		Assert.Contains("window Options Window open", Screen());
 		Input("click Options Button 1");
