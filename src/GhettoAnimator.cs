@@ -28,7 +28,9 @@ public class GhettoAnimator : MonoBehaviour {
 	/// </summary>
 	public void Move(Vector3 newPosition, float duration, Action onComplete) {
 		if(_moveCallback != null) {
-			_moveCallback();
+			Action callback = _moveCallback;
+			_moveCallback = null;
+			callback();
 		}
 		_moveCallback = onComplete;
 
@@ -46,7 +48,9 @@ public class GhettoAnimator : MonoBehaviour {
 	}
 	public void Rotate(Vector3 newRotation, float duration, Action onComplete) {
 		if(_rotateCallback != null) {
-			_rotateCallback();
+			Action callback = _rotateCallback;
+			_rotateCallback = null;
+			callback();
 		}
 
 		_rotateCallback = onComplete;
@@ -112,9 +116,11 @@ public class GhettoAnimator : MonoBehaviour {
 			yield return null;
 		}
 
+		// Cleared before the call, so a callback that chains another Move keeps the new callback.
 		if(_moveCallback != null) {
-			_moveCallback();
+			Action callback = _moveCallback;
 			_moveCallback = null;
+			callback();
 		}
 	}
 
@@ -137,9 +143,11 @@ public class GhettoAnimator : MonoBehaviour {
 			yield return null;
 		}
 
+		// Cleared before the call, so a callback that chains another Rotate keeps the new callback.
 		if(_rotateCallback != null) {
-			_rotateCallback();
+			Action callback = _rotateCallback;
 			_rotateCallback = null;
+			callback();
 		}
 
 	}

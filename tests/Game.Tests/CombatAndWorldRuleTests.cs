@@ -62,6 +62,18 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(70, Health(unit), 3);
 	}
 
+	// The hand goes to the mouth and, from the end of that move, back again, as a drink does; its turn too.
+	[Fact]
+	public void AMoveOrTurnChainedFromTheEndOfAnotherRunsEachCallbackOnce()
+	{
+		var hand = new GameObject("Hand").AddComponent<GhettoAnimator>();
+		int there = 0, back = 0, turned = 0, turnedBack = 0;
+		hand.Move(Vector3.up, 0.2f, () => { if(there++ == 0) hand.Move(Vector3.zero, 0.2f, () => back++); });
+		hand.Rotate(new Vector3(0, 90, 0), 0.2f, () => { if(turned++ == 0) hand.Rotate(Vector3.zero, 0.2f, () => turnedBack++); });
+		Engine.Run(1f);
+		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { there, back, turned, turnedBack });
+	}
+
 	[Fact]
 	public void ResistanceAndArmourLowerEachHitButNeverHealAndASourceHitsOncePerFrame()
 	{
