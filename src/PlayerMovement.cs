@@ -202,6 +202,14 @@ public class PlayerMovement : MonoBehaviour {
                         return;
                     }
 
+                    // A dodge within the last one's invulnerable time ends that one first, so its
+                    // filter is not left on the player for good.
+                    if(_dodgeHitMessageFilter != null)
+                    {
+                        CancelInvoke("RemoveInvulnerability");
+                        RemoveInvulnerability();
+                    }
+
                     // add invulnerability to player
                     _dodgeHitMessageFilter = Player.instance.gameObject.AddComponent<InvulnerabilityHitMessageFilter>();
                     _dodgeHitMessageFilter.audioClip = dodgeSound;

@@ -292,6 +292,15 @@ public class PlayerMovementTests : GameSceneTest
 		Input("wait 6");
 		Assert.Equal(100f, Stamina());
 
+		// A second dodge within the first one's invulnerable time: both end.
+		Player.playerMovement.dodgeInvulnerableTime = 1f;
+		Input("axis Vertical -1", "press Jump", "wait 0.6");
+		before = Stamina();
+		Input("press Jump");
+		Assert.Equal(before - 30f, Stamina(), 1);
+		Input("axis Vertical 0", "wait 1.5");
+		Assert.Empty(Player.gameUnit.hitMessageFilters);
+
 		float ground = At().y;
 		Input("press Jump", "wait 0.2");
 		Assert.True(At().y > ground + 0.5f);
