@@ -56,6 +56,7 @@ public class PlayerMovement : MonoBehaviour {
     private Transform _floorTransform = null;
     private float _speedReductionFromWeight;
     private InvulnerabilityHitMessageFilter _dodgeHitMessageFilter;
+    private float _appliedSprintBonus;
 
     // acts as the singleton
     public static PlayerMovement instance;
@@ -382,9 +383,9 @@ public class PlayerMovement : MonoBehaviour {
             // modify the speeds
             if(_sprinting)
             {
-                // Only forward and sideways speed get the bonus. Leaving sprint subtracts the
-                // current sprintBonus, which may differ from what was added if weight changed
-                // meanwhile.
+                // Only forward and sideways speed get the bonus. It is stored so leaving sprint
+                // subtracts what was added, even if weight changed sprintBonus meanwhile.
+                _appliedSprintBonus = sprintBonus;
                 maxForwardSpeed += sprintBonus;
                 maxSidewaysSpeed += sprintBonus;
 
@@ -396,8 +397,8 @@ public class PlayerMovement : MonoBehaviour {
             }
             else
             {
-                maxForwardSpeed -= sprintBonus;
-                maxSidewaysSpeed -= sprintBonus;
+                maxForwardSpeed -= _appliedSprintBonus;
+                maxSidewaysSpeed -= _appliedSprintBonus;
                 _aiVisible.baseCheckFrequency -= sprintConcealment;                
             }
 

@@ -272,11 +272,16 @@ public class PlayerMovementTests : GameSceneTest
 		Assert.InRange(walked, 8f, 10.5f);
 
 		start = At();
+		float walkSpeed = PlayerMovement.maxForwardSpeed;
 		Input("press Sprint", "wait 1");
 		Assert.True(At().z - start.z > walked + 2f);
 		Assert.True(Stamina() < 96f);
 
-		Input("press Crouch");
+		// A load picked up while sprinting: the end of the sprint takes off what its start added.
+		Player.unitStats.SetStat(UnitStat.Weight, 2);
+		Input("press Sprint");
+		Assert.Equal(walkSpeed, PlayerMovement.maxForwardSpeed, 3);
+		Input("press Sprint", "press Crouch");
 		start = At();
 		Input("wait 1");
 		Assert.True(At().z - start.z < walked * 0.7f);
