@@ -102,9 +102,7 @@ public class PlayerUnit : GameUnit, ISavable
 				audio.Play();
 			}
 		}
-		// This returns false even after damage was applied when a sound played; only the
-		// poison-only path returns true.
-		return false;
+		return didApplyDamage;
 	}
 	
 	/// <summary>

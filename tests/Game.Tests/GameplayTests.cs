@@ -105,6 +105,10 @@ public class DeathTests : CampTest
 	public void ThePlayerRespawnsFromTheLastSaveWithInputWorking()
 	{
 		NewGameAtCamp();
+		// A hit that hurts the player reports that it was applied.
+		var cut = new HitMessage();
+		cut.AddPower(HitMessageTag.Slash, 10);
+		Assert.True(Player.gameUnit.OnGameUnitHit(cut));
 		// Dead before any save, the player keeps the starting kit that the first load gave.
 		Player.unitStats.SetStat(UnitStat.Health, 0);
 		Input("wait 3.1", "press Inventory", "wait 0.5");
