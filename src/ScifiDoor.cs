@@ -23,8 +23,10 @@ public class ScifiDoor : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider other){
-		StopCoroutine("MoveDoor");
-		StartCoroutine("MoveDoor",_closedPosition+VirtualPosition.position);
+		if(other.tag == "Player"){
+			StopCoroutine("MoveDoor");
+			StartCoroutine("MoveDoor",_closedPosition+VirtualPosition.position);
+		}
 	}
 	
 	IEnumerator MoveDoor(Vector3 endPos){
@@ -35,7 +37,7 @@ public class ScifiDoor : MonoBehaviour {
 		
 		while(t<1){
 			t+=Time.deltaTime*speed;
-			doorTransform.position = Vector3.Slerp(startPos,endPos,t);
+			doorTransform.position = Vector3.Lerp(startPos,endPos,t);
 			yield return null;
 		}
 	}

@@ -57,6 +57,29 @@ public class WorldInteractionTests : CampTest
 		Input("axis Vertical 1", "wait 0.3", "axis Vertical 0", "wait 1");
 		Assert.True((closed + Vector3.up * 3f - door.position).magnitude < 0.1f, door.position + " opened from " + closed);
 	}
+
+	// A door by the world's origin, as the player's and a crab's bodies go in and out of its doorway.
+	[Fact]
+	public void TheDoorRisesStraightUpForThePlayerAndStaysOpenUntilThePlayerLeaves()
+	{
+		Input("press Space", "wait 0.05");
+		var door = new GameObject("Door").AddComponent<ScifiDoor>();
+		door.transform.position = new Vector3(1, 0, 0);
+		door.doorTransform = new GameObject("Door Panel").transform;
+		door.doorTransform.position = door.transform.position;
+		var player = new GameObject("Player").AddComponent<CharacterController>();
+		player.gameObject.tag = "Player";
+		Input("wait 0.05");
+		door.SendMessage("OnTriggerEnter", player);
+		Input("wait 0.1");
+		Assert.Equal(1f, door.doorTransform.position.x, 3);
+		door.SendMessage("OnTriggerExit", new GameObject("Crab").AddComponent<CharacterController>());
+		Input("wait 1");
+		Assert.Equal(new Vector3(1, 3, 0), door.doorTransform.position);
+		door.SendMessage("OnTriggerExit", player);
+		Input("wait 1");
+		Assert.Equal(new Vector3(1, 0, 0), door.doorTransform.position);
+	}
 }
 
 public class SaveInGameTests : CampTest
