@@ -91,9 +91,9 @@ public class Sail : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Drive position each frame individually.
+	/// Drive position each physics step, so the push does not grow with the frame rate.
 	/// </summary>
-	void Update()
+	void FixedUpdate()
 	{
 		// Apply wind forces if sail is out and wind is present
 		if(isActive && _parentRigidbody)
@@ -102,7 +102,7 @@ public class Sail : MonoBehaviour
 			// zero, not a negative value.
 			float windFactor = Mathf.Clamp01(Vector3.Dot(transform.forward, WindMaster.windDirection));
 			// Base sail power and the boat bonus are applied even with no wind at all.
-			_parentRigidbody.AddForce(transform.forward * (windFactor * windPower + sailPower + BoatMaster.speedBonus) * Time.timeScale);
+			_parentRigidbody.AddForce(transform.forward * (windFactor * windPower + sailPower + BoatMaster.speedBonus));
 		}
 	}
 	

@@ -116,6 +116,11 @@ public class BoatTests : SeaTest
 		boat.GetComponentInChildren<Sail>().OnInteract();
 		float downwind = Sail(boat, WindMaster.windDirection), upwind = Sail(boat, -WindMaster.windDirection);
 		Assert.True(downwind > 2f * upwind);
+
+		// At twice the frame rate it pushes as hard.
+		Engine.frameStep = 0.01f;
+		try { Assert.InRange(Sail(boat, WindMaster.windDirection), downwind * 0.8f, downwind * 1.2f); }
+		finally { Engine.frameStep = 0.02f; }
 	}
 
 	float Sail(Transform boat, Vector3 heading)
