@@ -249,12 +249,11 @@ public class WorldTimer : MonoBehaviour {
 	}
 	
 	void OnInitTimer() {
-		// The guard stops TimerEnd being subscribed twice when Start and an InitTimer overload
-		// both run.
-		if (!_isInitialized) {
-			_isInitialized = true;
-			onTimerEnd += TimerEnd;
-		}
+		// Removing first stops TimerEnd being subscribed twice when Start and an InitTimer overload
+		// both run, and still subscribes it when Load has restored an initialized flag.
+		_isInitialized = true;
+		onTimerEnd -= TimerEnd;
+		onTimerEnd += TimerEnd;
 	}
 	
 	private void TimerEnd() {

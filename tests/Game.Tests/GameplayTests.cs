@@ -203,6 +203,15 @@ public class TimeOfDayTests : CampTest
 		TimeMaster.instance.time = new TimeObject(0, 0, 23, 59, 0);
 		Input("wait 2.5");
 		Assert.Contains("time: day 1, 00:01", Screen());
+
+		// A timer loaded from a save before it starts still marks itself done when it runs out.
+		var saved = new GameObject("Saved Timer").AddComponent<WorldTimer>();
+		saved.InitTimer(60);
+		saved.Save("timer");
+		var loaded = new GameObject("Loaded Timer").AddComponent<WorldTimer>();
+		loaded.Load("timer");
+		Input("wait 2");
+		Assert.True(loaded.isDone);
 	}
 }
 
