@@ -37,8 +37,8 @@ public class PlayerDamageTakenConditionalSparker : ConditionalSparker
 		else if( val < _lastHealth )
 		{
 			SparkConditional();
-			// Only updated on a loss, so later drops are compared with the last lowered value.
-			_lastHealth = val;
 		}
+		// Updated on every change, so a drop after healing is compared with the healed value.
+		_lastHealth = val;
 	}
 }

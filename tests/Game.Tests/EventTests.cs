@@ -63,6 +63,11 @@ public class EventTests : ItemTest
 		Player.unitStats.SetStat(UnitStat.Health, 40);
 		Input("wait 0.1");
 		Said("You are badly hurt.");
+		// Healed a little and hurt again after the cooldown, not as low as before.
+		Player.unitStats.SetStat(UnitStat.Health, 45);
+		Input("wait 10");
+		Player.unitStats.SetStat(UnitStat.Health, 42);
+		Said("You are badly hurt.");
 		var wrath = GameObject.Find("Ancient Guardian(Clone)").GetComponent<UnitStats>();
 		wrath.SetStat(UnitStat.Health, 70);
 		Input("wait 0.1");
