@@ -17,9 +17,9 @@ public class MathLibrary
         // This leaks heat into empty space as the formula produces the surface
         // areas of hollow spheres.
 
-        if (distance < 1)
+        if (distance < 1 || distance < minDistance)
         {
-            // Distances below one unit always give full strength.
+            // Distances below one unit or within minDistance always give full strength.
             return 1;
         }
         else if (distance >= maxDistance)
@@ -33,7 +33,6 @@ public class MathLibrary
 
         //calculate the surface area of the sphere we've traveled
         float pStat = 4 * Mathf.PI * distance * distance;
-        // Below minDistance the ratio exceeds 1.
         res = denominator / pStat;
         return res;
     }
