@@ -60,16 +60,16 @@ public class TurnWheel : MonoBehaviour
 			}
 		}
 		
-		// Adjust for time scale
-		turnVelocity *= Time.timeScale;
+		// Adjust for time scale, for this frame only, so the kept velocity is not scaled again
+		float scaledVelocity = turnVelocity * Time.timeScale;
 		
 		// Apply results to wheel itself
 		if(turnVelocity != 0)
 		{
 			// The rudder turns opposite to the wheel, scaled down by ratio.
-			if(rudder.Rotate(-_turnVelocity * ratio))
+			if(rudder.Rotate(-scaledVelocity * ratio))
 			{
-				transform.Rotate(0, 0, turnVelocity);
+				transform.Rotate(0, 0, scaledVelocity);
 			}
 			else
 			{
