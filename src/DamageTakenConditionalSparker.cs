@@ -27,6 +27,12 @@ public class DamageTakenConditionalSparker : ConditionalSparker
 		}	
 	}
 
+	void OnDisable ()
+	{
+		if( _unitStats )
+			_unitStats.GetOnChangeObserver( UnitStat.Health ).Unregister( OnHealthChange );
+	}
+
 	void OnHealthChange( float val )
 	{
 		// _lastHealth is never updated here, so each change below the enable-time value sparks.
