@@ -56,6 +56,7 @@ public class PlayerMovement : MonoBehaviour {
     private Transform _floorTransform = null;
     private float _speedReductionFromWeight;
     private InvulnerabilityHitMessageFilter _dodgeHitMessageFilter;
+    private float _appliedSprintBonus;
 
     // acts as the singleton
     public static PlayerMovement instance;
@@ -200,6 +201,14 @@ public class PlayerMovement : MonoBehaviour {
                         // This is only reached if horz changed between the two reads. The stamina
                         // is already spent with no dodge.
                         return;
+                    }
+
+                    // A dodge within the last one's invulnerable time ends that one first, so its
+                    // filter is not left on the player for good.
+                    if(_dodgeHitMessageFilter != null)
+                    {
+                        CancelInvoke("RemoveInvulnerability");
+                        RemoveInvulnerability();
                     }
 
                     // add invulnerability to player
@@ -374,9 +383,9 @@ public class PlayerMovement : MonoBehaviour {
             // modify the speeds
             if(_sprinting)
             {
-                // Only forward and sideways speed get the bonus. Leaving sprint subtracts the
-                // current sprintBonus, which may differ from what was added if weight changed
-                // meanwhile.
+                // Only forward and sideways speed get the bonus. It is stored so leaving sprint
+                // subtracts what was added, even if weight changed sprintBonus meanwhile.
+                _appliedSprintBonus = sprintBonus;
                 maxForwardSpeed += sprintBonus;
                 maxSidewaysSpeed += sprintBonus;
 
@@ -388,8 +397,8 @@ public class PlayerMovement : MonoBehaviour {
             }
             else
             {
-                maxForwardSpeed -= sprintBonus;
-                maxSidewaysSpeed -= sprintBonus;
+                maxForwardSpeed -= _appliedSprintBonus;
+                maxSidewaysSpeed -= _appliedSprintBonus;
                 _aiVisible.baseCheckFrequency -= sprintConcealment;                
             }
 

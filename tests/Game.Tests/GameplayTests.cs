@@ -37,6 +37,8 @@ public class WorldInteractionTests : CampTest
 		var screen = Screen();
 		Assert.Contains("looking at: Campfire", screen);
 		Assert.Contains("gui: +", screen);
+		// Its interactable also sends the default message, which the campfire has already.
+		GameObject.Find("Campfire").GetComponent<WorldInteractable>().sendMessage = true;
 		Input("press Interact", "wait 0.05");
 		Assert.Contains("window Options Window open", Screen());
 		Input("click Options Button 1");
@@ -54,6 +56,29 @@ public class WorldInteractionTests : CampTest
 		Face("Door", 3f);
 		Input("axis Vertical 1", "wait 0.3", "axis Vertical 0", "wait 1");
 		Assert.True((closed + Vector3.up * 3f - door.position).magnitude < 0.1f, door.position + " opened from " + closed);
+	}
+
+	// A door by the world's origin, as the player's and a crab's bodies go in and out of its doorway.
+	[Fact]
+	public void TheDoorRisesStraightUpForThePlayerAndStaysOpenUntilThePlayerLeaves()
+	{
+		Input("press Space", "wait 0.05");
+		var door = new GameObject("Door").AddComponent<ScifiDoor>();
+		door.transform.position = new Vector3(1, 0, 0);
+		door.doorTransform = new GameObject("Door Panel").transform;
+		door.doorTransform.position = door.transform.position;
+		var player = new GameObject("Player").AddComponent<CharacterController>();
+		player.gameObject.tag = "Player";
+		Input("wait 0.05");
+		door.SendMessage("OnTriggerEnter", player);
+		Input("wait 0.1");
+		Assert.Equal(1f, door.doorTransform.position.x, 3);
+		door.SendMessage("OnTriggerExit", new GameObject("Crab").AddComponent<CharacterController>());
+		Input("wait 1");
+		Assert.Equal(new Vector3(1, 3, 0), door.doorTransform.position);
+		door.SendMessage("OnTriggerExit", player);
+		Input("wait 1");
+		Assert.Equal(new Vector3(1, 0, 0), door.doorTransform.position);
 	}
 }
 
@@ -103,6 +128,10 @@ public class DeathTests : CampTest
 	public void ThePlayerRespawnsFromTheLastSaveWithInputWorking()
 	{
 		NewGameAtCamp();
+		// A hit that hurts the player reports that it was applied.
+		var cut = new HitMessage();
+		cut.AddPower(HitMessageTag.Slash, 10);
+		Assert.True(Player.gameUnit.OnGameUnitHit(cut));
 		// Dead before any save, the player keeps the starting kit that the first load gave.
 		Player.unitStats.SetStat(UnitStat.Health, 0);
 		Input("wait 3.1", "press Inventory", "wait 0.5");
@@ -174,6 +203,15 @@ public class TimeOfDayTests : CampTest
 		TimeMaster.instance.time = new TimeObject(0, 0, 23, 59, 0);
 		Input("wait 2.5");
 		Assert.Contains("time: day 1, 00:01", Screen());
+
+		// A timer loaded from a save before it starts still marks itself done when it runs out.
+		var saved = new GameObject("Saved Timer").AddComponent<WorldTimer>();
+		saved.InitTimer(60);
+		saved.Save("timer");
+		var loaded = new GameObject("Loaded Timer").AddComponent<WorldTimer>();
+		loaded.Load("timer");
+		Input("wait 2");
+		Assert.True(loaded.isDone);
 	}
 }
 
