@@ -16,6 +16,10 @@ public class DebugSetAnimationBool : MonoBehaviour {
 		InputMaster.Register(InputActionType.Debg, OnDebugPressed);
 	}
 
+	void OnDestroy () {
+		InputMaster.Unregister(InputActionType.Debg, OnDebugPressed);
+	}
+
 	void OnDebugPressed() {
 		currentVal = !currentVal;
 		Animator anim = GetComponent<Animator>();
