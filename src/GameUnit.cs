@@ -218,7 +218,7 @@ public class GameUnit : MonoBehaviour
 		unitStats = GetComponent<UnitStats>();
 		
 		// If model is not present, instantiate a version
-		if(!model.activeInHierarchy)
+		if(model && !model.activeInHierarchy)
 		{
 			// A model that is inactive in the hierarchy is treated as a prefab and replaced by a
 			// live copy parented at this unit's origin.
@@ -378,7 +378,7 @@ public class GameUnit : MonoBehaviour
 		ApplyArmor(hit, UnitStat.PhysicalArmor, HitMessageTag.Pierce);
 		ApplyArmor(hit, UnitStat.PhysicalArmor, HitMessageTag.Slash);
 		ApplyArmor(hit, UnitStat.PhysicalArmor, HitMessageTag.Blunt);
-		ApplyArmor(hit, UnitStat.ExplosionArmor, HitMessageTag.Explosion);
+		ApplyArmor(hit, UnitStat.PhysicalArmor, HitMessageTag.Explosion);
 	}
 	
 	/// <summary>

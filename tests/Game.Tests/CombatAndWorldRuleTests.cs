@@ -81,6 +81,33 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.True(Health(unit) < burnt);
 	}
 
+	// Physical armour lowers an explosion as it lowers a slash, and a unit without a model takes hits
+	// on the surfaces it is given.
+	[Fact]
+	public void PhysicalArmourLowersAnExplosionLikeASlashAndAUnitWithoutAModelIsHitOnItsOwnSurfaces()
+	{
+		var unit = Unit(100, new UnitStatValue(UnitStat.PhysicalArmor, 10));
+		Slash(unit, 10);
+		Assert.Equal(100 - 10 / 1.5f, Health(unit), 3);
+		var blast = new HitMessage();
+		blast.AddPower(HitMessageTag.Explosion, 10);
+		unit.model.GetComponent<HitableSurface>().OnHit(blast);
+		Assert.Equal(100 - 2 * 10 / 1.5f, Health(unit), 3);
+
+		var go = new GameObject("Barrel");
+		go.SetActive(false);
+		var shell = go.AddComponent<HitableSurface>();
+		var barrel = go.AddComponent<GameUnit>();
+		barrel.hitableSurfaces = new[] { shell };
+		go.GetComponent<UnitStats>().initialStats = new[] { new UnitStatValue(UnitStat.MaxHealth, 100), new UnitStatValue(UnitStat.Health, 100) };
+		go.SetActive(true);
+		Engine.RunFrame();
+		var hit = new HitMessage();
+		hit.AddPower(HitMessageTag.Blunt, 10);
+		shell.OnHit(hit);
+		Assert.Equal(90, Health(barrel), 3);
+	}
+
 	[Fact]
 	public void DurationEffectsTickOverTheirDurationAndEndOrLastUntilRemoved()
 	{
