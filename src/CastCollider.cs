@@ -25,7 +25,9 @@ public class CastCollider : MonoBehaviour {
 		// A duration of zero or less keeps the collider on until a hit with disableOnHit or an
 		// explicit DisableCollider.
 		if(duration > 0f) {
-			StartCoroutine(DurationCoroutine());
+			// Restarted by name, so an earlier window's timer cannot end this one early.
+			StopCoroutine("DurationCoroutine");
+			StartCoroutine("DurationCoroutine");
 		}
 	}
 
@@ -107,8 +109,8 @@ public class CastCollider : MonoBehaviour {
 
 	IEnumerator DurationCoroutine() {
 		float timeStarted = Time.time;
-		// Ends early if the collider was disabled meanwhile, but still calls DisableCollider,
-		// which also clears any callback set by a later EnableCollider.
+		// Ends early if the collider was disabled meanwhile, but still calls DisableCollider; a
+		// later EnableCollider stops this one and starts its own.
 		while(_colliderEnabled && Time.time - timeStarted < duration) {
 			yield return null;
 		}

@@ -108,6 +108,24 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(90, Health(barrel), 3);
 	}
 
+	// A weapon's cast collider enabled again before its window ends stays live for the new window.
+	[Fact]
+	public void ACastColliderEnabledAgainStaysLiveForItsNewWindow()
+	{
+		new GameObject("Post").AddComponent<SphereCollider>().transform.position = new Vector3(0, 0, 2);
+		var blade = new GameObject("Blade").AddComponent<CastCollider>();
+		blade.duration = 0.5f;
+		Engine.RunFrame();
+		blade.EnableCollider();
+		Engine.Run(0.3f);
+		Transform struck = null;
+		blade.EnableCollider(hit => struck = hit.transform);
+		Engine.Run(0.3f);
+		blade.transform.position = new Vector3(0, 0, 4);
+		Engine.RunFrame();
+		Assert.Equal("Post", struck?.name);
+	}
+
 	[Fact]
 	public void DurationEffectsTickOverTheirDurationAndEndOrLastUntilRemoved()
 	{
