@@ -42,7 +42,8 @@ public abstract class AIAttack : MonoBehaviour
 		// name only stops coroutines started by name.
 		StopCoroutine("EndAttackWaiter");
 		OnAttack();
-		// The end timer only runs when there is a trigger and a target.
+		// The end timer only runs when there is a trigger and a target; the attack lasts until it ends.
+		_isAttacking = attackAnimationTrigger != string.Empty && target;
 		if(attackAnimationTrigger != string.Empty && target)
 		{			
 			if(attackAnimationTrigger != string.Empty)

@@ -135,7 +135,7 @@ public class WildCreatureTests : CampTest
 }
 
 // The rules the boar and the herd rest on: a selector's priority, a sequence's resume, how far a
-// sound carries, and when a queued respawn comes.
+// sound carries, how long an attack lasts, and when a queued respawn comes.
 public class CreatureRuleTests : EngineTest
 {
 	static T Node<T>(string name, Transform parent) where T : Behavior
@@ -214,6 +214,23 @@ public class CreatureRuleTests : EngineTest
 		Assert.True(ear.heardSound);
 		Engine.RunFrame();
 		Assert.False(ear.heardSound);
+	}
+
+	[Fact]
+	public void AnAttackOnATargetLastsItsDrawnDuration()
+	{
+		var go = new GameObject("Pirate");
+		go.AddComponent<Animator>();
+		var attack = go.AddComponent<PirateAIAttack>();
+		attack.attackVariance = 0f;
+		go.GetComponent<AITarget>().target = new GameObject("Foe").transform;
+		Engine.RunFrame();
+		attack.Attack();
+		Assert.True(attack.isAttacking);
+		Engine.Run(0.9f);
+		Assert.True(attack.isAttacking);
+		Engine.Run(0.2f);
+		Assert.False(attack.isAttacking);
 	}
 
 	[Fact]
