@@ -42,6 +42,8 @@ public class NavUnit : MonoBehaviour {
 
 	public void GoTo(Vector3 target, Action<bool> callback) {
 		setTargetCallback = callback;
+		// A callback awaits a new search, even to the target last reached.
+		_lastTargetPosition = Vector3.zero;
 		GoTo(target);
 	}
 
@@ -155,10 +157,12 @@ public class NavUnit : MonoBehaviour {
 			route.Clear();
 			route.AddRange(path);
 			
-			routePos = 0;
+			// OnReachRoutePos below steps on to the first point to walk to.
+			routePos = -1;
 
-			// Skips the first route point when the unit already stands within reach of it.
-			if(transform && _movement && transform.TargetWithinXZRadius(route[routePos], _movement.reach)) {
+			// Skips the first route point, a virtual one, when the unit already stands within reach
+			// of it.
+			if(transform && _movement && transform.TargetWithinXZRadius(VirtualPosition.VirtualToWorld(route[0]), _movement.reach)) {
 				routePos++;
 			}
 

@@ -78,6 +78,30 @@ public class CreatureTests : CampTest
 		Assert.Equal(0, herd.spawnsQueued);
 		awayFromThePlayer();
 	}
+
+	// The boar's legs, led by hand: a second walk to where it stands is answered too.
+	[Fact]
+	public void TheBoarAnswersEachWalkEvenToWhereItStands()
+	{
+		Random.seed = 2;
+		NewGameAtCamp();
+		var boar = GameObject.Find("Wild Boar(Clone)");
+		boar.GetComponentInChildren<BehaviorTreeRoot>().Stop();
+		var nav = boar.GetComponent<NavUnit>();
+		nav.Stop();
+		var origin = nav.navGrid.transform.GetVirtualPosition();
+		var cell = nav.navGrid.VirtualToGrid(boar.transform.GetVirtualPosition());
+		var to = nav.navGrid.GridToVirtual(nav.navGrid.walkableGridPositions.First(p => p.Distance(cell) == 5), origin);
+		bool? reached = null;
+		nav.GoTo(to, ok => reached = ok);
+		for(int i = 0; i < 20 && reached == null; i++) Input("wait 0.5");
+		Assert.True(reached);
+
+		reached = null;
+		nav.GoTo(to, ok => reached = ok);
+		Input("wait 0.5");
+		Assert.True(reached);
+	}
 }
 
 // The wild island's creatures, each met face to face: they see the player, close in and hurt it their own way.
