@@ -42,6 +42,7 @@ public class AIMovement : MonoBehaviour
         // The target is kept in virtual coordinates so OnWorldShift can recompute its world
         // position.
         _lastTargetVirtualPos = position;
+		_callback = null;
 		position = VirtualPosition.VirtualToWorld(position);
 		
 		_targetPos = position;
@@ -64,10 +65,9 @@ public class AIMovement : MonoBehaviour
 	//moving with a callback to be called when the AI arrives
 	public void MoveTo(Vector3 position, System.Action callback)
 	{
-		// The callback is not cleared after it fires or by the one-argument MoveTo, so it runs
-		// again on later arrivals until replaced.
-		_callback = callback;
+		// The one-argument MoveTo clears any earlier callback, so this one is set after it.
 		MoveTo(position);
+		_callback = callback;
 	}
 	
 	public void TurnTowards(Vector3 position)

@@ -79,18 +79,21 @@ public class CreatureTests : CampTest
 		awayFromThePlayer();
 	}
 
-	// The boar's legs, led by hand: a second walk to where it stands is answered too.
+	// The boar's legs, led by hand: a second walk to where it stands is answered too, and an arrival's
+	// call is not made again on a later move.
 	[Fact]
-	public void TheBoarAnswersEachWalkEvenToWhereItStands()
+	public void TheBoarAnswersEachWalkEvenToWhereItStandsAndCallsAnArrivalOnce()
 	{
 		Random.seed = 2;
 		NewGameAtCamp();
 		var boar = GameObject.Find("Wild Boar(Clone)");
 		boar.GetComponentInChildren<BehaviorTreeRoot>().Stop();
 		var nav = boar.GetComponent<NavUnit>();
+		var legs = boar.GetComponent<AIMovement>();
 		nav.Stop();
 		var origin = nav.navGrid.transform.GetVirtualPosition();
-		var cell = nav.navGrid.VirtualToGrid(boar.transform.GetVirtualPosition());
+		var from = boar.transform.GetVirtualPosition();
+		var cell = nav.navGrid.VirtualToGrid(from);
 		var to = nav.navGrid.GridToVirtual(nav.navGrid.walkableGridPositions.First(p => p.Distance(cell) == 5), origin);
 		bool? reached = null;
 		nav.GoTo(to, ok => reached = ok);
@@ -101,6 +104,13 @@ public class CreatureTests : CampTest
 		nav.GoTo(to, ok => reached = ok);
 		Input("wait 0.5");
 		Assert.True(reached);
+
+		int calls = 0;
+		legs.MoveTo(from, () => calls++);
+		for(int i = 0; i < 20 && legs.isMoving; i++) Input("wait 0.5");
+		legs.MoveTo(to);
+		for(int i = 0; i < 20 && legs.isMoving; i++) Input("wait 0.5");
+		Assert.Equal(1, calls);
 	}
 }
 
