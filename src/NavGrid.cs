@@ -95,9 +95,8 @@ public class NavGrid : MonoBehaviour {
 		float y = 0;
 		
 		if(cells != null) {
-			// This bounds test uses a flat index, so a negative or too-wide coordinate can still
-			// pass it; callers are expected to pass positions inside the grid.
-			if( gridPos.y * width + gridPos.x < cells.Length) {
+			// A position off the built grid keeps height 0.
+			if(IsValidGridPosition(gridPos)) {
 				y = cells[gridPos.x, gridPos.y].height;
 			}
 		}
@@ -124,9 +123,9 @@ public class NavGrid : MonoBehaviour {
 
 		var affectedPositions = new List<GridPosition>();
 
-		// The square scanned is radius rounded up in cells each way, e.g. radius 2.3 scans a 7 by
-		// 7 block, then the distance test trims it to a circle.
-		var gridRadius = Mathf.CeilToInt(radius);
+		// The square scanned is radius in cells rounded up each way, e.g. radius 2.3 with cellSize 1
+		// scans a 7 by 7 block, then the distance test trims it to a circle.
+		var gridRadius = Mathf.CeilToInt(radius / cellSize);
 
 		var centerPosition = VirtualToGrid(virtualPos);
 
@@ -145,7 +144,7 @@ public class NavGrid : MonoBehaviour {
 
 					var gVirtualPos = VirtualToGridFloat(virtualPos);
 					var gridTilePos = new Vector2(gPos.x, gPos.y);
-					var sqrRad = radius * cellSize;
+					var sqrRad = radius / cellSize;
 
 					// Squared distances are compared to avoid a square root; both sides are in
 					// grid units.
@@ -270,8 +269,8 @@ public class NavGrid : MonoBehaviour {
 	}
 
 	void PlaceDebugMarkers() {
-		for(int y = 0; y < height; y++) {
-			for(int x = 0; x < width; x++) {
+		for(int y = 0; y < gridHeight; y++) {
+			for(int x = 0; x < gridWidth; x++) {
 				
 				GridPosition gridPosition = new GridPosition(x, y);
 				var debugMarker = Instantiate(debugCube, GridToVirtual(gridPosition, transform.GetVirtualPosition()), Quaternion.identity) as GameObject;
@@ -309,7 +308,7 @@ public class NavGrid : MonoBehaviour {
 
 		var matchingPositions = new List<Vector3>();
 
-		var gridRadius = Mathf.CeilToInt(radius);
+		var gridRadius = Mathf.CeilToInt(radius / cellSize);
 
 		var centerPosition = WorldToGrid(worldPos);
 

@@ -124,6 +124,21 @@ public class IslandGenerationTests : GameSceneTest
 		Assert.Equal(to, path.Last());
 		Assert.All(path, p => Assert.True(nav.IsVirtualPositionWalkable(p)));
 		Assert.Contains(path, p => Mathf.Abs(p.z - from.z) > 2f);
+
+		// The same ground on a grid of 2-unit cells: a cell in its upper rows keeps its height, and a
+		// wall of radius 3 blocks the cells within 3 units of its centre.
+		var coarse = new GameObject("Coarse Grid").AddComponent<NavGrid>();
+		coarse.transform.position = nav.transform.position;
+		nav.Clone(coarse);
+		coarse.cellSize = 2;
+		coarse.BuildGrid(island.heightmapCalculator, () => { });
+		for(int i = 0; i < 30 && !coarse.isGridBuilt; i++) Input("wait 1");
+		var cells = Enumerable.Range(0, coarse.width / 2).SelectMany(x => Enumerable.Range(coarse.height / 4, coarse.height / 4).Select(y => new GridPosition(x, y)));
+		var open = cells.First(p => Enumerable.Range(-3, 7).All(dx => Enumerable.Range(-3, 7).All(dy => coarse.GetCell(new GridPosition(p.x + dx, p.y + dy)) is NavGrid.NavGridCell c && c.walkable)));
+		Assert.Equal(coarse.GetCell(open).height, coarse.GridToLocal(open).y);
+		var blocked = coarse.MarkArea(coarse.GridToVirtual(open, origin), 3f, false);
+		Assert.Equal(9, blocked.Length);
+		Assert.All(blocked, p => Assert.True(p.Distance(open) <= 1));
 	}
 
 	// On any seed the camp and each of its things stand on the ground near where the player lands,
