@@ -40,6 +40,9 @@ public class AncientGuardianAIAttack : AIAttack
 	}
 
 	void DealMeleeDamage() {
+		// A target lost or gone during the swing takes no hit.
+		if(!_aiTarget.hasTarget)
+			return;
 		// Range is checked again when the delayed hit lands, so a target that backed off during
 		// the swing takes no damage.
 		float sqrDistance = (_aiTarget.target.position - transform.position).sqrMagnitude;
