@@ -70,10 +70,10 @@ public class Arrow : MonoBehaviour, IDescription
             audio.Play();
         }
 
-        // An arrow hitting a lootable unit becomes loot in that unit's container rather than a
-        // world interactable.
+        // An arrow with an item, hitting a lootable unit, becomes loot in that unit's container
+        // rather than a world interactable.
         LootableGameUnit parentLoot = hit.transform.GetComponentInAncestors<LootableGameUnit>();
-        if (parentLoot)
+        if (parentLoot && itemPrefab)
         {
             //add arrow item as loot to parent game unit!
             GameObject instigatedPrefab = Instantiate(itemPrefab) as GameObject;
