@@ -32,14 +32,16 @@ namespace BTree {
 			// Guards against starting a second ticking coroutine.
 			if(!_running) {
 				_running = true;
-				StartCoroutine(TickTree());
+				StartCoroutine("TickTree");
 			}
 		}
 
 		// Stop the tree.
 		public void Stop() {
-			// The loop ends on its next check; running nodes are not terminated.
+			// The ticking stops at once, so a Run in the same frame starts the only one; running
+			// nodes are not terminated.
 			_running = false;
+			StopCoroutine("TickTree");
 		}
 
 		void Start() {
