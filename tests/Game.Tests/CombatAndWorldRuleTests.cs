@@ -93,6 +93,51 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.True(Health(unit) < burnt);
 	}
 
+	// Physical armour lowers an explosion as it lowers a slash, and a unit without a model takes hits
+	// on the surfaces it is given.
+	[Fact]
+	public void PhysicalArmourLowersAnExplosionLikeASlashAndAUnitWithoutAModelIsHitOnItsOwnSurfaces()
+	{
+		var unit = Unit(100, new UnitStatValue(UnitStat.PhysicalArmor, 10));
+		Slash(unit, 10);
+		Assert.Equal(100 - 10 / 1.5f, Health(unit), 3);
+		var blast = new HitMessage();
+		blast.AddPower(HitMessageTag.Explosion, 10);
+		unit.model.GetComponent<HitableSurface>().OnHit(blast);
+		Assert.Equal(100 - 2 * 10 / 1.5f, Health(unit), 3);
+
+		var go = new GameObject("Barrel");
+		go.SetActive(false);
+		var shell = go.AddComponent<HitableSurface>();
+		var barrel = go.AddComponent<GameUnit>();
+		barrel.hitableSurfaces = new[] { shell };
+		go.GetComponent<UnitStats>().initialStats = new[] { new UnitStatValue(UnitStat.MaxHealth, 100), new UnitStatValue(UnitStat.Health, 100) };
+		go.SetActive(true);
+		Engine.RunFrame();
+		var hit = new HitMessage();
+		hit.AddPower(HitMessageTag.Blunt, 10);
+		shell.OnHit(hit);
+		Assert.Equal(90, Health(barrel), 3);
+	}
+
+	// A weapon's cast collider enabled again before its window ends stays live for the new window.
+	[Fact]
+	public void ACastColliderEnabledAgainStaysLiveForItsNewWindow()
+	{
+		new GameObject("Post").AddComponent<SphereCollider>().transform.position = new Vector3(0, 0, 2);
+		var blade = new GameObject("Blade").AddComponent<CastCollider>();
+		blade.duration = 0.5f;
+		Engine.RunFrame();
+		blade.EnableCollider();
+		Engine.Run(0.3f);
+		Transform struck = null;
+		blade.EnableCollider(hit => struck = hit.transform);
+		Engine.Run(0.3f);
+		blade.transform.position = new Vector3(0, 0, 4);
+		Engine.RunFrame();
+		Assert.Equal("Post", struck?.name);
+	}
+
 	[Fact]
 	public void DurationEffectsTickOverTheirDurationAndEndOrLastUntilRemoved()
 	{

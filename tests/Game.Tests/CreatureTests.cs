@@ -78,6 +78,40 @@ public class CreatureTests : CampTest
 		Assert.Equal(0, herd.spawnsQueued);
 		awayFromThePlayer();
 	}
+
+	// The boar's legs, led by hand: a second walk to where it stands is answered too, and an arrival's
+	// call is not made again on a later move.
+	[Fact]
+	public void TheBoarAnswersEachWalkEvenToWhereItStandsAndCallsAnArrivalOnce()
+	{
+		Random.seed = 2;
+		NewGameAtCamp();
+		var boar = GameObject.Find("Wild Boar(Clone)");
+		boar.GetComponentInChildren<BehaviorTreeRoot>().Stop();
+		var nav = boar.GetComponent<NavUnit>();
+		var legs = boar.GetComponent<AIMovement>();
+		nav.Stop();
+		var origin = nav.navGrid.transform.GetVirtualPosition();
+		var from = boar.transform.GetVirtualPosition();
+		var cell = nav.navGrid.VirtualToGrid(from);
+		var to = nav.navGrid.GridToVirtual(nav.navGrid.walkableGridPositions.First(p => p.Distance(cell) == 5), origin);
+		bool? reached = null;
+		nav.GoTo(to, ok => reached = ok);
+		for(int i = 0; i < 20 && reached == null; i++) Input("wait 0.5");
+		Assert.True(reached);
+
+		reached = null;
+		nav.GoTo(to, ok => reached = ok);
+		Input("wait 0.5");
+		Assert.True(reached);
+
+		int calls = 0;
+		legs.MoveTo(from, () => calls++);
+		for(int i = 0; i < 20 && legs.isMoving; i++) Input("wait 0.5");
+		legs.MoveTo(to);
+		for(int i = 0; i < 20 && legs.isMoving; i++) Input("wait 0.5");
+		Assert.Equal(1, calls);
+	}
 }
 
 // The wild island's creatures, each met face to face: they see the player, close in and hurt it their own way.
@@ -135,7 +169,7 @@ public class WildCreatureTests : CampTest
 }
 
 // The rules the boar and the herd rest on: a selector's priority, a sequence's resume, how far a
-// sound carries, and when a queued respawn comes.
+// sound carries, how long an attack lasts, and when a queued respawn comes.
 public class CreatureRuleTests : EngineTest
 {
 	static T Node<T>(string name, Transform parent) where T : Behavior
@@ -214,6 +248,23 @@ public class CreatureRuleTests : EngineTest
 		Assert.True(ear.heardSound);
 		Engine.RunFrame();
 		Assert.False(ear.heardSound);
+	}
+
+	[Fact]
+	public void AnAttackOnATargetLastsItsDrawnDuration()
+	{
+		var go = new GameObject("Pirate");
+		go.AddComponent<Animator>();
+		var attack = go.AddComponent<PirateAIAttack>();
+		attack.attackVariance = 0f;
+		go.GetComponent<AITarget>().target = new GameObject("Foe").transform;
+		Engine.RunFrame();
+		attack.Attack();
+		Assert.True(attack.isAttacking);
+		Engine.Run(0.9f);
+		Assert.True(attack.isAttacking);
+		Engine.Run(0.2f);
+		Assert.False(attack.isAttacking);
 	}
 
 	[Fact]
