@@ -15,6 +15,7 @@ public class BlanketPrefabMultiAddon : BlanketPrefabsAddon
         if (spawnPositions == null)
         {
             print("spawn positions doesn't exist for " + name);
+            return;
         }
 
         // With no prefabs there is nothing to pick from, so no spawns or nav marks are made.
@@ -66,7 +67,9 @@ public class BlanketPrefabMultiAddon : BlanketPrefabsAddon
                     if (tree == null)
                         print("no tree");
                     // Stored locations are local to this object; the nav grid takes virtual ones.
-                    navGrid.MarkArea(transform.VirtualTransformPoint(tree.location), radius, false);
+                    // Without a nav grid there is nothing to mark, and the spawns still go on.
+                    if (navGrid)
+                        navGrid.MarkArea(transform.VirtualTransformPoint(tree.location), radius, false);
                 }
             }
         }

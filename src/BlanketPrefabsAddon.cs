@@ -70,6 +70,7 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
         if (spawnPositions == null)
         {
             print("spawn positions doesn't exist for " + name);
+            return;
         }
 
         var navGrid = _islandGen.terrainTransform.GetComponent<NavGrid>();
@@ -100,7 +101,9 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
                     // virtual space before being passed to the nav grid.
                     var globalPos = transform.TransformPoint(tree.location);
                     var virtualPos = VirtualPosition.WorldToVirtual(globalPos);
-                    navGrid.MarkArea(virtualPos, radius, false);
+                    // Without a nav grid there is nothing to mark, and the spawns still go on.
+                    if (navGrid)
+                        navGrid.MarkArea(virtualPos, radius, false);
                 }
             }
         }
@@ -324,6 +327,7 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
         if (spawnPositions == null)
         {
             print("spawn positions doesn't exist for " + name);
+            yield break;
         }
 
         var navGrid = _islandGen.terrainTransform.GetComponent<NavGrid>();
@@ -353,7 +357,9 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
 
                     var globalPos = transform.TransformPoint(tree.location);
                     var virtualPos = VirtualPosition.WorldToVirtual(globalPos);
-                    navGrid.MarkArea(virtualPos, radius, false);
+                    // Without a nav grid there is nothing to mark, and the spawns still go on.
+                    if (navGrid)
+                        navGrid.MarkArea(virtualPos, radius, false);
                 }
             }
             if (!PerformanceMaster.PermissionForOperation())

@@ -194,4 +194,39 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Subset(after.ToHashSet(), first.ToHashSet());
 		Assert.Equal(after.Length, after.Select(n => n.Substring(n.LastIndexOf('('))).Distinct().Count());
 	}
+
+	// An island whose terrain has no nav grid still gets every spawn of its blankets, of one prefab
+	// or of several.
+	[Fact]
+	public void BlanketsSpawnAllTheirPrefabsOnAnIslandWithoutANavGrid()
+	{
+		new GameObject("Bins").AddComponent<RecycleBinManager>();
+		var islands = World(7);
+		var pebble = new GameObject("Pebble");
+		// Held under an inactive folder, as the Host holds its prefabs, so that the copies wake.
+		var prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		foreach(var constraint in islands.GetComponentsInChildren<IslandSpawnConstraints>())
+		{
+			constraint.islandGenPrefab.transform.parent = prefabs.transform;
+			constraint.islandGenPrefab.SetActive(true);
+			var node = new GameObject("Blanket");
+			node.transform.parent = constraint.islandGenPrefab.transform;
+			var blanket = constraint.name.StartsWith("Rocky") ? node.AddComponent<BlanketPrefabsAddon>() : node.AddComponent<BlanketPrefabMultiAddon>();
+			if(blanket is BlanketPrefabMultiAddon multi) multi.prefabs = new[] { pebble };
+			blanket.prefab = pebble;
+			blanket.minAltitude = -1f;
+			blanket.steepnessThreshold = 90f;
+			blanket.spread = 8f;
+			blanket.scatter = 0f;
+			blanket.yOffset = 1f;
+			var generator = constraint.islandGenPrefab.GetComponent<IslandGenerator>();
+			generator.terrainGenStartAddon.children = new AsyncTreeNode[] { constraint.islandGenPrefab.AddComponent<PinEdgesAddon>() };
+			generator.normalGenTree.children = new AsyncTreeNode[] { blanket };
+		}
+		Engine.Run(2f);
+		Assert.False(islands.areIslandsCurrentlySpawning);
+		foreach(Transform island in islands.transform.Find("IslandFolder"))
+			Assert.Equal(16, island.Find("Blanket/PrefabFolder").childCount);
+	}
 }
