@@ -247,7 +247,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 		    {
 				GridPosition gpos = new GridPosition(x - 1, y); 
                 IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-                if (cons2.size > 1)
+                if (cons2 != null && cons2.size > 1)
                 {
                     return false;
                 }
@@ -258,7 +258,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 				GridPosition gpos = new GridPosition(x - 1, y - 1); 
 
                 IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-                if (cons2.size > 1)
+                if (cons2 != null && cons2.size > 1)
                 {
                     return false;
                 }
@@ -268,7 +268,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 		    {
 				GridPosition gpos = new GridPosition(x , y -1); 
                 IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-				if (cons2.size > 1)
+				if (cons2 != null && cons2.size > 1)
                 {
                     return false;
                 }
@@ -286,7 +286,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 					GridPosition gpos = new GridPosition(x + 1, y - 1); 
 
 					IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-					if (cons2.size > 1)
+					if (cons2 != null && cons2.size > 1)
 					{
 						return false;
 					}
@@ -297,7 +297,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 					GridPosition gpos = new GridPosition(x - 1, y + 1); 
 
 					IslandSpawnConstraints cons3 = GetConstraintsForGridLoc(gpos);
-					if (cons3.size > 1)
+					if (cons3 != null && cons3.size > 1)
 					{
 						return false;
 					}
@@ -640,7 +640,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 						// below logs it, but the instantiated object stays in the scene.
 						_islands.Add(gridLoc, igen);
 						
-						int size = cons.size;
+						// The home island may stand where no island kind fits; it takes one cell.
+						int size = cons != null ? cons.size : 1;
 
 						// Only size 2 registers extra cells; other sizes above 1 register just
 						// their origin.

@@ -195,6 +195,28 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(after.Length, after.Select(n => n.Substring(n.LastIndexOf('('))).Distinct().Count());
 	}
 
+	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
+	// the cells beside it, and the big islands that look past the edge spawn without a fault.
+	[Fact]
+	public void CellsBesideOnesThatNoIslandKindFitsStillSpawn()
+	{
+		foreach(var big in new[] { "Rocky", "Sandy" })
+		{
+			var islands = World(7);
+			foreach(var constraint in islands.GetComponentsInChildren<IslandSpawnConstraints>())
+			{
+				constraint.minDistanceFromOrigin = 1f;
+				constraint.maxDistanceFromOrigin = 2f;
+				constraint.size = constraint.name.StartsWith(big) ? 2 : 1;
+				islands.homeIsland = constraint.islandGenPrefab;
+			}
+			Engine.RunFrame();
+			Assert.DoesNotContain(Debug.Lines(), l => l.Contains("Exception"));
+			Assert.NotNull(islands.GetGeneratorAtVirtual(Vector3.one));
+			Engine.Reset();
+		}
+	}
+
 	// An island whose terrain has no nav grid still gets every spawn of its blankets, of one prefab
 	// or of several.
 	[Fact]
