@@ -697,6 +697,11 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 
 				_islands[gridLoc].Run();
 			}
+			// A centre island still spawning from an earlier ring spawns the rest once it is done.
+			else if (igen.isSpawning && isCenterIsland && GameOptionsMaster.instance.fastLoadMode)
+			{
+				igen.OnSpawnCompleteObserver += this.OnFirstIslandGenDone;
+			}
 		}
 	} 
 

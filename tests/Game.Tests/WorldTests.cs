@@ -83,6 +83,17 @@ public class WorldStreamingTests : GameSceneTest
 		Assert.Contains("gui: Loading islands", loading);
 		Assert.Contains("bar Loading Bar: 10%", loading);
 		Assert.Equal(3, IslandLines().Length);
+
+		// Also when the player comes into that cell while its island, from the home island's ring,
+		// still spawns (the option is kept from the first run).
+		Restart();
+		NewGame("isle34");
+		for(int i = 0; i < 100 && Island(1, 0) == null; i++) Input("wait 0.25");
+		MovePlayerTo(1024 + 256, 300, 256);
+		Input("wait 5");
+		Assert.True(Island(1, 0).isSpawning);
+		WaitForIslands();
+		Assert.Equal(3, IslandLines().Length);
 	}
 }
 
