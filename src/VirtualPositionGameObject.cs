@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class VirtualPositionGameObject : MonoBehaviour {
 	/// <summary>
-	/// Registration happens in Awake so the transform is known to VirtualPosition before any Start
-	/// runs; OnDestroy removes it again.
+	/// Registration happens in Start, once every Awake of the scene has run, so VirtualPosition's
+	/// instance is set whichever object wakes first; OnDestroy removes it again.
 	/// </summary>
-	private void Awake() {
+	private void Start() {
 		VirtualPosition.RegisterTransform(transform);
 	}
 	

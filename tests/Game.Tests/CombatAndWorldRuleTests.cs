@@ -195,6 +195,27 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(after.Length, after.Select(n => n.Substring(n.LastIndexOf('('))).Distinct().Count());
 	}
 
+	// A scene whose barrel wakes before its world root: the barrel still moves with the world.
+	[Fact]
+	public void AThingKeptWithTheWorldMovesWithItWhicheverWakesFirst()
+	{
+		var scene = new GameObject("Scene");
+		scene.SetActive(false);
+		var barrel = new GameObject("Barrel");
+		barrel.transform.parent = scene.transform;
+		barrel.transform.position = new Vector3(10, 0, 10);
+		barrel.AddComponent<VirtualPositionGameObject>();
+		var world = new GameObject("World");
+		world.transform.parent = scene.transform;
+		var root = world.AddComponent<VirtualPosition>();
+		root.characterTransform = new GameObject("Player").transform;
+		root.characterTransform.position = new Vector3(4, 0, 4);
+		scene.SetActive(true);
+		Engine.RunFrame();
+		root.Reposition();
+		Assert.Equal(new Vector3(6, 0, 6), barrel.transform.position);
+	}
+
 	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
 	// the cells beside it, and the big islands that look past the edge spawn without a fault.
 	[Fact]
