@@ -62,9 +62,9 @@ public abstract class Addon : MonoBehaviour
     public void ChildFinished()
     {
         _childrenFinished++;
-        // Finalizes once every child has reported; the counter is reset in FinalizeAddon so the
-        // graph can run again.
-        if(_childrenFinished == _children.Count)
+        // Finalizes once every child that runs has reported; condition children are only checked
+        // and never report. The counter is reset in FinalizeAddon so the graph can run again.
+        if(_childrenFinished == _children.FindAll(c => c.type == AddonType.Normal || c.type == AddonType.Modifier).Count)
         {
             FinalizeAddon();
         }
@@ -105,7 +105,7 @@ public abstract class Addon : MonoBehaviour
             {
                 // Stops the walk along this branch once an already collected ancestor is reached,
                 // which also keeps shared ancestors from being listed twice.
-                if (parentList.Contains(parent)) return;
+                if (parentList.Contains(parent)) continue;
                 parentList.Add(parent);
             }
             parent.GetAncestorAddonsOfType<T>(parentList);

@@ -216,6 +216,25 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(new Vector3(6, 0, 6), barrel.transform.position);
 	}
 
+	// An addon with a condition beside its child: once the child has run, the addon finalizes.
+	[Fact]
+	public void AnAddonWithAConditionFinalizesOnceItsChildHasRun()
+	{
+		var starter = new GameObject("Legacy Addons");
+		starter.SetActive(false);
+		starter.AddComponent<TestAddonStarter>();
+		var check = new GameObject("Check");
+		var dummy = new GameObject("Dummy");
+		check.transform.parent = dummy.transform.parent = starter.transform;
+		var condition = check.AddComponent<TestAddon>();
+		condition.type = AddonType.IndependentCondition;
+		condition.conditionCheckReturn = true;
+		dummy.AddComponent<EmptyAddon>();
+		starter.SetActive(true);
+		Engine.Run(0.5f);
+		Assert.Equal(new[] { "Finalized dummy", "Finalizing starter" }, Debug.Lines().Where(l => l.StartsWith("Finaliz")));
+	}
+
 	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
 	// the cells beside it, and the big islands that look past the edge spawn without a fault.
 	[Fact]
