@@ -185,8 +185,8 @@ public class IslandGenerator : MonoBehaviour, ISavable {
 	}
 	
 	public void Start() {
-		// Seeded here from the unrounded position; Run replaces it with a rounded one.
-		randomIterator = new RandomLibraryIterator(transform.GetVirtualPosition().x,transform.GetVirtualPosition().z);
+		// Seeded here from the position rounded as in Run, so that drift gives the same rolls.
+		randomIterator = new RandomLibraryIterator(Mathf.Round(transform.GetVirtualPosition().x),Mathf.Round(transform.GetVirtualPosition().z));
 		terrainGenStartAddon.onRunCompleteObserver.Register(OnTerrainAddonsComplete);
 		normalGenTree.onRunCompleteObserver.Register(OnNormalAddonsComplete);
 	}
@@ -194,8 +194,9 @@ public class IslandGenerator : MonoBehaviour, ISavable {
 	void RandomizeIsland() {
 		var p = transform.GetVirtualPosition();
 		// The random value in 0..1 is mapped through heightChance to a height; at 0.8 the curve
-		// gives 400. Keyed on x and z, the island's place on the sea.
-		float chance = RandomLibrary.Range(p.x,p.z,0,1f);
+		// gives 400. Keyed on x and z, the island's place on the sea, rounded as in Run so that
+		// drift in the position gives the same height.
+		float chance = RandomLibrary.Range(Mathf.Round(p.x),Mathf.Round(p.z),0,1f);
 
 		chance = heightChance.Evaluate(chance);
 		terrainDimensions = new Vector3(terrainDimensions.x,chance,terrainDimensions.z);

@@ -174,6 +174,26 @@ public class CombatAndWorldRuleTests : EngineTest
 		return layout;
 	}
 
+	// Each cell's island and its height, the world root shifted as a save leaves it.
+	static string[] HeightsWithTheWorldAt(Vector3 shift)
+	{
+		var islands = World(7);
+		foreach(var constraint in islands.GetComponentsInChildren<IslandSpawnConstraints>())
+			constraint.islandGenPrefab.GetComponent<IslandGenerator>().randomize = true;
+		VirtualPosition.instance.transform.position = Player.instance.transform.position = shift;
+		Engine.RunFrame();
+		var heights = islands.GetComponentsInChildren<IslandGenerator>(true).Select(g => g.name + " " + g.terrainData.size.y).OrderBy(n => n).ToArray();
+		Engine.Reset();
+		return heights;
+	}
+
+	// The islands' places come back from the shifted root a hair off whole units.
+	[Fact]
+	public void EachIslandKeepsItsHeightWhenTheWorldIsShifted()
+	{
+		Assert.Equal(HeightsWithTheWorldAt(Vector3.zero), HeightsWithTheWorldAt(new Vector3(-1234.567f, 0, 3210.89f)));
+	}
+
 	[Fact]
 	public void TheWorldSeedDecidesTheIslandLayoutAndEachCellSpawnsOnce()
 	{
