@@ -109,6 +109,10 @@ public class IslandGenerator : MonoBehaviour, ISavable {
 		normalGenTree.UnRun();
 
 		Destroy(terrainTransform.gameObject);
+		// Terrain data made in Run goes with its terrain; a premade terrain's data is kept.
+		if (!premadeTerrain) {
+			Destroy(terrainData);
+		}
 		terrainTransform = null;
 		terrainData = null;
 		terrainDataWrapper = null;

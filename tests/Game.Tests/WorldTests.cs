@@ -51,11 +51,13 @@ public class WorldStreamingTests : GameSceneTest
 		Assert.Equal(1f, GameObject.Find("Loading Bar").GetComponent<GUIProgressBar>().percent);
 		Assert.DoesNotContain("Loading islands", Screen());
 
+		var homeData = Island(0, 0).terrainData;
 		MovePlayerTo(256, 300, -3 * 1024 + 256);
 		Input("wait 5");
 		var far = Screen();
 		Assert.Contains("player grid cell: (0,-3)", far);
 		Assert.Contains("island Home Island(Clone)(0,0): despawned", far);
+		Assert.True(homeData == null);
 		Assert.Contains("island Wild Island(Clone)(0,-1): spawned", far);
 
 		Restart();
