@@ -138,7 +138,7 @@ public class OceanMaster : MonoBehaviour
 		// Offsetting the textures by the negative virtual position keeps the surface pinned in the
 		// world while the plane moves.
 		renderer.material.mainTextureOffset = new Vector2(-virtualPos.x/planeXWidth,-virtualPos.z/planeYWidth);
-		renderer.material.SetTextureOffset("_BumpMap",new Vector2(-virtualPos.x*bumpMoveScalr,-virtualPos.z*bumpMoveScalr));
+		renderer.material.SetTextureOffset("_BumpMap",new Vector2(-virtualPos.x/bumpMoveScalr,-virtualPos.z/bumpMoveScalr));
 		renderer.material.SetFloat(_syncedTimeID,Time.time);
 	}
 	

@@ -232,6 +232,13 @@ public class OceanTests : GameSceneTest
 		}
 		Assert.True(highest - lowest > 0.5f);
 
+		// The plane follows the player, and its bump map moves back a tile for each 600 units.
+		MovePlayerTo(1500, 300, -900);
+		Input("wait 0.1");
+		var ocean = GameObject.Find("Ocean");
+		var at = VirtualPosition.WorldToVirtual(ocean.transform.position);
+		Assert.True(new Vector2(-at.x, -at.z) / 600f == ocean.renderer.material.GetTextureOffset("_BumpMap"));
+
 		// The tide follows the moon: lowest when it is at the horizon.
 		float moon = EnvironmentControl.instance.moon.angleFromHorizon;
 		Assert.Equal(55f + 10f * Mathf.Sin(2f * moon * Mathf.Deg2Rad - Mathf.PI / 2), OceanMaster.seaLevel, 2);
