@@ -12,8 +12,8 @@ public class MeshCombine : MonoBehaviour {
 		CombineInstance[] combine = new CombineInstance[filters.Length];
 		for (int i = 0; i < filters.Length; i++) {
 			combine[i].mesh = filters[i].sharedMesh;
-			// World matrices are used, so the combined mesh is in world space.
-			combine[i].transform = filters[i].transform.localToWorldMatrix;
+			// Each piece is carried into this object's space, where the combined mesh is drawn.
+			combine[i].transform = transform.worldToLocalMatrix * filters[i].transform.localToWorldMatrix;
 			
 			// Deactivating the sources also deactivates this object, since its own filter is in
 			// the list; it is reactivated below.

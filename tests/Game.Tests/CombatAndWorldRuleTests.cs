@@ -255,6 +255,28 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(new[] { "Finalized dummy", "Finalizing starter" }, Debug.Lines().Where(l => l.StartsWith("Finaliz")));
 	}
 
+	// A pile drawn as one mesh, the pile moved and turned: the mesh stands where its pieces stood.
+	[Fact]
+	public void APileOfPiecesIsDrawnAsOneMeshWhereThePiecesStood()
+	{
+		var quad = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.forward } };
+		quad.triangles = new[] { 0, 1, 2 };
+		var pile = new GameObject("Rock");
+		pile.SetActive(false);
+		pile.transform.position = new Vector3(10, 2, 0);
+		pile.transform.eulerAngles = new Vector3(0, 90, 0);
+		var piece = new GameObject("Piece");
+		piece.transform.parent = pile.transform;
+		piece.transform.localPosition = new Vector3(3, 0, 0);
+		foreach(var part in new[] { pile, piece }) part.AddComponent<MeshFilter>().sharedMesh = quad;
+		var stood = new[] { pile, piece }.SelectMany(p => quad.vertices.Select(p.transform.TransformPoint)).ToArray();
+		pile.AddComponent<MeshCombine>();
+		pile.SetActive(true);
+		Engine.RunFrame();
+		var drawn = pile.GetComponent<MeshFilter>().sharedMesh.vertices.Select(pile.transform.TransformPoint);
+		Assert.All(stood.Zip(drawn), p => Assert.True(p.First == p.Second, p.First + " drawn at " + p.Second));
+	}
+
 	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
 	// the cells beside it, and the big islands that look past the edge spawn without a fault.
 	[Fact]
