@@ -53,7 +53,8 @@ public class InstantiateQueue : MonoBehaviour
 		Transform t = go.transform;
 		t.eulerAngles = item.rotation;
 		t.localScale = item.scale;
-		go.transform.parent = item.parent;
+		// A self-space item keeps its rotation and scale as values within the parent.
+		go.transform.SetParent(item.parent, item.space != Space.Self);
 		if(item.space == Space.Self)
 			t.localPosition = item.position;
 		else

@@ -120,7 +120,7 @@ public class RecycleBin
 				go.transform.parent = parent;
 				go.transform.localPosition = position;
 				go.transform.localScale = scale;
-				go.transform.eulerAngles = rotation;
+				go.transform.localEulerAngles = rotation;
 				go.SetActive(true);
 			}
 			else

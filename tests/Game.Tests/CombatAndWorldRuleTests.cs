@@ -277,6 +277,26 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.All(stood.Zip(drawn), p => Assert.True(p.First == p.Second, p.First + " drawn at " + p.Second));
 	}
 
+	// Spawns queued under a turned and scaled folder, new or from the pool, take the rotation and
+	// scale asked of them within it.
+	[Fact]
+	public void QueuedSpawnsTakeTheirRotationAndScaleWithinATurnedFolder()
+	{
+		new GameObject("Bins").AddComponent<RecycleBinManager>();
+		var folder = new GameObject("Folder").transform;
+		folder.eulerAngles = new Vector3(0, 90, 0);
+		folder.localScale = Vector3.one * 2;
+		var bin = RecycleBinManager.GetRecycleBin(new GameObject("Pebble"));
+		bin.AddToQueue(new Vector3(1, 0, 0), new Vector3(0, 30, 0), folder);
+		Engine.RunFrame();
+		var pebble = folder.GetChild(0);
+		Assert.Equal(30f, pebble.localEulerAngles.y, 3);
+		Assert.Equal(Vector3.one, pebble.localScale);
+		bin.Remove(pebble.gameObject);
+		bin.AddToQueue(new Vector3(2, 0, 0), new Vector3(0, 60, 0), folder);
+		Assert.Equal(60f, pebble.localEulerAngles.y, 3);
+	}
+
 	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
 	// the cells beside it, and the big islands that look past the edge spawn without a fault.
 	[Fact]
