@@ -36,11 +36,12 @@ public class Sun : CelestialBody
 
     /// <summary>
     /// Requires both a Light and a LensFlare on this object; either missing throws every update.
+    /// The graphs' factors scale the maximum brightnesses.
     /// </summary>
     override public void afterUpdate()
     {
-        gameObject.GetComponent<Light>().intensity = lightGraph.Evaluate(angleFromHorizon);
-        gameObject.GetComponent<LensFlare>().brightness = flareGraph.Evaluate(angleFromHorizon);
+        gameObject.GetComponent<Light>().intensity = lightGraph.Evaluate(angleFromHorizon) * maxLightBrightness;
+        gameObject.GetComponent<LensFlare>().brightness = flareGraph.Evaluate(angleFromHorizon) * maxFlareBrightness;
     }
 
     public Color shaftColor

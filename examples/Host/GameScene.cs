@@ -125,7 +125,7 @@ public static partial class Scenes
 		// Noon at 12:00 and the moon opposite; the moon's light and ambient are dim.
 		environment.sun = Body<Sun>("Sun", 270f);
 		environment.moon = Body<Sun>("Moon", 90f);
-		environment.moon.lightGraph = new AnimationCurve(new Keyframe(-10, 0), new Keyframe(45, 0.2f));
+		environment.moon.maxLightBrightness = 0.2f;
 		environment.moon.ambientLightColor = new Color(0.1f, 0.1f, 0.2f);
 		environment.moonPower = 0.5f;
 		var sky = Make<Skysphere>("Sky");

@@ -159,6 +159,7 @@ public class TimeOfDayTests : CampTest
 		TimeMaster.instance.time = new TimeObject(0, 0, 12, 0, 0);
 		Input("wait 0.1");
 		Assert.Contains("sun height: 90°, ambient light: (1.0, 1.0, 1.0)", Screen());
+		Assert.Equal(sun.maxLightBrightness, sun.light.intensity, 2);
 		var sky = GameObject.Find("Sky").renderer.material.color;
 		TimeMaster.instance.time = new TimeObject(0, 1, 0, 0, 0);
 		Input("wait 0.1");
