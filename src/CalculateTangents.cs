@@ -58,7 +58,9 @@ public class CalculateTangents : MonoBehaviour {
             float t2 = w3.y - w1.y;
  
             //inverse of the determinant of the matrix made by the edges and inverse UV edges.  In the equations, this part is 1/(dS1 * dT2 - dS2 * dT1)
-            float r = 1.0f / (s1 * t2 - s2 * t1);
+            //A triangle whose UVs are collinear or coincide has a zero determinant and adds no tangent.
+            float determinant = s1 * t2 - s2 * t1;
+            float r = determinant == 0.0f ? 0.0f : 1.0f / determinant;
 			
             //calculate the tangent and bitangents
             Vector3 sdir = new Vector3((t2 * x1 - t1 * x2) * r, (t2 * y1 - t1 * y2) * r, (t2 * z1 - t1 * z2) * r);

@@ -297,6 +297,20 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.Equal(60f, pebble.localEulerAngles.y, 3);
 	}
 
+	// A mesh with a face whose texture is squeezed to a line: the corners that it shares with a
+	// good face keep that face's tangent, along its texture.
+	[Fact]
+	public void TangentsStayWholeBesideAFaceWithNoTextureArea()
+	{
+		var mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.forward, new Vector3(1, 0, 1) } };
+		mesh.normals = new[] { Vector3.up, Vector3.up, Vector3.up, Vector3.up };
+		mesh.uv = new[] { Vector2.zero, Vector2.right, Vector2.up, new Vector2(0.5f, 0.5f) };
+		mesh.triangles = new[] { 0, 2, 1, 1, 2, 3 };
+		CalculateTangents.calculateMeshTangents(mesh);
+		Assert.Equal(1f, mesh.tangents[1].x, 3);
+		Assert.Equal(1f, mesh.tangents[2].x, 3);
+	}
+
 	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
 	// the cells beside it, and the big islands that look past the edge spawn without a fault.
 	[Fact]
