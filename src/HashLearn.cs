@@ -31,11 +31,17 @@ public class HashLearn : MonoBehaviour {
  		return (1.0f - ( (n * (n * n * 15731 + 789221) + 1376312589) & 0x7fffffff) / 1073741824.0f);
 	}
 	
+	Texture2D _texture;
+
 	void SetTexture(int width, int height)
 	{
 		Texture2D tx = new Texture2D(width, height);
 		Color[] pix = new Color[(int)(tx.width * tx.height)];
 		
+		// The last drawing's texture goes as this one replaces it, so redraws do not pile up.
+		if (_texture)
+			Destroy(_texture);
+		_texture = tx;
 		renderer.material.mainTexture = tx;
 	
 		for (int i = 0; i < tx.height; i++)
