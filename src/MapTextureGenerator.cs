@@ -60,10 +60,10 @@ public class MapTextureGenerator : MonoBehaviour {
 
     void DrawPixel(int x, int y, Color c)
     {
-        // Row-major index: pixel (3, 2) in an 80-wide texture is 2 * 80 + 3 = 163. Only the upper
-        // end is checked, so a large x wraps into the next row.
+        // Row-major index: pixel (3, 2) in an 80-wide texture is 2 * 80 + 3 = 163. A pixel past
+        // the row's end is skipped rather than wrapped into the next row.
         int index = y * textureWidth + x;
-        if (index < pix.Length)
+        if (x < textureWidth && index < pix.Length)
         {
             pix[index] = c;
         }
@@ -72,7 +72,7 @@ public class MapTextureGenerator : MonoBehaviour {
     Color GetColor(int x, int y)
     {
         int index = y * textureWidth + x;
-        if (index < pix.Length)
+        if (x < textureWidth && index < pix.Length)
         {
             return pix[index];
         }
