@@ -13,8 +13,9 @@ public class HideAtDistance : MonoBehaviour {
 	
 		void DistanceCheck ()
 		{
-			// Until the player is found, the delay works out from a distance of 1.
-			float distance = 1.0f;
+			// Until the player is found, the delay works out from the threshold itself, so the
+			// next check comes after the shortest delay.
+			float distance = hideDistance;
 			
 			if (!_player)
 			{
