@@ -5,6 +5,7 @@ public class IslandGridVisualizationTexture : MonoBehaviour {
 	public bool button;
 	bool _lastButtonValue;
 	Color[] pix;
+	Texture2D _texture;
 
 	void Start() {
 		SetTexture(width,height);
@@ -23,9 +24,14 @@ public class IslandGridVisualizationTexture : MonoBehaviour {
 		pix = new Color[tex.width * tex.height];
 
 		// Shifts pixels so that grid origin sits at the texture centre; with width 2048, pixel
-		// 1024 maps to grid 0.
+		// 1024 maps to grid 0. Rows are shifted by half the height in ColorPixel.
 		int centerOffset = width / 2;
 
+		// The last build's texture goes as this one replaces it.
+		if (_texture) {
+			Destroy(_texture);
+		}
+		_texture = tex;
 		renderer.material.mainTexture = tex;
 
 		for (int y = 0;y < tex.height;y++) {
@@ -42,7 +48,7 @@ public class IslandGridVisualizationTexture : MonoBehaviour {
 	/// Green marks a cell holding an island, blue an empty one.
 	/// </summary>
 	Color ColorPixel(int x, int y, int offset) {
-		if (IslandPlacement.instance.DoesContainIsland(x - offset,y - offset)){
+		if (IslandPlacement.instance.DoesContainIsland(x - offset,y - height / 2)){
 			return Color.green;
 		}
 		else {
