@@ -231,6 +231,26 @@ public class CombatAndWorldRuleTests : EngineTest
 		return layout;
 	}
 
+	// Each cell's island and its height, the world root shifted as a save leaves it.
+	static string[] HeightsWithTheWorldAt(Vector3 shift)
+	{
+		var islands = World(7);
+		foreach(var constraint in islands.GetComponentsInChildren<IslandSpawnConstraints>())
+			constraint.islandGenPrefab.GetComponent<IslandGenerator>().randomize = true;
+		VirtualPosition.instance.transform.position = Player.instance.transform.position = shift;
+		Engine.RunFrame();
+		var heights = islands.GetComponentsInChildren<IslandGenerator>(true).Select(g => g.name + " " + g.terrainData.size.y).OrderBy(n => n).ToArray();
+		Engine.Reset();
+		return heights;
+	}
+
+	// The islands' places come back from the shifted root a hair off whole units.
+	[Fact]
+	public void EachIslandKeepsItsHeightWhenTheWorldIsShifted()
+	{
+		Assert.Equal(HeightsWithTheWorldAt(Vector3.zero), HeightsWithTheWorldAt(new Vector3(-1234.567f, 0, 3210.89f)));
+	}
+
 	[Fact]
 	public void TheWorldSeedDecidesTheIslandLayoutAndEachCellSpawnsOnce()
 	{
@@ -250,5 +270,158 @@ public class CombatAndWorldRuleTests : EngineTest
 		Assert.True(after.Length > first.Length);
 		Assert.Subset(after.ToHashSet(), first.ToHashSet());
 		Assert.Equal(after.Length, after.Select(n => n.Substring(n.LastIndexOf('('))).Distinct().Count());
+	}
+
+	// A scene whose barrel wakes before its world root: the barrel still moves with the world.
+	[Fact]
+	public void AThingKeptWithTheWorldMovesWithItWhicheverWakesFirst()
+	{
+		var scene = new GameObject("Scene");
+		scene.SetActive(false);
+		var barrel = new GameObject("Barrel");
+		barrel.transform.parent = scene.transform;
+		barrel.transform.position = new Vector3(10, 0, 10);
+		barrel.AddComponent<VirtualPositionGameObject>();
+		var world = new GameObject("World");
+		world.transform.parent = scene.transform;
+		var root = world.AddComponent<VirtualPosition>();
+		root.characterTransform = new GameObject("Player").transform;
+		root.characterTransform.position = new Vector3(4, 0, 4);
+		scene.SetActive(true);
+		Engine.RunFrame();
+		root.Reposition();
+		Assert.Equal(new Vector3(6, 0, 6), barrel.transform.position);
+	}
+
+	// An addon with a condition beside its child: once the child has run, the addon finalizes.
+	[Fact]
+	public void AnAddonWithAConditionFinalizesOnceItsChildHasRun()
+	{
+		var starter = new GameObject("Legacy Addons");
+		starter.SetActive(false);
+		starter.AddComponent<TestAddonStarter>();
+		var check = new GameObject("Check");
+		var dummy = new GameObject("Dummy");
+		check.transform.parent = dummy.transform.parent = starter.transform;
+		var condition = check.AddComponent<TestAddon>();
+		condition.type = AddonType.IndependentCondition;
+		condition.conditionCheckReturn = true;
+		dummy.AddComponent<EmptyAddon>();
+		starter.SetActive(true);
+		Engine.Run(0.5f);
+		Assert.Equal(new[] { "Finalized dummy", "Finalizing starter" }, Debug.Lines().Where(l => l.StartsWith("Finaliz")));
+	}
+
+	// A pile drawn as one mesh, the pile moved and turned: the mesh stands where its pieces stood.
+	[Fact]
+	public void APileOfPiecesIsDrawnAsOneMeshWhereThePiecesStood()
+	{
+		var quad = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.forward } };
+		quad.triangles = new[] { 0, 1, 2 };
+		var pile = new GameObject("Rock");
+		pile.SetActive(false);
+		pile.transform.position = new Vector3(10, 2, 0);
+		pile.transform.eulerAngles = new Vector3(0, 90, 0);
+		var piece = new GameObject("Piece");
+		piece.transform.parent = pile.transform;
+		piece.transform.localPosition = new Vector3(3, 0, 0);
+		foreach(var part in new[] { pile, piece }) part.AddComponent<MeshFilter>().sharedMesh = quad;
+		var stood = new[] { pile, piece }.SelectMany(p => quad.vertices.Select(p.transform.TransformPoint)).ToArray();
+		pile.AddComponent<MeshCombine>();
+		pile.SetActive(true);
+		Engine.RunFrame();
+		var drawn = pile.GetComponent<MeshFilter>().sharedMesh.vertices.Select(pile.transform.TransformPoint);
+		Assert.All(stood.Zip(drawn), p => Assert.True(p.First == p.Second, p.First + " drawn at " + p.Second));
+	}
+
+	// Spawns queued under a turned and scaled folder, new or from the pool, take the rotation and
+	// scale asked of them within it.
+	[Fact]
+	public void QueuedSpawnsTakeTheirRotationAndScaleWithinATurnedFolder()
+	{
+		new GameObject("Bins").AddComponent<RecycleBinManager>();
+		var folder = new GameObject("Folder").transform;
+		folder.eulerAngles = new Vector3(0, 90, 0);
+		folder.localScale = Vector3.one * 2;
+		var bin = RecycleBinManager.GetRecycleBin(new GameObject("Pebble"));
+		bin.AddToQueue(new Vector3(1, 0, 0), new Vector3(0, 30, 0), folder);
+		Engine.RunFrame();
+		var pebble = folder.GetChild(0);
+		Assert.Equal(30f, pebble.localEulerAngles.y, 3);
+		Assert.Equal(Vector3.one, pebble.localScale);
+		bin.Remove(pebble.gameObject);
+		bin.AddToQueue(new Vector3(2, 0, 0), new Vector3(0, 60, 0), folder);
+		Assert.Equal(60f, pebble.localEulerAngles.y, 3);
+	}
+
+	// A mesh with a face whose texture is squeezed to a line: the corners that it shares with a
+	// good face keep that face's tangent, along its texture.
+	[Fact]
+	public void TangentsStayWholeBesideAFaceWithNoTextureArea()
+	{
+		var mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.forward, new Vector3(1, 0, 1) } };
+		mesh.normals = new[] { Vector3.up, Vector3.up, Vector3.up, Vector3.up };
+		mesh.uv = new[] { Vector2.zero, Vector2.right, Vector2.up, new Vector2(0.5f, 0.5f) };
+		mesh.triangles = new[] { 0, 2, 1, 1, 2, 3 };
+		CalculateTangents.calculateMeshTangents(mesh);
+		Assert.Equal(1f, mesh.tangents[1].x, 3);
+		Assert.Equal(1f, mesh.tangents[2].x, 3);
+	}
+
+	// Island kinds kept off the home cell and within two cells of it, one kind big: the home cell,
+	// the cells beside it, and the big islands that look past the edge spawn without a fault.
+	[Fact]
+	public void CellsBesideOnesThatNoIslandKindFitsStillSpawn()
+	{
+		foreach(var big in new[] { "Rocky", "Sandy" })
+		{
+			var islands = World(7);
+			foreach(var constraint in islands.GetComponentsInChildren<IslandSpawnConstraints>())
+			{
+				constraint.minDistanceFromOrigin = 1f;
+				constraint.maxDistanceFromOrigin = 2f;
+				constraint.size = constraint.name.StartsWith(big) ? 2 : 1;
+				islands.homeIsland = constraint.islandGenPrefab;
+			}
+			Engine.RunFrame();
+			Assert.DoesNotContain(Debug.Lines(), l => l.Contains("Exception"));
+			Assert.NotNull(islands.GetGeneratorAtVirtual(Vector3.one));
+			Engine.Reset();
+		}
+	}
+
+	// An island whose terrain has no nav grid still gets every spawn of its blankets, of one prefab
+	// or of several.
+	[Fact]
+	public void BlanketsSpawnAllTheirPrefabsOnAnIslandWithoutANavGrid()
+	{
+		new GameObject("Bins").AddComponent<RecycleBinManager>();
+		var islands = World(7);
+		var pebble = new GameObject("Pebble");
+		// Held under an inactive folder, as the Host holds its prefabs, so that the copies wake.
+		var prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		foreach(var constraint in islands.GetComponentsInChildren<IslandSpawnConstraints>())
+		{
+			constraint.islandGenPrefab.transform.parent = prefabs.transform;
+			constraint.islandGenPrefab.SetActive(true);
+			var node = new GameObject("Blanket");
+			node.transform.parent = constraint.islandGenPrefab.transform;
+			var blanket = constraint.name.StartsWith("Rocky") ? node.AddComponent<BlanketPrefabsAddon>() : node.AddComponent<BlanketPrefabMultiAddon>();
+			if(blanket is BlanketPrefabMultiAddon multi) multi.prefabs = new[] { pebble };
+			blanket.prefab = pebble;
+			blanket.minAltitude = -1f;
+			blanket.steepnessThreshold = 90f;
+			blanket.spread = 8f;
+			blanket.scatter = 0f;
+			blanket.yOffset = 1f;
+			var generator = constraint.islandGenPrefab.GetComponent<IslandGenerator>();
+			generator.terrainGenStartAddon.children = new AsyncTreeNode[] { constraint.islandGenPrefab.AddComponent<PinEdgesAddon>() };
+			generator.normalGenTree.children = new AsyncTreeNode[] { blanket };
+		}
+		Engine.Run(2f);
+		Assert.False(islands.areIslandsCurrentlySpawning);
+		foreach(Transform island in islands.transform.Find("IslandFolder"))
+			Assert.Equal(16, island.Find("Blanket/PrefabFolder").childCount);
 	}
 }

@@ -51,11 +51,13 @@ public class WorldStreamingTests : GameSceneTest
 		Assert.Equal(1f, GameObject.Find("Loading Bar").GetComponent<GUIProgressBar>().percent);
 		Assert.DoesNotContain("Loading islands", Screen());
 
+		var homeData = Island(0, 0).terrainData;
 		MovePlayerTo(256, 300, -3 * 1024 + 256);
 		Input("wait 5");
 		var far = Screen();
 		Assert.Contains("player grid cell: (0,-3)", far);
 		Assert.Contains("island Home Island(Clone)(0,0): despawned", far);
+		Assert.True(homeData == null);
 		Assert.Contains("island Wild Island(Clone)(0,-1): spawned", far);
 
 		Restart();
@@ -82,6 +84,17 @@ public class WorldStreamingTests : GameSceneTest
 		var loading = Screen();
 		Assert.Contains("gui: Loading islands", loading);
 		Assert.Contains("bar Loading Bar: 10%", loading);
+		Assert.Equal(3, IslandLines().Length);
+
+		// Also when the player comes into that cell while its island, from the home island's ring,
+		// still spawns (the option is kept from the first run).
+		Restart();
+		NewGame("isle34");
+		for(int i = 0; i < 100 && Island(1, 0) == null; i++) Input("wait 0.25");
+		MovePlayerTo(1024 + 256, 300, 256);
+		Input("wait 5");
+		Assert.True(Island(1, 0).isSpawning);
+		WaitForIslands();
 		Assert.Equal(3, IslandLines().Length);
 	}
 }
@@ -233,6 +246,13 @@ public class OceanTests : GameSceneTest
 			highest = Mathf.Max(highest, barrel.position.y);
 		}
 		Assert.True(highest - lowest > 0.5f);
+
+		// The plane follows the player, and its bump map moves back a tile for each 600 units.
+		MovePlayerTo(1500, 300, -900);
+		Input("wait 0.1");
+		var ocean = GameObject.Find("Ocean");
+		var at = VirtualPosition.WorldToVirtual(ocean.transform.position);
+		Assert.True(new Vector2(-at.x, -at.z) / 600f == ocean.renderer.material.GetTextureOffset("_BumpMap"));
 
 		// The tide follows the moon: lowest when it is at the horizon.
 		float moon = EnvironmentControl.instance.moon.angleFromHorizon;
