@@ -84,8 +84,10 @@ public class ActiveItemsContainer : SavableItemContainer
 		/// </summary>
 		void OnSwimStateChange (bool swimState)
 		{
-				if (swimState) {
-						UnequipMainhand ();
+				// Unlike a long interaction, water takes even an item tagged CanHoldOnLongInteraction.
+				var mainHand = GetItemWithTag (ItemTag.MainHand);
+				if (swimState && mainHand) {
+						TransferItem (mainHand);
 				}
 		}
 

@@ -23,16 +23,13 @@ public class PerlinNoise : MonoBehaviour
     {
         float[,] grid = new float[size, size];
 
-        // The static seed shifts every grid so the same seed and origin reproduce the same
+        // SampleNoise adds the static seed, so the same seed and origin reproduce the same
         // terrain.
-        xOrg += seed.x;
-        yOrg += seed.y;
         // Iterate through each x, y point on our grid
         for (int i = 0; i < size; i++)
         {
             for (int j = 0; j < size; j++)
             {
-                // Note SampleNoise adds the seed again, so the seed is applied twice here.
                 float fpersistance = SampleNoise(((float)j / zoom) + xOrg, ((float)i / zoom) + yOrg, persistance, octaves);
                 //Normalize the range so that it fits on the terrain without us having to do it
                 fpersistance = (fpersistance + 1.0f) / 2.0f;

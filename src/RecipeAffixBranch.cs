@@ -22,7 +22,7 @@ public class RecipeAffixBranch : CraftingTreeNode {
       RecipeAffixBranch[] branches = this.GetBrotherComponents< RecipeAffixBranch >();
       foreach (var b in branches) {
         if (b.exclusive && b.branchGroupID == branchGroupID) {
-          // This branch is also among the siblings, so it may be disabled too.
+          // GetBrotherComponents leaves this branch out, so it stays enabled.
           b.enabled = false;
         }
       }
