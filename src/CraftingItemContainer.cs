@@ -28,7 +28,7 @@ public class CraftingItemContainer : SavableItemContainer {
 
   public override void OnLoad(string saveStringPrefix)
   {
-    PrefabRefTable rt = SaveMaster.instance.itemReferenceTable;
+    PrefabRefTable referenceTable = SaveMaster.instance.itemReferenceTable;
     string prefix = saveStringPrefix + SavePrefixTag;
     int stackCount = PlayerPrefs.GetInt(prefix + "Count");
     for(int i = 0; i < stackCount; i++) {
@@ -37,10 +37,10 @@ public class CraftingItemContainer : SavableItemContainer {
       if(PlayerPrefs.HasKey(idFlag)) {
         int id = PlayerPrefs.GetInt(idFlag);
         int size = PlayerPrefs.GetInt(prefix + i + "StackSize");
-        GameObject itemPrefab = rt.GetPrefab(id);
+        GameObject itemPrefab = referenceTable.GetPrefab(id);
         if(itemPrefab) {
-          GameObject go = Instantiate(itemPrefab) as GameObject;
-          Item item = go.GetComponent< Item >();
+          GameObject itemObject = Instantiate(itemPrefab) as GameObject;
+          Item item = itemObject.GetComponent< Item >();
           item.stackSize = size;
           // Loaded items are tagged JustCrafted so CanAddItem accepts them even without a
           // CraftingItem.

@@ -19,8 +19,8 @@ public class CraftingRecipe : IconObject {
 
     public static List< BucketIngredientPair > GetListFromCraftingSortPassObjectArray(List< CraftingSortBucketIngredientPair< CraftingSortPassObject > > passObjectArray) {
       var list = new List< BucketIngredientPair >();
-      foreach (var po in passObjectArray) {
-        BucketIngredientPair pair = new BucketIngredientPair(po.bucket.craftingRecipeComponent, po.ingredient.craftingItem);
+      foreach (var sortPair in passObjectArray) {
+        BucketIngredientPair pair = new BucketIngredientPair(sortPair.bucket.craftingRecipeComponent, sortPair.ingredient.craftingItem);
         list.Add(pair);
       }
       return list;
@@ -68,12 +68,12 @@ public class CraftingRecipe : IconObject {
       }
 
       bucketIngredientPairs = sort.GetBucketIngredientPairs();
-      foreach (var z in bucketIngredientPairs) {
-        var crc = z.bucket.craftingRecipeComponent;
-        var crcs = z.ingredient.craftingItem;
-        int count = crc.count;
+      foreach (var pair in bucketIngredientPairs) {
+        var recipeComponent = pair.bucket.craftingRecipeComponent;
+        var ingredient = pair.ingredient.craftingItem;
+        int count = recipeComponent.count;
         if (count > 0) {
-          int stackSize = crcs.GetComponent< Item >().stackSize;
+          int stackSize = ingredient.GetComponent< Item >().stackSize;
           // A component with count 3 fails against a stack of 2.
           if (stackSize < count) {
             return false; // not enough stuff
@@ -86,31 +86,31 @@ public class CraftingRecipe : IconObject {
   }
 
   void RemoveRequiredItems(ItemContainer itemContainer) {
-    foreach (var p in bucketIngredientPairs) {
-      var crc = p.bucket.craftingRecipeComponent;
-      var crcs = p.ingredient.craftingItem;
+    foreach (var pair in bucketIngredientPairs) {
+      var recipeComponent = pair.bucket.craftingRecipeComponent;
+      var ingredient = pair.ingredient.craftingItem;
       // Nothing is removed when either the recipe component or the ingredient is marked not
       // consumed.
-      if (!crc.notConsumed && !crcs.componentTags.notConsumed) {
+      if (!recipeComponent.notConsumed && !ingredient.componentTags.notConsumed) {
         int count = 0;
         // Each unit is consumed with consumeChancePer odds, e.g. count 4 at 0.5 removes about 2.
-        for (int i = 0; i < crc.count; i++) {
-          if (Random.value <= crc.consumeChancePer) {
+        for (int i = 0; i < recipeComponent.count; i++) {
+          if (Random.value <= recipeComponent.consumeChancePer) {
             count++;
           }
         }
-        Item ingredientItem = crcs.GetComponent< Item >();
+        Item ingredientItem = ingredient.GetComponent< Item >();
         itemContainer.RemoveItem(ingredientItem, count);
       }
     }
   }
 
   void AddBuckets(CraftingSort< CraftingSortPassObject > sorter, List< CraftingRecipeComponent > components) {
-    foreach (CraftingRecipeComponent comp in components) {
-      List< int > componentIDs = comp.GetComponentIDArray().ToList();
+    foreach (CraftingRecipeComponent recipeComponent in components) {
+      List< int > componentIDs = recipeComponent.GetComponentIDArray().ToList();
       // Buckets carry only a recipe component and ingredients only a crafting item, which is how
       // empty buckets are told apart.
-      CraftingSortPassObject passObject = new CraftingSortPassObject(null, comp);
+      CraftingSortPassObject passObject = new CraftingSortPassObject(null, recipeComponent);
       sorter.AddBucket(passObject, componentIDs);
     }
   }
@@ -128,9 +128,9 @@ public class CraftingRecipe : IconObject {
   /// </summary>
   bool AreAnyBucketsRequired(CraftingSortPassObject[] passObjects)
 	{
-		foreach(CraftingSortPassObject o in passObjects) {
-      if (o.craftingRecipeComponent != null) {
-        if (!o.craftingRecipeComponent.isOptional) {
+		foreach(CraftingSortPassObject passObject in passObjects) {
+      if (passObject.craftingRecipeComponent != null) {
+        if (!passObject.craftingRecipeComponent.isOptional) {
           return true;
         }
       }
@@ -157,10 +157,10 @@ public class CraftingRecipe : IconObject {
           }
         }
         if (!found) {
-          CraftingPower cp = new CraftingPower();
-          cp.tag = power.tag;
-          cp.power = power.power;
-          passObject.powerList.Add(cp);
+          CraftingPower newPower = new CraftingPower();
+          newPower.tag = power.tag;
+          newPower.power = power.power;
+          passObject.powerList.Add(newPower);
         }
       }
     }
@@ -168,8 +168,8 @@ public class CraftingRecipe : IconObject {
 	}
 
   void ConsumeComponents(ItemContainer itemContainer) {
-    foreach (var crc in itemsToConsume) {
-      Item item = crc.GetComponent< Item >();
+    foreach (var craftingItem in itemsToConsume) {
+      Item item = craftingItem.GetComponent< Item >();
       if (item) {
         bool destroyItem = true;
         // Stackable items lose one unit and are kept; others are also destroyed.

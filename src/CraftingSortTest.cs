@@ -7,33 +7,33 @@ public class CraftingSortTest : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		CraftingSort<string> cs = new CraftingSort<string>();
+		CraftingSort<string> sort = new CraftingSort<string>();
 		
 		// Each object's name is the key for both lists, so the leftovers printed later are bucket
 		// names.
-		AddBuckets(cs);
-		AddIngredients(cs);
+		AddBuckets(sort);
+		AddIngredients(sort);
 		
 		// This prints the result of the match after all buckets and ingredients are added.
-		print(cs.DoesSolutionExist());
+		print(sort.DoesSolutionExist());
 		
 		print("leftover buckets are : ");
-		string[] results = cs.GetEmptyBucketReferences();
+		string[] results = sort.GetEmptyBucketReferences();
 		
-		foreach(string s in results){
-			print(s);
+		foreach(string bucketName in results){
+			print(bucketName);
 		}
 	}
 	
 	void AddBuckets(CraftingSort<string> sort){
-		foreach(CraftingSortTestObject obj in buckets){
-			sort.AddBucket(obj.name,obj.values);
+		foreach(CraftingSortTestObject bucket in buckets){
+			sort.AddBucket(bucket.name,bucket.values);
 		}
 	}
 	
 	void AddIngredients(CraftingSort<string> sort){
-		foreach(CraftingSortTestObject obj in ingredients){
-			sort.AddIngredient(obj.name,obj.values);
+		foreach(CraftingSortTestObject ingredient in ingredients){
+			sort.AddIngredient(ingredient.name,ingredient.values);
 		}
 	}
 }

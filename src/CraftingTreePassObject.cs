@@ -16,11 +16,11 @@ public class CraftingTreePassObject
 	public int GetPower(RecipeComponentTag tag)
 	{
 		int power = 0;
-		foreach(CraftingPower p in powerList)
+		foreach(CraftingPower craftingPower in powerList)
 		{
-			if(p.tag == tag)
+			if(craftingPower.tag == tag)
 			{
-				power += p.power;
+				power += craftingPower.power;
 			}
 		}
 		return power;

@@ -20,10 +20,10 @@ public class RecipeAffixBranch : CraftingTreeNode {
   {
     if (transform.parent) {
       RecipeAffixBranch[] branches = this.GetBrotherComponents< RecipeAffixBranch >();
-      foreach (var b in branches) {
-        if (b.exclusive && b.branchGroupID == branchGroupID) {
+      foreach (var branch in branches) {
+        if (branch.exclusive && branch.branchGroupID == branchGroupID) {
           // GetBrotherComponents leaves this branch out, so it stays enabled.
-          b.enabled = false;
+          branch.enabled = false;
         }
       }
     }

@@ -18,12 +18,12 @@ public class RecipeAffixLeaf : CraftingTreeNode {
   bool DoesBetterLeafExist(CraftingTreePassObject passObject)
   {
     RecipeAffixLeaf[] leaves = this.GetBrotherComponents< RecipeAffixLeaf >();
-    foreach(var l in leaves){
+    foreach(var leaf in leaves){
       // Another leaf with the same tag wins if its higher minimum is still within the available
       // power.
-      if(l.minimumPower.tag == minimumPower.tag) {
-        int pow = passObject.GetPower(this);
-        if(l.minimumPower.power > minimumPower.power && l.minimumPower.power <= pow) {
+      if(leaf.minimumPower.tag == minimumPower.tag) {
+        int power = passObject.GetPower(this);
+        if(leaf.minimumPower.power > minimumPower.power && leaf.minimumPower.power <= power) {
           return true;
         }
       }

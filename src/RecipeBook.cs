@@ -8,8 +8,8 @@ public class RecipeBook : MonoBehaviour
     get {
       // Child recipes are collected once; later-added children are missed.
       if(_recipeList == null) {
-        CraftingRecipe[] cr = GetComponentsInChildren< CraftingRecipe >();
-        _recipeList = new List< CraftingRecipe >(cr);
+        CraftingRecipe[] childRecipes = GetComponentsInChildren< CraftingRecipe >();
+        _recipeList = new List< CraftingRecipe >(childRecipes);
       }
       return _recipeList;
     }
@@ -20,9 +20,9 @@ public class RecipeBook : MonoBehaviour
   /// </summary>
   public CraftingRecipe FindMatchingRecipe (List< CraftingItem > requiredComponents)
   {
-    foreach (var r in recipeList) {
-      if (r.HaveRequiredItems(requiredComponents)) {
-        return r;
+    foreach (var recipe in recipeList) {
+      if (recipe.HaveRequiredItems(requiredComponents)) {
+        return recipe;
       }
     }
     return null;
@@ -30,9 +30,9 @@ public class RecipeBook : MonoBehaviour
 
   public List< CraftingRecipe > FindMatchingRecipes(List< CraftingItem > requiredComponents) {
     List< CraftingRecipe > results = new List< CraftingRecipe >();
-    foreach(var r in recipeList) {
-      if(r.HaveRequiredItems(requiredComponents)) {
-        results.Add(r);
+    foreach(var recipe in recipeList) {
+      if(recipe.HaveRequiredItems(requiredComponents)) {
+        results.Add(recipe);
       }
     }
     return results;

@@ -4,10 +4,8 @@ using UnityEngine;
 public class RecipeResultFromPrefabSelector : RecipeResult {
 	protected override GameObject GetItemPrefab()
 	{
-    PrefabSelector ps = GetComponent< PrefabSelector >();
+    PrefabSelector prefabSelector = GetComponent< PrefabSelector >();
     // Each craft asks the selector again, so results may vary.
-    GameObject prefabToSpawn = ps.SelectPrefab();
-
-    return prefabToSpawn;
+    return prefabSelector.SelectPrefab();
 	}
 }
