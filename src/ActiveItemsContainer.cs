@@ -61,9 +61,9 @@ public class ActiveItemsContainer : SavableItemContainer
 		void DeactivateItemWithSameFlags (Item item)
 		{
 				Item[] items = this.items.ToArray ();
-				foreach (Item i in items) {
-						if (i.SharesTag (item)) {
-								TransferItem (i);
+				foreach (Item equippedItem in items) {
+						if (equippedItem.SharesTag (item)) {
+								TransferItem (equippedItem);
 						}
 				}
 		}

@@ -40,7 +40,7 @@ public class HotkeyMaster : MonoBehaviour {
 		if(hotButtonNum == -1) { //-1 is (in essence) a null binding, so we have nothing to do
 			return;
 		}
-		HotkeyItemSet hItems = instance.hotItems[hotButtonNum];
+		HotkeyItemSet slotItems = instance.hotItems[hotButtonNum];
 		if(item) {
 			if(item.hotButtonNumber != -1) {
 				//if it's already bound, we need to check to see if it's bound to THIS hotButtonNum,
@@ -48,7 +48,7 @@ public class HotkeyMaster : MonoBehaviour {
 				//since we just checked to see if it was bound to it, since this is an add to binding function it means that 
 				//we clicked on an already bound item and are adding it to that button, in essence toggling
 				if(item.hotButtonNumber == hotButtonNum) {
-					hItems.items.Remove(item);
+					slotItems.items.Remove(item);
 					item.hotButtonNumber = -1;
 					return;
 				}
@@ -61,7 +61,7 @@ public class HotkeyMaster : MonoBehaviour {
 			}
 			
 			// The item ends up in exactly one slot, and its hotButtonNumber matches that slot.
-			hItems.items.Add(item);
+			slotItems.items.Add(item);
 			item.hotButtonNumber = hotButtonNum;
 		}
 	}
@@ -72,8 +72,8 @@ public class HotkeyMaster : MonoBehaviour {
 	void Awake() {
 		instance = this;
 		// Subscribes in Awake, so containers must exist then; there is no unsubscribe.
-		foreach(ItemContainer ic in validItemContainers) {
-			ic.transferItemToContainerEvent += OnTransferItemToContainer;
+		foreach(ItemContainer container in validItemContainers) {
+			container.transferItemToContainerEvent += OnTransferItemToContainer;
 		}
 
 		hotItems = new HotkeyItemSet[10];
@@ -168,16 +168,16 @@ public class HotkeyMaster : MonoBehaviour {
 	}
 
 	/* Events */
-	void OnTransferItemToContainer(Item item, ItemContainer ic) {
+	void OnTransferItemToContainer(Item item, ItemContainer container) {
 		//don't do anything if the item isn't registered as a hotkeyed item
 		if(item.hotButtonNumber == -1) {
 			return;
 		}
 
 		//don't do anything if the transfer is to a valid container
-		foreach (ItemContainer vic in validItemContainers) {
+		foreach (ItemContainer validContainer in validItemContainers) {
 			// Moves between listed containers keep the binding; any other destination drops it.
-			if(ic == vic) {
+			if(container == validContainer) {
 				return;
 			}
 		}

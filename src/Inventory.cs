@@ -28,12 +28,12 @@ public class Inventory : MonoBehaviour
 				// containers before the active one.
 				if (newItem.isStackable) {
 
-						foreach (var c in inactiveContainers) {
-								if (c.GetItemWithID (newItem.id)) {
+						foreach (var container in inactiveContainers) {
+								if (container.GetItemWithID (newItem.id)) {
 										// Listeners are notified before the add runs, even if it
 										// then fails.
 										OnUpdateInventory.Notify ();	
-										return c.AddItem (newItem);
+										return container.AddItem (newItem);
 								}
 						}
 						if (activeItemContainer.GetItemWithID (newItem.id)) {
@@ -43,8 +43,8 @@ public class Inventory : MonoBehaviour
 				}
 
 				// Otherwise the first inactive container that accepts the item takes it.
-				foreach (var c in inactiveContainers) {
-						if (c.AddItem (newItem)) {
+				foreach (var container in inactiveContainers) {
+						if (container.AddItem (newItem)) {
 								OnUpdateInventory.Notify ();	
 								return true;
 						}
@@ -102,8 +102,8 @@ public class Inventory : MonoBehaviour
 
 		public bool RemoveItem (Item item)
 		{
-				foreach (var c in inactiveContainers) {
-						if (c.RemoveItem (item)) {
+				foreach (var container in inactiveContainers) {
+						if (container.RemoveItem (item)) {
 								OnUpdateInventory.Notify ();	
 								return true;
 						}
@@ -122,8 +122,8 @@ public class Inventory : MonoBehaviour
 		/// </summary>
 		public bool RemoveItem (Item item, int count)
 		{
-				foreach (var c in inactiveContainers) {
-						if (c.RemoveItem (item, count)) {
+				foreach (var container in inactiveContainers) {
+						if (container.RemoveItem (item, count)) {
 								OnUpdateInventory.Notify ();	
 								return true;
 						}
@@ -182,8 +182,8 @@ public class Inventory : MonoBehaviour
 
 		public bool ContainsItem (Item item)
 		{
-				foreach (var c in inactiveContainers) {
-						if (c.items.Contains (item)) {
+				foreach (var container in inactiveContainers) {
+						if (container.items.Contains (item)) {
 								return true;
 						}
 				}
@@ -250,8 +250,8 @@ public class Inventory : MonoBehaviour
 		/// </summary>
 		public Item GetItemWithID (int id)
 		{
-				foreach (var c in inactiveContainers) {
-						var item = c.GetItemWithID (id);
+				foreach (var container in inactiveContainers) {
+						var item = container.GetItemWithID (id);
 						if (item) {
 								return item;
 						}
@@ -273,8 +273,7 @@ public class Inventory : MonoBehaviour
 		{
 				var item = prefab.GetComponent<Item> ();
 				if (item) {
-						var id = item.id;
-						return GetItemWithID (id);
+						return GetItemWithID (item.id);
 				} 
 				return null;
 		}
@@ -291,8 +290,8 @@ public class Inventory : MonoBehaviour
 
 		public void SetTempTransferContainer (ItemContainer target)
 		{
-				foreach (var c in inactiveContainers) {
-						c.tempTransferContainer = target;
+				foreach (var container in inactiveContainers) {
+						container.tempTransferContainer = target;
 				}
 		}
 
@@ -326,9 +325,9 @@ public class Inventory : MonoBehaviour
 		void DeactivateItemWithSameFlags (Item item)
 		{
 				Item[] items = activeItemContainer.items.ToArray ();
-				foreach (Item Item in items) {
-						if (Item.SharesTag (item)) {
-								MoveToInactive (Item);
+				foreach (Item activeItem in items) {
+						if (activeItem.SharesTag (item)) {
+								MoveToInactive (activeItem);
 								break;
 						}
 				}
@@ -353,12 +352,12 @@ public class Inventory : MonoBehaviour
 								item.ModifyStackSize (value - money);
 								SaveMaster.Save (inactiveItemContainer);
 						} else if (moneyPrefab) {
-								var go = Instantiate (moneyPrefab) as GameObject;
-								var money = go.GetComponent<Item> ();
-								if (money) {
-										if (money.isStackable) {
-												money.stackSize = value;
-												AddItem (money);
+								var moneyObject = Instantiate (moneyPrefab) as GameObject;
+								var moneyItem = moneyObject.GetComponent<Item> ();
+								if (moneyItem) {
+										if (moneyItem.isStackable) {
+												moneyItem.stackSize = value;
+												AddItem (moneyItem);
 										} else {
 												Debug.LogError ("Invalid money prefab. Must be stackable", this);
 										}

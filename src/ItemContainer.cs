@@ -297,8 +297,8 @@ public class ItemContainer : Conditional {
         var items = this.items.ToArray();
         var success = true ;
         foreach( var item in items ) {
-            var s = TransferItemToContainer(item, container);
-            if( !s ) {
+            var transferred = TransferItemToContainer(item, container);
+            if( !transferred ) {
                 success = false ;
             }
         }
