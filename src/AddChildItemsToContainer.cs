@@ -19,14 +19,14 @@ public class AddChildItemsToContainer : MonoBehaviour {
 	
 		Item[] items = GetComponentsInChildren<Item>();
 		
-		foreach (Item i in items)
+		foreach (Item item in items)
 		{
 			
-			ic.AddItem(i);
+			ic.AddItem(item);
 		
 			if (!lastItem)
 			{
-				lastItem = i;
+				lastItem = item;
 			}
 		}
 	}

@@ -7,9 +7,9 @@ using UnityEngine;
 public class GiveLootOnClick : ItemClickEffect
 {
     protected override void OnApply() {
-        var l = GetComponent<Lootable>();
+        var lootable = GetComponent<Lootable>();
 
-        var loot = l.GenerateLootArray();
+        var loot = lootable.GenerateLootArray();
 
         foreach (Item item in loot) {
             // Shows one message per item, before the items are added.

@@ -5,13 +5,13 @@ public class GivePlayerItemsAction : MonoBehaviour, IAction {
 	public bool showInfoText = true;
 
 	public bool DoAction(object o) {
-		foreach(ItemCount ic in items) {
-			Inventory.instance.AddItem(ic);
+		foreach(ItemCount itemCount in items) {
+			Inventory.instance.AddItem(itemCount);
 
 			if(showInfoText) {
 				// The message uses the title from the Item component on each prefab, one message
 				// per entry.
-				GUIMaster.ShowInfoText(ic.itemPrefab.GetComponent<Item>().title + " received");
+				GUIMaster.ShowInfoText(itemCount.itemPrefab.GetComponent<Item>().title + " received");
 			}
 		}
 

@@ -67,17 +67,17 @@ public class LootableObject : Conditional
 		// Every child interactable forwards its interaction here, so the chest can be opened from
 		// any of its parts.
 		WorldInteractable[] interactables = GetComponentsInChildren<WorldInteractable>();
-		foreach (WorldInteractable wi in interactables)
+		foreach (WorldInteractable interactable in interactables)
 		{
-			wi.interactEvent += OnInteract;
+			interactable.interactEvent += OnInteract;
 		}
 
 		// The added key condition is one of the conditions that CheckConditions evaluates before
 		// Unlock is tried.
 		if (keyPrefab!=null) //add condition for unlocking with an item in the player inventory
 		{
-			HaveItemCondition ic = gameObject.AddComponent<HaveItemCondition>();
-			ic.itemPrefab = keyPrefab;
+			HaveItemCondition keyCondition = gameObject.AddComponent<HaveItemCondition>();
+			keyCondition.itemPrefab = keyPrefab;
 		}
 	}
 

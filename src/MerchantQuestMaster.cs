@@ -25,16 +25,14 @@ public class MerchantQuestMaster : MonoBehaviour
 	/// </summary>
 	public Quest GetQuest(GameObject questGiverGameObject)
 	{
-		GameObject go = tree.SelectPrefab(questGiverGameObject);
-		if (go)
+		GameObject questPrefab = tree.SelectPrefab(questGiverGameObject);
+		if (questPrefab)
 		{
-			GameObject newInst = Instantiate(go) as GameObject;
-			newInst.transform.parent = questGiverGameObject.transform;
-			newInst.transform.localPosition = Vector3.zero;
-			newInst.transform.localRotation = Quaternion.identity;
-			Quest q = newInst.GetComponent<Quest>();
-
-			return q;
+			GameObject questObject = Instantiate(questPrefab) as GameObject;
+			questObject.transform.parent = questGiverGameObject.transform;
+			questObject.transform.localPosition = Vector3.zero;
+			questObject.transform.localRotation = Quaternion.identity;
+			return questObject.GetComponent<Quest>();
 		}
 		return null;
 	}

@@ -26,9 +26,9 @@ public class Quest : Conditional
 		if (CheckConditions())
 		{
 			IAction[] actions = gameObject.GetInterfaces<IAction>();
-			foreach (IAction i in actions)
+			foreach (IAction action in actions)
 			{
-				i.DoAction(null);
+				action.DoAction(null);
 			}
 
 			SaveQuestComplete();

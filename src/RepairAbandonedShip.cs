@@ -51,14 +51,14 @@ public class RepairAbandonedShip : MonoBehaviour
     
     private string BuildDialogText()
     {
-        string s = message + "\n";
-        foreach (ItemCount ic in requiredComponents)
+        string dialogText = message + "\n";
+        foreach (ItemCount itemCount in requiredComponents)
         {
 			// Each line reads count then title, for example "3 Plank", and every itemPrefab must
 			// carry an Item.
-			s = string.Format("{0}{1} {2}\n", s, ic.count, ic.itemPrefab.GetComponent<Item>().title);
+			dialogText = string.Format("{0}{1} {2}\n", dialogText, itemCount.count, itemCount.itemPrefab.GetComponent<Item>().title);
         }
-        return s;
+        return dialogText;
     }
     
 }

@@ -27,9 +27,9 @@ public class StaticLootableObject : LootableObject
 
 	private void OnLooted()
 	{
-		Vector3 vp = transform.GetVirtualPosition();
+		Vector3 virtualPosition = transform.GetVirtualPosition();
 		// The check avoids adding the same position twice on repeated container updates.
-		if(!StaticPositionalSaveMaster.instance.HasPosition(saveKey,vp))
-			StaticPositionalSaveMaster.instance.AddPosition(saveKey,vp);
+		if(!StaticPositionalSaveMaster.instance.HasPosition(saveKey,virtualPosition))
+			StaticPositionalSaveMaster.instance.AddPosition(saveKey,virtualPosition);
 	}
 }

@@ -14,13 +14,13 @@ public class TreasureChest : MonoBehaviour
 		
 		// Each entry is a copy of the prefab, and an entry without an Item stays spawned in the
 		// world but is not added.
-		foreach (var item in contents)
+		foreach (var prefab in contents)
 		{
-			GameObject sampleObject = Instantiate(item) as GameObject;
-			Item sampleItem = sampleObject.GetComponent<Item>();
-			if (sampleItem)
+			GameObject itemObject = Instantiate(prefab) as GameObject;
+			Item item = itemObject.GetComponent<Item>();
+			if (item)
 			{
-				itemContainer.AddItem(sampleItem);
+				itemContainer.AddItem(item);
 			}
 		}
 	}
