@@ -26,13 +26,13 @@ using UnityEngine;
 			}
 		}
 
-		void MakeFruitFall(Transform t) {
+		void MakeFruitFall(Transform fruit) {
 
-			var rigidbody = t.gameObject.GetComponent<Rigidbody>();
+			var rigidbody = fruit.gameObject.GetComponent<Rigidbody>();
 
 			if(rigidbody == null) {
 				print("adding a rigid");
-				rigidbody = t.gameObject.AddComponent<Rigidbody>();
+				rigidbody = fruit.gameObject.AddComponent<Rigidbody>();
 				// Fruit may only fall straight down: rotation and horizontal movement are frozen.
 				rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
 			}

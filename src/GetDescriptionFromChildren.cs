@@ -10,12 +10,12 @@ public class GetDescriptionFromChildren : MonoBehaviour, IDescription {
 
 			IDescription[] descriptions = gameObject.GetInterfacesInImmediateChildren<IDescription>();
 
-			foreach(IDescription d in descriptions)
+			foreach(IDescription childDescription in descriptions)
 			{
 				// Skips itself, since it may be found among the results and would recurse.
-				if((object)d != this)
+				if((object)childDescription != this)
 				{
-					desc += d.description;
+					desc += childDescription.description;
 				}
 			}
 

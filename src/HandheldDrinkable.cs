@@ -32,12 +32,12 @@ public class HandheldDrinkable : HandheldModel
         // Starts the return after a short pause while the effects are moved.
         Invoke("AnimateBack", drinkAnimationStopDuration);
 
-        var pot = GetComponents<UnitEffect>();
+        var effects = GetComponents<UnitEffect>();
 
         var player = Framework.playerTransform;
 
         // Only UnitEffects on this model's own object are moved, not those on children.
-        foreach (var effect in pot) {
+        foreach (var effect in effects) {
             effect.Transfer(player);
         }
     }

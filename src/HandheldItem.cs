@@ -59,12 +59,12 @@ public class HandheldItem : MonoBehaviour, IDescription
 
         SetRendererStates(false);
 
-        var h = model.GetComponent<HandheldModel>();
+        var handheldModel = model.GetComponent<HandheldModel>();
 
-        if (h) {
+        if (handheldModel) {
             // Gives the model a link back to its item, used for example when a potion removes
             // itself.
-            h.item = GetComponent<Item>();
+            handheldModel.item = GetComponent<Item>();
         }
     }
 
@@ -89,15 +89,15 @@ public class HandheldItem : MonoBehaviour, IDescription
             // Returns null while the item is not held.
             if (model.parent != transform) {
 
-                string returnStr = string.Empty;
+                string heldDescription = string.Empty;
 
-                var interfaces = model.gameObject.GetInterfacesInImmediateChildren<IDescription>();
+                var describables = model.gameObject.GetInterfacesInImmediateChildren<IDescription>();
 
-                foreach (var inter in interfaces) {
-                    returnStr += inter.description;
+                foreach (var describable in describables) {
+                    heldDescription += describable.description;
                 }
 
-                return returnStr;
+                return heldDescription;
             }
 
             return null;

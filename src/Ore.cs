@@ -77,8 +77,8 @@ public class Ore : LootableGameUnit
 		pos = _meshFilter.NearestVertexToLocal(pos);
 		eventLocalLoc = pos;
 
-		GameObject go = Instantiate(eventPrefab,transform.TransformPoint(eventLocalLoc),Quaternion.identity) as GameObject;
-		eventObjectTransform = go.transform;
+		GameObject eventObject = Instantiate(eventPrefab,transform.TransformPoint(eventLocalLoc),Quaternion.identity) as GameObject;
+		eventObjectTransform = eventObject.transform;
 		// Parenting the marker makes RemoveEvent or destroying the ore clean it up.
 		eventObjectTransform.parent = transform;
 

@@ -67,12 +67,12 @@ public class PlayerPlaceObject : Conditional {
 
         MouseMaster.LockMouse();
 
-        GameObject go = Instantiate(referenceModel, Vector3.zero, Framework.playerTransform.rotation) as GameObject;
+        GameObject referenceObject = Instantiate(referenceModel, Vector3.zero, Framework.playerTransform.rotation) as GameObject;
         // Layer 2 keeps the preview out of raycasts that would otherwise hit the preview itself.
-        go.layer = 2;
-        _refTransform = go.transform;
+        referenceObject.layer = 2;
+        _refTransform = referenceObject.transform;
 
-        _refRenderers = go.GetComponentsInChildren<Renderer>();
+        _refRenderers = referenceObject.GetComponentsInChildren<Renderer>();
 
         StartCoroutine(ProjectCoroutine());
         InputMaster.Register(InputActionType.Fire1, OnPlaceButtonPressed);
@@ -119,14 +119,14 @@ public class PlayerPlaceObject : Conditional {
         if (CheckConditions(_refTransform.gameObject))
         {
             // Capture the pose before StopPlacement destroys the preview.
-            Vector3 p = _refTransform.position;
-            Quaternion r = _refTransform.rotation;
+            Vector3 position = _refTransform.position;
+            Quaternion rotation = _refTransform.rotation;
             StopPlacement();
 
             // BeforePlaced runs before _placedObject is replaced, so overrides still see the
             // previous object.
             BeforePlaced();
-            _placedObject = Instantiate(prefab, p, r) as GameObject;
+            _placedObject = Instantiate(prefab, position, rotation) as GameObject;
 
             if (successActions)
             {
@@ -231,12 +231,12 @@ public class PlayerPlaceObject : Conditional {
 
     void MoveReferenceObjectToIntersectPoint()
     {
-        Vector3 p = GetIntersectPoint();
+        Vector3 point = GetIntersectPoint();
 
         // A real hit at exactly the world origin is also ignored.
-        if (p != Vector3.zero)
+        if (point != Vector3.zero)
         {
-            _refTransform.position = p + offset;
+            _refTransform.position = point + offset;
         }
     }
 

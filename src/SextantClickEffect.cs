@@ -14,14 +14,14 @@ public class SextantClickEffect : ItemClickEffect
         if (playerGridPosition != null)
         {
             // x of 0 reads as East and y of 0 as South; e.g. (-3, 2) reads "3 West, 2 North".
-            string xVal = playerGridPosition.x < 0 ? "West" : "East";
-            string yVal = playerGridPosition.y > 0 ? "North" : "South";
+            string eastOrWest = playerGridPosition.x < 0 ? "West" : "East";
+            string northOrSouth = playerGridPosition.y > 0 ? "North" : "South";
             return
                 String.Format("You are at location {0} {1}, {2} {3}",
-                              Mathf.Abs(-playerGridPosition.x),
-                              xVal,
+                              Mathf.Abs(playerGridPosition.x),
+                              eastOrWest,
                               Mathf.Abs(playerGridPosition.y),
-                              yVal);
+                              northOrSouth);
         }
         else
         {

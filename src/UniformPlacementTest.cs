@@ -34,8 +34,8 @@ public class UniformPlacementTest : MonoBehaviour {
 				// places nothing.
 				if(Physics.Raycast(newPos, Vector3.right*direction, out rayHit)){
 					// Each placed copy faces along the surface normal it hit.
-					GameObject go = Instantiate(prefab,rayHit.point,Quaternion.LookRotation(rayHit.normal,Vector3.up)) as GameObject;
-					go.transform.parent = folder.transform;
+					GameObject placed = Instantiate(prefab,rayHit.point,Quaternion.LookRotation(rayHit.normal,Vector3.up)) as GameObject;
+					placed.transform.parent = folder.transform;
 				}
 			}
 		}
