@@ -34,8 +34,8 @@ public class Arrow : MonoBehaviour, IDescription
         // still destroyed.
         if (itemPrefab && UnityEngine.Random.value <= retrievableChance)
         {
-            GameObject instigatedPrefab = Instantiate(itemPrefab) as GameObject;
-            Item itemComponent = instigatedPrefab.GetComponent<Item>();
+            GameObject itemObject = Instantiate(itemPrefab) as GameObject;
+            Item itemComponent = itemObject.GetComponent<Item>();
             if (itemComponent)
             {
                 Inventory.instance.AddItem(itemComponent);
@@ -76,8 +76,8 @@ public class Arrow : MonoBehaviour, IDescription
         if (parentLoot && itemPrefab)
         {
             //add arrow item as loot to parent game unit!
-            GameObject instigatedPrefab = Instantiate(itemPrefab) as GameObject;
-            Item itemComponent = instigatedPrefab.GetComponent<Item>();
+            GameObject itemObject = Instantiate(itemPrefab) as GameObject;
+            Item itemComponent = itemObject.GetComponent<Item>();
             parentLoot.itemContainer.AddItem(itemComponent, out _arrowInInventoryItem);
             if (_arrowInInventoryItem)
             {
@@ -89,8 +89,8 @@ public class Arrow : MonoBehaviour, IDescription
         else
         {
             //Let player interact with sticking arrow.
-            SphereCollider _arrowInInventoryCollider = gameObject.AddComponent<SphereCollider>();
-            _arrowInInventoryCollider.isTrigger = true;
+            SphereCollider interactCollider = gameObject.AddComponent<SphereCollider>();
+            interactCollider.isTrigger = true;
             gameObject.AddComponent<WorldInteractable>();
         }
     }
