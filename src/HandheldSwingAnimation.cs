@@ -62,13 +62,13 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
 			conditionalModifier.Run(modifiedHitMessage, hit);
 		}
 		// Hand-level modifiers run before this action's own modifiers.
-		HitMessageModifier[] componentsInImmediateChildren = transform.parent.GetComponentsInImmediateChildren<HitMessageModifier>();
-		foreach (HitMessageModifier component in componentsInImmediateChildren) {
-			component.ModifyHitMessage(modifiedHitMessage);
+		HitMessageModifier[] modifiers = transform.parent.GetComponentsInImmediateChildren<HitMessageModifier>();
+		foreach (HitMessageModifier modifier in modifiers) {
+			modifier.ModifyHitMessage(modifiedHitMessage);
 		}
-		componentsInImmediateChildren = transform.GetComponentsInImmediateChildren<HitMessageModifier>();
-		foreach (HitMessageModifier otherComponent in componentsInImmediateChildren) {
-			otherComponent.ModifyHitMessage(modifiedHitMessage);
+		modifiers = transform.GetComponentsInImmediateChildren<HitMessageModifier>();
+		foreach (HitMessageModifier modifier in modifiers) {
+			modifier.ModifyHitMessage(modifiedHitMessage);
 		}
 
 		//scale hit message by the users strength
@@ -91,10 +91,10 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
 		// off.
 		if (bounceOff) { StopAnimation(); }
 
-		HitableSurface component2 = hit.transform.GetComponent<HitableSurface>();
+		HitableSurface hitSurface = hit.transform.GetComponent<HitableSurface>();
 		SurfaceType surfaceType = SurfaceType.Default;
-		if (component2) {
-			surfaceType = component2.type;
+		if (hitSurface) {
+			surfaceType = hitSurface.type;
 		}
 		_hitSound.Play(surfaceType);
 		AIHearing.MakeSound(transform, _soundOnHitVolume);
@@ -169,11 +169,11 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
 		get {
 			// Clip length in seconds times 60, e.g. 0.5 s shows as 30 delay.
 			int delayRoundedInt = Mathf.RoundToInt(clip.length * 60);
-			string text = "\n" + descriptionPrefix + " " + hitMessage.description + " " + delayRoundedInt + " delay ";
+			string desc = "\n" + descriptionPrefix + " " + hitMessage.description + " " + delayRoundedInt + " delay ";
 			if (staminaCost > 0) {
-				text += " (" + staminaCost + " Stamina)";
+				desc += " (" + staminaCost + " Stamina)";
 			}
-			return text;
+			return desc;
 		}
 	}
 
