@@ -467,11 +467,11 @@ public class HandheldBow : HandheldModel
 		yield break;
 	}
 
-	private void SetToNotchedArrowPosition(out Vector3 pos, out Vector3 rot)
+	private void SetToNotchedArrowPosition(out Vector3 pos, out Vector3 direction)
 	{
-		rot = arrowRestPoint.position - arrowNotchPoint.position;
-		rot.Normalize();
-		pos = arrowNotchPoint.position + rot * _arrowScript.halfLength;
+		direction = arrowRestPoint.position - arrowNotchPoint.position;
+		direction.Normalize();
+		pos = arrowNotchPoint.position + direction * _arrowScript.halfLength;
 	}
 
 	private void PlayAudio(AudioClip clip)
