@@ -41,10 +41,10 @@ public class ItemClickHandheldEffect : ItemClickEffect
             if (_targetItem) _conditionsParam = _targetItem.transform;
         }
         else {
-            var h = _targetItem.GetComponent<HandheldItem>();
+            var handheldItem = _targetItem.GetComponent<HandheldItem>();
 
-            if (h) {
-                _conditionsParam = h.model;
+            if (handheldItem) {
+                _conditionsParam = handheldItem.model;
             }
             else {
                 _conditionsParam = _targetItem.transform;

@@ -27,11 +27,11 @@ public class ItemClickHitMessageMod:ItemClickEffect
         foreach (var mod in hitMessageMods) {
 
             // Clones, so the originals stay with this item.
-            var mod2 = Instantiate(mod.gameObject) as GameObject;
-            mod2.transform.parent = handHeldModel.model;
+            var modCopy = Instantiate(mod.gameObject) as GameObject;
+            modCopy.transform.parent = handHeldModel.model;
             // Zeroed local transform puts each clone at the model's origin.
-            mod2.transform.localPosition = Vector3.zero;
-            mod2.transform.localRotation = Quaternion.identity;
+            modCopy.transform.localPosition = Vector3.zero;
+            modCopy.transform.localRotation = Quaternion.identity;
         }
     }
 
@@ -39,9 +39,9 @@ public class ItemClickHitMessageMod:ItemClickEffect
         var targetItem = Inventory.instance.activeItemContainer.GetItemWithTag(ItemTag.MainHand);
 
         if (targetItem) {
-            var rightClicker = targetItem.GetComponent<HandheldItem>();
+            var handheldItem = targetItem.GetComponent<HandheldItem>();
 
-            if (rightClicker) return true;
+            if (handheldItem) return true;
         }
 
         return false;
@@ -55,9 +55,9 @@ public class ItemClickHitMessageMod:ItemClickEffect
         var targetItem = Inventory.instance.activeItemContainer.GetItemWithTag(ItemTag.MainHand);
 
         if (targetItem) {
-            var rightClicker = targetItem.GetComponent<HandheldItem>();
+            var handheldItem = targetItem.GetComponent<HandheldItem>();
 
-            if (rightClicker) return rightClicker.model;
+            if (handheldItem) return handheldItem.model;
         }
 
         return null;
