@@ -12,9 +12,9 @@ public class BehindTargetConditionalHitModifier : ConditionalHitMessageModifier
 			
 			// Uses the player's facing, not the direction to the player; a positive dot means both
 			// face the same way.
-			Vector3 toPlayer = Player.instance.transform.forward;
+			Vector3 playerForward = Player.instance.transform.forward;
 			
-			if(Vector3.Dot(forward,toPlayer) > 0)
+			if(Vector3.Dot(forward,playerForward) > 0)
 			{
 				return true;
 			}

@@ -18,9 +18,9 @@ public class StaminaConsumedOnPlayerDamaged : Effect {
 	}
 	
 	private void OnPlayerHit(HitMessage hit) {
-		float damageHealed = hit.totalPower;
+		float damage = hit.totalPower;
 		// A hit of power 20 at 1 stamina per damage consumes 20 stamina.
-		float amountToConsume = damageHealed * staminaConsumedPerDamage;
+		float amountToConsume = damage * staminaConsumedPerDamage;
 
 		Player.combatStaminaController.UsePartialStamina(amountToConsume);
 
