@@ -21,8 +21,8 @@ public class PassiveHealthRegen : MonoBehaviour {
 		// Regen only runs while the player is hurt and alive, and only in frames where game time
 		// advances.
 		if(playerStats && isActive) {
-			float val = playerStats.GetStat(UnitStat.Health);
-			if(val < playerStats.GetStat(UnitStat.MaxHealth) && val > 0.0f) {
+			float health = playerStats.GetStat(UnitStat.Health);
+			if(health < playerStats.GetStat(UnitStat.MaxHealth) && health > 0.0f) {
 				TimeObject time = TimeMaster.deltaTime;
 				if(time.primaryTime > 0) {
 					// Hunger is paid first and health is added only if the payment succeeds.

@@ -7,10 +7,10 @@ public class PlayerCombatStaminaController : CombatStaminaController {
 	private float penaltyApplied;
 	
 	protected override void Update () {
-		float scale = _staminaRegenSpeed * Time.deltaTime;
+		float regenAmount = _staminaRegenSpeed * Time.deltaTime;
 		// Each frame's combat stamina regen costs food. If food can't pay, the regen rate is cut
 		// once. Once food pays again, the cut is undone.
-		if(!PlayerStamina.instance.UseStamina(normalStaminaPerCombatStamina * scale, PlayerStamina.StaminaTag.Passive))
+		if(!PlayerStamina.instance.UseStamina(normalStaminaPerCombatStamina * regenAmount, PlayerStamina.StaminaTag.Passive))
 		{
 			// The penalty is recorded so it is applied only once and the exact same value is
 			// restored.

@@ -12,17 +12,17 @@ public class PlayerStatAffix : ItemAffix, IDescription
         // Before Start has run, or with no UnitStats on the player, both sides do nothing.
         if(!_unitStats) return;
 
-        foreach (var statue in statChanges) {
-            _unitStats.ModifyStat(statue.stat, statue.value);
+        foreach (var statChange in statChanges) {
+            _unitStats.ModifyStat(statChange.stat, statChange.value);
         }
     }
 
     public override void RemoveEffect() {
         if (!_unitStats) return;
 
-        foreach (var statue in statChanges) {
+        foreach (var statChange in statChanges) {
             // The negated value undoes ApplyEffect, e.g. +5 strength is removed with -5.
-            _unitStats.ModifyStat(statue.stat, -statue.value);
+            _unitStats.ModifyStat(statChange.stat, -statChange.value);
         }
     }
 
