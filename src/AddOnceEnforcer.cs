@@ -5,18 +5,18 @@
 /// </summary>
 public class AddOnceEnforcer
 {
-    private float val;
+    private float _amount;
 
     private bool _added = false;
 
     public AddOnceEnforcer(float amount)
     {
-        val = amount;
+        _amount = amount;
     }
 
     public AddOnceEnforcer(float amount, bool isAlreadyAdded)
     {
-        val = amount;
+        _amount = amount;
         _added = isAlreadyAdded;
     }
 
@@ -29,7 +29,7 @@ public class AddOnceEnforcer
         if (!_added)
         {
             _added = true;
-            return val;
+            return _amount;
         }
         return 0;
     }
@@ -42,7 +42,7 @@ public class AddOnceEnforcer
         if (_added)
         {
             _added = false;
-            return -val;
+            return -_amount;
         }
         return 0;
     }

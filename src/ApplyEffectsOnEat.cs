@@ -7,12 +7,12 @@ using UnityEngine;
 public class ApplyEffectsOnEat : MonoBehaviour
 {
     private void Start() {
-        var s = GetComponent<StaminaOnClick>();
+        var staminaOnClick = GetComponent<StaminaOnClick>();
 
-        if (s) {
+        if (staminaOnClick) {
             // Subscribed only once, in Start; an item eaten before Start has run transfers
             // nothing.
-            s.foodConsumedEvent += OnEatFood;
+            staminaOnClick.foodConsumedEvent += OnEatFood;
         }
     }
 

@@ -87,9 +87,9 @@ public class ApplyEffectsWhileEquipped : Conditional
     protected void RemoveTransferredEffects() {
         if (addedEffects.Count > 0) {
             // Iterates a copy, in case Remove changes the list while the loop runs.
-            var array = addedEffects.ToArray();
+            var effectsCopy = addedEffects.ToArray();
 
-            foreach (var addedEffect in array) {
+            foreach (var addedEffect in effectsCopy) {
                 // Destroyed effects test as false and are skipped.
                 if(addedEffect) addedEffect.Remove();
             }

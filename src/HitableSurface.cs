@@ -34,8 +34,8 @@ public class HitableSurface : MonoBehaviour, ICopyableComponent {
 	public void CopyTo(GameObject go) {
 		// Only the surface type is copied; subscribers and isActive stay at their defaults on the
 		// copy.
-		HitableSurface h = go.AddComponent<HitableSurface>();
-		h.type = this.type;
+		HitableSurface copy = go.AddComponent<HitableSurface>();
+		copy.type = this.type;
 	}
 
 	/// <summary>
@@ -52,8 +52,8 @@ public class HitableSurface : MonoBehaviour, ICopyableComponent {
 
 	void ApplyHitModifiers(HitMessage hit) {
 		if(_hitModifiers != null) {
-			foreach(HitMessageModifier h in _hitModifiers) {
-				h.ModifyHitMessage(hit);
+			foreach(HitMessageModifier modifier in _hitModifiers) {
+				modifier.ModifyHitMessage(hit);
 			}
 		}
 	}

@@ -31,9 +31,9 @@ public abstract class UnitEffect : DurationEffect {
 	/// when there is none.
 	/// </summary>
 	public override Effect Transfer(Transform target ) {
-		GameUnit gameUnit = target.GetComponentInAncestors<GameUnit>();
-		if (gameUnit) {
-			return base.Transfer (gameUnit.transform); 
+		GameUnit targetUnit = target.GetComponentInAncestors<GameUnit>();
+		if (targetUnit) {
+			return base.Transfer (targetUnit.transform); 
 		}
 		return null;
 	}
