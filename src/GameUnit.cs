@@ -226,7 +226,7 @@ public class GameUnit : MonoBehaviour
 			model.transform.parent = transform;
 			model.transform.localPosition = Vector3.zero;
 			model.transform.localRotation = Quaternion.identity;
-			model.transform.localScale = new Vector3(1,1,1);
+			model.transform.localScale = Vector3.one;
 		}
 		
 		// Get animator, if animated
@@ -361,7 +361,7 @@ public class GameUnit : MonoBehaviour
 		{
 			// Zero or negative power is left as it is, which also keeps the division away from a
 			// zero divisor.
-			float quotient = (float)resist / power;
+			float quotient = resist / power;
 			float resultingStrength = 1 / (1 + 0.5f * quotient);
 			hit.SetPower(hitTag, power * resultingStrength);
 		}

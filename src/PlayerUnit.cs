@@ -136,8 +136,7 @@ public class PlayerUnit : GameUnit, ISavable
 		// respawning.
 		if(isHardcore == 1)
 		{
-			int id = SaveMaster.currentSaveID;
-			SaveMaster.DeleteSave(id);
+			SaveMaster.DeleteSave(SaveMaster.currentSaveID);
 			
 			// Pass control
 			Application.LoadLevel("MainMenu");
