@@ -34,15 +34,15 @@ public class ItemContainerGUI : GUIObject
 		{
 			// Each icon takes 42 pixels (32 for the icon plus a gap), and there is always at least
 			// one per row.
-			int itemIconsPerColumn = Mathf.FloorToInt(position.pixelInset.width / 42.0f);
-			if (itemIconsPerColumn < 1)
-				itemIconsPerColumn = 1;
+			int iconsPerRow = Mathf.FloorToInt(position.pixelInset.width / 42.0f);
+			if (iconsPerRow < 1)
+				iconsPerRow = 1;
 				
 			int count = _itemIcons.Count;
 			// This rounds up, so a partial last row counts as a whole one; for example, 5 icons at 2
 			// per row gives 3 rows, which is 126.
-			int columns = Mathf.CeilToInt( (float) count / (float) (itemIconsPerColumn));
-			return columns * 42;
+			int rows = Mathf.CeilToInt( (float) count / iconsPerRow);
+			return rows * 42;
 		}
 	}		
 
@@ -65,24 +65,24 @@ public class ItemContainerGUI : GUIObject
 		// The icons are copied to an array before destroying them, and then all of them are
 		// rebuilt whenever the container changes.
 		ItemIcon[] allIcons = _itemIcons.ToArray();
-		foreach(ItemIcon i in allIcons)
+		foreach(ItemIcon oldIcon in allIcons)
 		{
-			Destroy(i.gameObject);	
+			Destroy(oldIcon.gameObject);	
 		}
 		
 		_itemIcons.Clear();
 		
-		foreach(Item i in _itemContainer.items)
+		foreach(Item item in _itemContainer.items)
 		{
-			GameObject iconGameObject = new GameObject(i.name);
+			GameObject iconGameObject = new GameObject(item.name);
 			iconGameObject.transform.parent = transform;
 			ItemIcon icon = iconGameObject.AddComponent<ItemIcon>();
-			icon.associatedItem = i;
+			icon.associatedItem = item;
 
 			_itemIcons.Add(icon);
 				
 			icon.position.ignoreTransformPosition = true;
-			icon.appearance.texture = i.icon;
+			icon.appearance.texture = item.icon;
 			icon.position.pixelInset.width = 32;
 			icon.position.pixelInset.height = 32;
 		}
@@ -99,19 +99,19 @@ public class ItemContainerGUI : GUIObject
 	
 	protected virtual void PositionItemIcons()
 	{
-		int itemIconsPerColumn = Mathf.FloorToInt(position.pixelInset.width / 42.0f);
-		if (itemIconsPerColumn < 1)
-			itemIconsPerColumn = 1;
+		int iconsPerRow = Mathf.FloorToInt(position.pixelInset.width / 42.0f);
+		if (iconsPerRow < 1)
+			iconsPerRow = 1;
 		
 		int index = 0;
-		foreach(ItemIcon i in _itemIcons)
+		foreach(ItemIcon icon in _itemIcons)
 		{
 			// Index 5 with 3 per row goes to row 1, column 2, which is x 84 and y 42.
-			int y = index / itemIconsPerColumn;	
-			int x = index % itemIconsPerColumn;
+			int y = index / iconsPerRow;	
+			int x = index % iconsPerRow;
 			
-			i.position.pixelInset.x = x * 42;
-			i.position.pixelInset.y = y * 42;
+			icon.position.pixelInset.x = x * 42;
+			icon.position.pixelInset.y = y * 42;
 			
 			index++;
 		}
