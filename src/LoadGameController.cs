@@ -18,7 +18,7 @@ public class LoadGameController : MonoBehaviour
         HideAllButtons();
 
         // Empty names mark unused slots; their buttons stay disabled with blank text.
-        string[] saveNames = SaveMaster.GetSaveNames(6);
+        string[] saveNames = SaveMaster.GetSaveNames(SaveMaster.saveSlots);
 
         for (int i=0; i<saveNames.Length && i<saveButtons.Length; i++)
         {
@@ -49,7 +49,7 @@ public class LoadGameController : MonoBehaviour
 
     public void DeleteGameConfirmation(int saveNumber)
     {
-        string[] saveNames = SaveMaster.GetSaveNames(6);
+        string[] saveNames = SaveMaster.GetSaveNames(SaveMaster.saveSlots);
         // Returns silently for an empty slot.
         if (saveNames[saveNumber] == "")
         {

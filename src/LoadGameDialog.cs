@@ -19,7 +19,7 @@ public class LoadGameDialog : EscapableGUIWindow
 		
 		// Six slots, matching the six handlers wired in OnStart; an empty name marks an empty
 		// slot, and its button stays hidden.
-		string[] saveNames = SaveMaster.GetSaveNames(6);
+		string[] saveNames = SaveMaster.GetSaveNames(SaveMaster.saveSlots);
 		for(int i = 0; i < saveNames.Length && i < saveButtons.Length; i++)
 		{
 			if(saveNames[i] != string.Empty)
