@@ -59,10 +59,7 @@ public class RandomizeSeed : MonoBehaviour
 		this.lastWasConsonant=true;
 		this.vowelStreakCount=0;
 		
-		// Upper bound 21 is exclusive and matches the consonant array length.
-		int newInd = UnityEngine.Random.Range(0,21);
-		
-		return consonant[newInd];
+		return consonant[UnityEngine.Random.Range(0, consonant.Length)];
 	}
 	
 	public char chooseVowel()
@@ -70,8 +67,6 @@ public class RandomizeSeed : MonoBehaviour
 		this.lastWasConsonant=false;
 		this.vowelStreakCount++;
 		
-		int newInd = UnityEngine.Random.Range(0,5);
-		
-		return vowel[newInd];
+		return vowel[UnityEngine.Random.Range(0, vowel.Length)];
 	}	
 }
