@@ -15,8 +15,7 @@ public class CombatStaminaGUI : MonoBehaviour {
 		float maxStamina = Player.unitStats.GetStat(UnitStat.MaxCombatStamina);
 		// Skips the update when max is 0 to avoid dividing by zero; e.g. 30 of 60 gives 0.5.
 		if (maxStamina != 0) {
-			float percent = currentStamina / maxStamina;
-			bar.percent = percent;
+			bar.percent = currentStamina / maxStamina;
 		}
 	}
 	

@@ -12,8 +12,7 @@ public class PlayerHealthGUI : MonoBehaviour
 		// A max health of 0 leaves the bar as it is, which avoids dividing by zero.
 		if(maxHealth != 0)
 		{
-			float p = currentHealth / maxHealth;
-			progressBar.percent = p;
+			progressBar.percent = currentHealth / maxHealth;
 			fader.Poke();
 		}
 	}

@@ -29,7 +29,7 @@ public class UpdateProgressBarOnIslandSpawn : MonoBehaviour
 		}
 		else if(highestCount != 0)
 		{
-			progressBar.percent = ((float)highestCount - (float)count) / (float)highestCount;
+			progressBar.percent = ((float)highestCount - count) / highestCount;
 		}
 	}
 	
