@@ -13,8 +13,7 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 		if (customSeedToggle.currentIndex == 1) {
 			newSaveParams.seedString = seedbox.text.text;
 			// seed is a stable hash of the string
-			int seed = Animator.StringToHash(seedbox.text.text);
-			newSaveParams.seed = seed;
+			newSaveParams.seed = Animator.StringToHash(seedbox.text.text);
 		}
 		else {
 			// seed of 0 means no particular seed was specified

@@ -21,8 +21,7 @@ public class CreateNewGameButtonActionBeta : MonoBehaviour
 		{
 			newSaveParams.seedString = seedbox.text.text;
 			// The seed is a stable hash of the text, so the same text gives the same seed in every run.
-			int seedInt = Animator.StringToHash(seedbox.text.text);
-			newSaveParams.seed = seedInt;	
+			newSaveParams.seed = Animator.StringToHash(seedbox.text.text);
 			Debug.Log("Custom seed: " + seedbox.text.text);
 		}
 		else
