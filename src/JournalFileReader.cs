@@ -11,15 +11,12 @@ public class JournalFileReader : MonoBehaviour
         sr.Close();
 
         // Empty pages are kept, so text ending in <endpage> yields a trailing empty page.
-        string[] pages = journal.Split(new string[] { "<endpage>" }, System.StringSplitOptions.None);
-
-        return pages;
+        return journal.Split(new string[] { "<endpage>" }, System.StringSplitOptions.None);
     }
 
-    public static string[] GetPages(TextAsset t)
+    public static string[] GetPages(TextAsset textAsset)
     {
-        string[] output = t.text.Split(new string[] { "<endpage>" }, System.StringSplitOptions.None);
-        return output;
+        return textAsset.text.Split(new string[] { "<endpage>" }, System.StringSplitOptions.None);
     }
 }
 
