@@ -90,9 +90,9 @@ public class GameOptionsMaster : MonoBehaviour {
 			if(mouseSens != -1f) {
 				mouseSensitivity = mouseSens;
 			}
-			int isd = loadIntOption("islandSpawnDistance");
-			if(isd != -1) {
-				islandSpawnDistance = isd;
+			int spawnDistance = loadIntOption("islandSpawnDistance");
+			if(spawnDistance != -1) {
+				islandSpawnDistance = spawnDistance;
 			}
 		}
 	}
@@ -138,8 +138,7 @@ public class GameOptionsMaster : MonoBehaviour {
 		if(PlayerPrefs.HasKey("SaltGlobalOptions"+ optionName)) {
 			int opt = PlayerPrefs.GetInt("SaltGlobalOptions" + optionName);
 			// Any stored value other than 1 reads as false.
-			bool option = (opt == 1) ? true : false;
-			return option;
+			return opt == 1;
 		}
 		return false;
 	}
