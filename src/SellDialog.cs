@@ -99,10 +99,10 @@ public class SellDialog : GUIObject
 			
 			// Stackable sales are capped at the stack size; for example, Sell10 on a stack of 4
 			// sells 4 for 4 × price.
-			int num = count;
+			int soldCount = count;
 			if(!_currentItem.isStackable)
 			{
-				num = 1;
+				soldCount = 1;
 				
 				SalvageableItem salvageBit = _currentItem.GetComponent<SalvageableItem>();
 				if(salvageBit)
@@ -114,21 +114,21 @@ public class SellDialog : GUIObject
 					return;
 				}
 			}
-			else if(num > _currentItem.stackSize)
+			else if(soldCount > _currentItem.stackSize)
 			{
-				num = _currentItem.stackSize;
+				soldCount = _currentItem.stackSize;
 			}
 			
-			int value = _currentItem.price * num;
+			int value = _currentItem.price * soldCount;
 			
 			// Hides before removal when nothing would remain, so the labels never show an item
 			// that is gone.
-			if(!_currentItem.isStackable || num >= _currentItem.stackSize)
+			if(!_currentItem.isStackable || soldCount >= _currentItem.stackSize)
 			{
 				Hide();
 			}
 			
-			container.RemoveItem(_currentItem, num);
+			container.RemoveItem(_currentItem, soldCount);
 			
 			if(coinPrefab)
 			{
