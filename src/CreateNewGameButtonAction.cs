@@ -26,12 +26,12 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 			newSaveParams.hardcore = true;
 		}
 
-		string name = nameTextbox.text.text;
-		if (name.Equals(string.Empty)) {
+		string saveName = nameTextbox.text.text;
+		if (saveName.Equals(string.Empty)) {
 			// Each blank name consumes a number from the counter, even if AddSave then fails.
-			name = "Game " + GetSaveNumber();
+			saveName = "Game " + GetSaveNumber();
 		}
-		newSaveParams.name = name;
+		newSaveParams.name = saveName;
 
 		int saveID = SaveMaster.AddSave(newSaveParams);
 

@@ -70,20 +70,20 @@ public class CreateNewGameButtonActionBeta : MonoBehaviour
 	/// are not reused after deletions; the first is 1.
 	/// </summary>
 	private int GetSaveNumber() {
-		int num;
+		int saveNumber;
 		
 		if( PlayerPrefs.HasKey("SaveNumber") )
 		{
-			num = PlayerPrefs.GetInt("SaveNumber");
-			num ++;
+			saveNumber = PlayerPrefs.GetInt("SaveNumber");
+			saveNumber ++;
 		}
 		else {
-			num = 1;	
+			saveNumber = 1;	
 		}
 		
-		PlayerPrefs.SetInt("SaveNumber", num );
+		PlayerPrefs.SetInt("SaveNumber", saveNumber );
 		
-		return num;
+		return saveNumber;
 	}
 
 	private void ShowErrorDialog() {
