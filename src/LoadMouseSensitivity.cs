@@ -17,9 +17,9 @@ public class LoadMouseSensitivity : MonoBehaviour
 
 	void OnOptionsUpdated()
 	{
-		MouseLook m = GetComponent<MouseLook>();
+		MouseLook mouseLook = GetComponent<MouseLook>();
 		float sens = GameOptionsMaster.instance.mouseSensitivity;
-		m.sensitivityX = sens;
-		m.sensitivityY = sens;
+		mouseLook.sensitivityX = sens;
+		mouseLook.sensitivityY = sens;
 	}
 }

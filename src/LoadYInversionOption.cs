@@ -8,15 +8,15 @@ public class LoadYInversionOption : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		MouseLook m = GetComponent<MouseLook>();
+		MouseLook mouseLook = GetComponent<MouseLook>();
 		if ( GameOptionsMaster.instance.invertYAxis )
 		{
 			// A scalar of -1 flips the vertical look direction.
-			m.inversionScalar = -1;
+			mouseLook.inversionScalar = -1;
 		}
 		else 
 		{
-			m.inversionScalar = 1;
+			mouseLook.inversionScalar = 1;
 		}
 	}
 }

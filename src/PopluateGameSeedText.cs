@@ -5,8 +5,8 @@ public class PopluateGameSeedText : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GUIObject obj = GetComponent<GUIObject>();
+		GUIObject gui = GetComponent<GUIObject>();
 		// Reads the seed in Start, so the save master must already have its seed by then.
-		obj.text.text = "Seed: " + SaveMaster.instance.gameSeed;
+		gui.text.text = "Seed: " + SaveMaster.instance.gameSeed;
 	}
 }

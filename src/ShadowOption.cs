@@ -12,7 +12,7 @@ public class ShadowOption : MonoBehaviour
 	public float shadowDistance1 = 100.0f;
 	public float shadowDistance2 = 200.0f;
 	
-	void SetOption(int shadowQ){
+	void SetOption(int shadowResolution){
 		// Quality level 0 uses shadowDistance0, level 1 uses shadowDistance1 and any higher level
 		// uses shadowDistance2.
 		if (_shadows)
@@ -38,7 +38,7 @@ public class ShadowOption : MonoBehaviour
 		}
 		
 		// Resolution 0 gives no cascades, 1 gives two and anything else gives four.
-		switch(shadowQ){
+		switch(shadowResolution){
 			case 0:
 			QualitySettings.shadowCascades = 0;
 			break;

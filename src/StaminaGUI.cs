@@ -87,7 +87,7 @@ public class StaminaGUI : MonoBehaviour
 		}
 	}	
 
-	void OnMaxStaminaChange(float change)
+	void OnMaxStaminaChange(float maxStamina)
 	{
 		OnStaminaChange();	
 	}	

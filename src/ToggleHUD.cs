@@ -51,9 +51,9 @@ public class ToggleHUD : MonoBehaviour
 	
 	void SetDrawState(bool drawState)
 	{
-		foreach(GUIObject go in hudElements)
+		foreach(GUIObject element in hudElements)
 		{
-			go.appearance.draw = drawState;
+			element.appearance.draw = drawState;
 		}
 		foreach(GUITexture gt in hudElements2)
 		{
