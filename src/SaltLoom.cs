@@ -69,8 +69,8 @@ public static class SaltLoom
 
 	/// <summary>
 	/// Called once a frame by the dispatcher: waits for the work running on worker threads, then
-	/// runs every action queued before this call. The stand-in's frames take no real time, so a
-	/// worker's result arrives in the frame after its work started, whatever the machine's speed.
+	/// runs every action queued before this call, so a worker's result arrives in the frame after its
+	/// work started, whatever the machine's speed.
 	/// </summary>
 	internal static void RunQueued()
 	{
