@@ -13,8 +13,7 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 		if (customSeedToggle.currentIndex == 1) {
 			newSaveParams.seedString = seedbox.text.text;
 			// seed is a stable hash of the string
-			int seed = Animator.StringToHash(seedbox.text.text);
-			newSaveParams.seed = seed;
+			newSaveParams.seed = Animator.StringToHash(seedbox.text.text);
 		}
 		else {
 			// seed of 0 means no particular seed was specified
@@ -27,12 +26,12 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 			newSaveParams.hardcore = true;
 		}
 
-		string name = nameTextbox.text.text;
-		if (name.Equals(string.Empty)) {
+		string saveName = nameTextbox.text.text;
+		if (saveName.Equals(string.Empty)) {
 			// Each blank name consumes a number from the counter, even if AddSave then fails.
-			name = "Game " + GetSaveNumber();
+			saveName = "Game " + GetSaveNumber();
 		}
-		newSaveParams.name = name;
+		newSaveParams.name = saveName;
 
 		int saveID = SaveMaster.AddSave(newSaveParams);
 
