@@ -36,7 +36,7 @@ public class HashLearn : MonoBehaviour {
 	void SetTexture(int width, int height)
 	{
 		Texture2D tx = new Texture2D(width, height);
-		Color[] pix = new Color[(int)(tx.width * tx.height)];
+		Color[] pix = new Color[tx.width * tx.height];
 		
 		// The last drawing's texture goes as this one replaces it, so redraws do not pile up.
 		if (_texture)
@@ -52,26 +52,26 @@ public class HashLearn : MonoBehaviour {
 				
 				
 				// Maps noise from -1..1 into 0..1 so it can be compared with the threshold.
-				float r = (Noise(j, i, z) + 1) /2;
+				float noise = (Noise(j, i, z) + 1) /2;
 				
 				
-				float blueness;
-				float greenness;
+				float red;
+				float green;
 				
 				// Above the threshold the pixel is pure blue; otherwise it is white.
-				if (r > threshhold)
+				if (noise > threshhold)
 				{
-					blueness = 0.0f;
-					greenness = 0.0f;
+					red = 0.0f;
+					green = 0.0f;
 				}
 				else
 				{
-					blueness = 1.0f;
-					greenness = 1.0f;
+					red = 1.0f;
+					green = 1.0f;
 				}
 				
 				// Row-major index: row i, column j in a texture of width tx.width.
-				pix[(int)(i * tx.width + j)] = new Color(blueness, greenness, 1.0f);
+				pix[i * tx.width + j] = new Color(red, green, 1.0f);
 				
 			}	
 		}
