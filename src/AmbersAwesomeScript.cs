@@ -54,9 +54,9 @@ public class AmbersAwesomeScript : MonoBehaviour {
 
     Color RandomColor()//returns a random color
     {
-        float x = Random.value;
-        float y = Random.value;
-        float z = Random.value;
-        return new Color(x, y, z);
+        float r = Random.value;
+        float g = Random.value;
+        float b = Random.value;
+        return new Color(r, g, b);
     }
 }

@@ -15,8 +15,8 @@ public class DialogTest : MonoBehaviour {
 	/// <summary>
 	/// The dialog calls this with the chosen answer, and both outcomes only print.
 	/// </summary>
-	public void DialogResponse(bool val){
-		if(val){
+	public void DialogResponse(bool answer){
+		if(answer){
 			print("Got true");
 		}else{
 			print("Got false");

@@ -16,7 +16,7 @@ public class GenericObserverTest : MonoBehaviour {
 	
 	}
 	
-	public void printFloat(string f){
-		print(f);
+	public void printFloat(string message){
+		print(message);
 	}
 }

@@ -5,7 +5,7 @@ public class LearningForLoop : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		bool flag = false;
+		bool restarted = false;
 	
 		for (int i = 0; i < 10; i++)
 		{
@@ -15,10 +15,10 @@ public class LearningForLoop : MonoBehaviour {
 			
 			// Resetting i once prints 0 to 5, then 1 to 9, since the increment runs after the
 			// reset.
-			if (i == 5 && flag == false)
+			if (i == 5 && restarted == false)
 			{
 				i = 0;
-				flag = true;
+				restarted = true;
 			}
 	   }
 	

@@ -5,7 +5,7 @@ public class NormalDistTest : MonoBehaviour {
 	public int iterations = 1000;
 	
 	void Start () {
-		RandomLibraryIterator rl = new RandomLibraryIterator(0,0);
+		RandomLibraryIterator random = new RandomLibraryIterator(0,0);
 		
 		// Min and max start at opposite infinities, so the first sample sets both; with zero
 		// iterations they print as infinities.
@@ -13,13 +13,13 @@ public class NormalDistTest : MonoBehaviour {
 		float min = float.PositiveInfinity;
 		
 		for(int i=0;i<iterations;i++){
-			float val = rl.NextNormalDistribution();
-			if(val > max){
-				max = val;
+			float sample = random.NextNormalDistribution();
+			if(sample > max){
+				max = sample;
 			}
 			
-			if(val < min){
-				min = val;
+			if(sample < min){
+				min = sample;
 			}
 		}
 		
