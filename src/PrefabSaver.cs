@@ -18,17 +18,17 @@ public class PrefabSaver : MonoBehaviour, ISavable
 	public List<Savable> savableList;
 
 	//called by the savable
-	public void Register( Savable obj )
+	public void Register( Savable savable )
 	{
-		if  ( !savableList.Contains(obj) )
+		if  ( !savableList.Contains(savable) )
 		{
-			savableList.Add( obj );
+			savableList.Add( savable );
 		}
 	}
 	
-	public void UnRegister( Savable obj )
+	public void UnRegister( Savable savable )
 	{
-		savableList.Remove( obj );
+		savableList.Remove( savable );
 	}
 
 	void Awake()
@@ -57,7 +57,7 @@ public class PrefabSaver : MonoBehaviour, ISavable
 		string name = prefab.name;
 		
 		string subprefix = prefix+"PrefabMaster";
-		GameObject o;
+		GameObject instance;
 		
 		int count = 0;
 		// Existing instances are destroyed only when a save exists; without one the scene objects
@@ -78,12 +78,12 @@ public class PrefabSaver : MonoBehaviour, ISavable
 		{
 			// New instances register themselves through Savable.Awake, refilling savableList in
 			// the same order as the saved indices.
-			o = VirtualPosition.InstantiateGlobal( prefab );
-			Savable s = o.GetComponent<Savable>();
-			s.saver = this;
-			s.objToSave = s.gameObject;
+			instance = VirtualPosition.InstantiateGlobal( prefab );
+			Savable savable = instance.GetComponent<Savable>();
+			savable.saver = this;
+			savable.objToSave = savable.gameObject;
 
-			s.Load(subprefix+name+i.ToString());
+			savable.Load(subprefix+name+i.ToString());
 		}
 	}
 

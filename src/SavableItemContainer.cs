@@ -26,10 +26,8 @@ public class SavableItemContainer : ItemContainer, ISavable
 		for (int i = 0; i < itemCount; i++) {
 			// A failing item is logged and skipped so the rest still save.
 			try {
-				int ID = items [i].id;
-				int stackSize = items [i].stackSize;
-				PlayerPrefs.SetInt (prefix + i + "ID", ID);
-				PlayerPrefs.SetInt (prefix + i + "StackSize", stackSize);
+				PlayerPrefs.SetInt (prefix + i + "ID", items [i].id);
+				PlayerPrefs.SetInt (prefix + i + "StackSize", items [i].stackSize);
 				PlayerPrefs.SetInt (prefix + i + "HotKey", items [i].hotButtonNumber);
 				items [i].BroadcastMessage ("OnInventorySave", saveStringPrefix + i.ToString (), SendMessageOptions.DontRequireReceiver);
 			} catch (Exception e) {

@@ -49,8 +49,7 @@ public class SaveFlags : MonoBehaviour, ISavable
 
 	public void IncreaseInt(string key, int amount )
 	{
-		int val = GetInt( key );
-		SaveInt( key, val + amount );
+		SaveInt( key, GetInt( key ) + amount );
 	}
 
 	public void SaveIntToList( string key, int val )

@@ -18,12 +18,12 @@ public class StaticPositionalSaveMaster : MonoBehaviour, ISavable
 
 	public bool HasPosition(string key, Vector3 virtualPosition)
 	{
-		List<SimpleVector3> list;
-		if(!_positions.TryGetValue(key, out list))
+		List<SimpleVector3> positions;
+		if(!_positions.TryGetValue(key, out positions))
 		{
 			return false;
 		}
-		foreach(SimpleVector3 p in list)
+		foreach(SimpleVector3 p in positions)
 		{
 			if((new Vector3(p.x, p.y, p.z) - virtualPosition).sqrMagnitude < matchDistance * matchDistance)
 			{
