@@ -46,8 +46,8 @@ public class Observer
         {
             // Iterating a snapshot lets a target register or unregister during Notify without
             // breaking the loop; such changes take effect on the next Notify.
-            Action[] tar = _targets.ToArray();
-            foreach (Action a in tar)
+            Action[] snapshot = _targets.ToArray();
+            foreach (Action a in snapshot)
             {
                 // An exception thrown by a target stops the remaining targets for this Notify.
                 a();
@@ -112,8 +112,8 @@ public class Observer<T>
         if (!mute)
         {
             // Same snapshot rule as the non-generic Observer; every target receives the same arg.
-            Action<T>[] tar = _targets.ToArray();
-            foreach (Action<T> a in tar)
+            Action<T>[] snapshot = _targets.ToArray();
+            foreach (Action<T> a in snapshot)
             {
                 a(arg);
             }

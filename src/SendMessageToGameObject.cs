@@ -9,16 +9,16 @@ public class SendMessageToGameObject : MonoBehaviour, IAction {
 	public bool DoAction(object o) {
 		// Target resolution order: inspector target, then a GameObject passed as the argument,
 		// then this object.
-		GameObject g = targetGameObject;
+		GameObject target = targetGameObject;
 
-		if(g == null) {
-			g = o as GameObject;
-			if(g == null) {
-				g = gameObject;
+		if(target == null) {
+			target = o as GameObject;
+			if(target == null) {
+				target = gameObject;
 			}
 		}
 
-		SendTheMessage(g);
+		SendTheMessage(target);
 		return true;
 	}
 

@@ -58,14 +58,14 @@ public class SoundMaster : MonoBehaviour {
 		// destroys itself.
 		GameObject newObj = new GameObject();
 		newObj.transform.position = location;
-		DestroyAfterTime d = newObj.AddComponent<DestroyAfterTime>();
+		DestroyAfterTime destroyAfterTime = newObj.AddComponent<DestroyAfterTime>();
 		newObj.AddComponent<AudioSource>();
 		newObj.audio.Stop();
 		newObj.audio.clip = clip;
 		newObj.audio.Play();
 		// Throws if clip is null, which SoundOnCollision can pass when its clip is unset.
-		d.lifetime = clip.length+1f;
-		d.StartCounting();
+		destroyAfterTime.lifetime = clip.length+1f;
+		destroyAfterTime.StartCounting();
 	}
 
 	void OnLoad() {

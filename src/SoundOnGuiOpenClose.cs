@@ -11,12 +11,12 @@ public class SoundOnGUIOpenClose : MonoBehaviour
 
 	void Start()
 	{
-		GUIObject obj = GetComponent<GUIObject>();
-		if(obj)
+		GUIObject guiObject = GetComponent<GUIObject>();
+		if(guiObject)
 		{
 			// Without a GUIObject no sound ever plays; the handler is subscribed once and never
 			// removed.
-			obj.drawStateChangeEvent += OnGUIOpenClose;
+			guiObject.drawStateChangeEvent += OnGUIOpenClose;
 		}
 	}
 
