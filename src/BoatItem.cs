@@ -52,17 +52,17 @@ public class BoatItem:Item
                     return;
                 }
 
-                GameObject wagon = Instantiate(boatPrefab) as GameObject;
-                wagon.transform.position = target;
+                GameObject boat = Instantiate(boatPrefab) as GameObject;
+                boat.transform.position = target;
                 // Faces the player's heading, then turns by rotationDegrees about the vertical
                 // axis.
-                wagon.transform.rotation = Framework.playerTransform.rotation;
-                wagon.transform.Rotate(Vector3.up, rotationDegrees);
+                boat.transform.rotation = Framework.playerTransform.rotation;
+                boat.transform.Rotate(Vector3.up, rotationDegrees);
 
-                BoatMaster.currentBoat = wagon;
+                BoatMaster.currentBoat = boat;
 
                 // Parented under VirtualPosition like other placed world objects.
-                wagon.transform.parent = VirtualPosition.instance.transform;
+                boat.transform.parent = VirtualPosition.instance.transform;
             }
             else GUIMaster.ShowInfoText("You are too far away to place the boat there");
         }
