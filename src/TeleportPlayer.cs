@@ -23,13 +23,13 @@ public class TeleportPlayer : MonoBehaviour {
     void Teleport()
     {
         GridPosition newLoc = new GridPosition(xLoc, yLoc);
-        Vector3 newTransform = IslandPlacement.instance.GridToWorld(newLoc);
-        Vector3 virtualPos = VirtualPosition.VirtualToWorld(newTransform);
+        Vector3 cellPos = IslandPlacement.instance.GridToWorld(newLoc);
+        Vector3 worldPos = VirtualPosition.VirtualToWorld(cellPos);
 
         // puts transform in center of spot, need to shift it a bit toward origin since
         // there is no landmass to the upper stats
-        virtualPos += new Vector3(256.0f, 0.0f, 256.0f);
+        worldPos += new Vector3(256.0f, 0.0f, 256.0f);
 
-        transform.position = virtualPos + new Vector3(0.0f, 500.0f, 0.0f);
+        transform.position = worldPos + new Vector3(0.0f, 500.0f, 0.0f);
     }
 }

@@ -24,12 +24,12 @@ public class TeleportPlayerToNearbyIsland : BooleanSwitch
 	private void Teleport(GridPosition gp)
 	{
 		Vector3 islandPos = IslandPlacement.instance.GridToWorld(gp);
-		Vector3 virtualPos = VirtualPosition.VirtualToWorld(islandPos);
+		Vector3 worldPos = VirtualPosition.VirtualToWorld(islandPos);
 		// Offset toward center of island
-		virtualPos += new Vector3(256, 0, 256);
+		worldPos += new Vector3(256, 0, 256);
 		// Drops the object 500 units above the island so it lands from above rather than inside
 		// terrain.
-		transform.position = virtualPos + new Vector3(0, 500, 0);
+		transform.position = worldPos + new Vector3(0, 500, 0);
 
 	}
 }
