@@ -13,8 +13,7 @@ public class TimeMaster : MonoBehaviour, ISavable {
     /// </summary>
     public static TimeObject GetTime()
     {
-        TimeObject time = new TimeObject(instance.time.primaryTime);
-        return time;
+        return new TimeObject(instance.time.primaryTime);
     }
     public static double primaryTime {
         get {
@@ -61,20 +60,20 @@ public class TimeMaster : MonoBehaviour, ISavable {
     /// <summary>
     /// Waits accumulate and are applied all at once on the next unpaused play-mode frame.
     /// </summary>
-    public void waitForTime(double waitTimeTemp) {
-        waitTime += waitTimeTemp;
+    public void waitForTime(double duration) {
+        waitTime += duration;
     }
 
-    public void waitForTime(float waitTimeTemp) {
-        waitForTime((double) waitTimeTemp);
+    public void waitForTime(float duration) {
+        waitForTime((double) duration);
     }
 
-    public void waitForTime(int waitTimeTemp) {
-        waitForTime((double) waitTimeTemp);
+    public void waitForTime(int duration) {
+        waitForTime((double) duration);
     }
 
-    public void waitForTime(TimeObject waitTimeTemp) {
-        waitForTime(waitTimeTemp.primaryTime);
+    public void waitForTime(TimeObject duration) {
+        waitForTime(duration.primaryTime);
     }
 
     /// <summary>
@@ -94,11 +93,11 @@ public class TimeMaster : MonoBehaviour, ISavable {
         // Loading is skipped entirely when no second key exists, leaving the current time.
         if (PlayerPrefs.HasKey(pTime + "Second")) {
             int s = PlayerPrefs.GetInt(pTime + "Second");
-            int i = PlayerPrefs.GetInt(pTime + "Minute");
+            int m = PlayerPrefs.GetInt(pTime + "Minute");
             int h = PlayerPrefs.GetInt(pTime + "Hour");
             int d = PlayerPrefs.GetInt(pTime + "Day");
             int y = PlayerPrefs.GetInt(pTime + "Year");
-            time = new TimeObject(y, d, h, i, s);
+            time = new TimeObject(y, d, h, m, s);
         }
     }
 
