@@ -26,12 +26,12 @@ public class TimeObject
     }
 
     public TimeObject(int y, int d, int h, int m, int s, float ss) {
-        primaryTime = (long)y * (long)TimeMaster.yearLength * 24L * 60L * 60L + d * 24L * 60L * 60L + h * 60L * 60L + m * 60L + s;
+        primaryTime = (long)y * TimeMaster.yearLength * 24L * 60L * 60L + d * 24L * 60L * 60L + h * 60L * 60L + m * 60L + s;
         subSecond = ss;
     }
 
     public TimeObject(int y, int d, int h, int m, int s) {
-        primaryTime = (long)y * (long)TimeMaster.yearLength * 24L * 60L * 60L + d * 24L * 60L * 60L + h * 60L * 60L + m * 60L + s;
+        primaryTime = (long)y * TimeMaster.yearLength * 24L * 60L * 60L + d * 24L * 60L * 60L + h * 60L * 60L + m * 60L + s;
         subSecond = 0;
     }
 
