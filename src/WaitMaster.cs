@@ -70,7 +70,7 @@ public class WaitMaster : MonoBehaviour {
         float targetTimeSpeedMultiplier = _waitSpeed * (float) length.primaryTime / TimeMaster.instance.realMinutesPerDay;
         // For a 60-second wait this is 0.6; waits under 60 seconds give values above 1, and a zero
         // length divides by zero.
-        float _acceleration = 0.6f * (60.0f / (float) length.primaryTime);
+        float lengthAcceleration = 0.6f * (60.0f / (float) length.primaryTime);
         float t = 0;
         while (TimeMaster.instance.time.primaryTime < targetTime.primaryTime)
         {
@@ -83,7 +83,7 @@ public class WaitMaster : MonoBehaviour {
             {
                 t = (float) ((targetTime.primaryTime - TimeMaster.instance.time.primaryTime) / length.primaryTime);
             }
-            t = Mathf.Pow(Mathf.Pow(t, 1 - _acceleration), acceleration);
+            t = Mathf.Pow(Mathf.Pow(t, 1 - lengthAcceleration), acceleration);
             TimeMaster.instance.timeSpeedMultiplier = Mathf.Lerp(1, targetTimeSpeedMultiplier, t);
             yield return null;
         }
