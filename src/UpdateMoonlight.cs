@@ -20,10 +20,10 @@ public class UpdateMoonlight : MonoBehaviour {
     void Start()
     {
         sunDirIndex = Shader.PropertyToID("_SunDir");
-        sts = gameObject.GetComponent<StayTowardsSun>();
+        stayTowardsSun = gameObject.GetComponent<StayTowardsSun>();
     }
 
-    private StayTowardsSun sts;
+    private StayTowardsSun stayTowardsSun;
 
 	// Update is called once per frame
 	void Update () {
@@ -32,7 +32,7 @@ public class UpdateMoonlight : MonoBehaviour {
 
         renderer.material.SetVector(sunDirIndex, rdir);
         // Uses the StayTowardsSun target's rotation turned 90 degrees about Y.
-        transform.rotation = sts.sun.transform.rotation;
+        transform.rotation = stayTowardsSun.sun.transform.rotation;
 
         transform.Rotate(new Vector3(0, 90, 0));
         
@@ -41,7 +41,7 @@ public class UpdateMoonlight : MonoBehaviour {
 
         // The disc shrinks toward horizonSize as it nears the horizon, by the same blend as its
         // colour.
-        sts.distance = size * (1 - scalar) + horizonSize * scalar;
+        stayTowardsSun.distance = size * (1 - scalar) + horizonSize * scalar;
 
         Color col = renderer.material.color;
         // Alpha follows the sun, so the moon fades out as the sun rises.

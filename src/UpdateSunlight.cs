@@ -25,7 +25,7 @@ public class UpdateSunlight : MonoBehaviour {
     public AnimationCurve horizonGlowBlend = new AnimationCurve(new Keyframe(0, 1), new Keyframe(15, 0));
     public AnimationCurve horizonGlowSize = new AnimationCurve(new Keyframe(0, 1), new Keyframe(15, 0));
     public AnimationCurve glowStrengthGraph = new AnimationCurve(new Keyframe(0, 1), new Keyframe(15, 0));
-    private StayTowardsSun sts;
+    private StayTowardsSun stayTowardsSun;
     private Sun _sun;
     private Material _skysphereMat;
 
@@ -38,7 +38,7 @@ public class UpdateSunlight : MonoBehaviour {
         sunBrightnessIndex = Shader.PropertyToID("_Brightness");
         sunStrengthIndex = Shader.PropertyToID("_Strength");
         angleIndex = Shader.PropertyToID("_AngleFromHorizon");
-        sts = gameObject.GetComponent<StayTowardsSun>();
+        stayTowardsSun = gameObject.GetComponent<StayTowardsSun>();
         // Requires Skysphere.Awake to have run first.
         _skysphereMat = Skysphere.instance.renderer.material;
         _sun = sun.GetComponent<Sun>();
@@ -56,7 +56,7 @@ public class UpdateSunlight : MonoBehaviour {
         _sun.ambientLightColor = blendedColor;
         _sun.shaftColor = blendedColor;
 
-        sts.distance = size * (1 - scalar) + horizonSize * scalar;
+        stayTowardsSun.distance = size * (1 - scalar) + horizonSize * scalar;
         renderer.material.SetFloat(sunBrightnessIndex, sunBrightnessGraph.Evaluate(_sun.angleFromHorizon));
 
         Vector3 dir = sun.forward;

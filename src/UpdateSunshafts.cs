@@ -33,18 +33,18 @@ public class UpdateSunshafts : PeriodicUpdater {
     // Call this when the shafts array must be reinitialized (e.g. when the sun script settings change)
     public void reInitialize()
     {
-        SunShafts[] ss = Camera.main.GetComponents<SunShafts>();
+        SunShafts[] sunShaftScripts = Camera.main.GetComponents<SunShafts>();
 
         // One entry per SunShafts on the main camera; an empty array makes OnUpdate do nothing.
-        shafts = new Shaft[ss.Length];
+        shafts = new Shaft[sunShaftScripts.Length];
 
         int i = 0;
-        foreach (SunShafts sh in ss)
+        foreach (SunShafts sunShaftScript in sunShaftScripts)
         {
-            shafts[i].sunShaftScript = sh;
+            shafts[i].sunShaftScript = sunShaftScript;
             // Each shaft's sunTransform must carry StayTowardsSun whose sun has a Sun component,
             // or this throws.
-            shafts[i].sun = sh.sunTransform.gameObject.GetComponent<StayTowardsSun>().sun.gameObject.GetComponent<Sun>();
+            shafts[i].sun = sunShaftScript.sunTransform.gameObject.GetComponent<StayTowardsSun>().sun.gameObject.GetComponent<Sun>();
             i++;
         }
     }
