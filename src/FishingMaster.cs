@@ -30,13 +30,13 @@ public class FishingMaster : MonoBehaviour {
 
 		// If no node carries a CatchableFishNode, nothing is added and the result of Select
 		// depends on WeightedSelector's empty behaviour; Update then reads .name on it.
-		WeightedSelector<CatchableFishNode> wr = new WeightedSelector<CatchableFishNode>();
+		WeightedSelector<CatchableFishNode> selector = new WeightedSelector<CatchableFishNode>();
 		//add every fish node to our weighted selector with its weight
 		foreach (CatchableFishNode cfn in catchableFish) {
-			wr.Add(cfn, cfn.weight);
+			selector.Add(cfn, cfn.weight);
 		}
 
-		return wr.Select();
+		return selector.Select();
 	}
 
 	/**

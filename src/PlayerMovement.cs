@@ -472,11 +472,11 @@ public class PlayerMovement : MonoBehaviour {
         }
     }
 
-    void OnWeightChange(float val)
+    void OnWeightChange(float weight)
     {
         // The previous weight penalty is swapped for the new one. Example: weight going from 2 to
         // 5 lowers sprintBonus by 3.
-        sprintBonus += -val - _speedReductionFromWeight;
-        _speedReductionFromWeight = -val;
+        sprintBonus += -weight - _speedReductionFromWeight;
+        _speedReductionFromWeight = -weight;
     }
 }

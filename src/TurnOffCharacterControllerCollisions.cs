@@ -6,8 +6,8 @@ public class TurnOffCharacterControllerCollisions : MonoBehaviour {
     void Start()
     {
         // Requires a CharacterController on this object.
-        CharacterController c = GetComponent<CharacterController>();
-        c.detectCollisions = false;
+        CharacterController controller = GetComponent<CharacterController>();
+        controller.detectCollisions = false;
     }
 
 }
