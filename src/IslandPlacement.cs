@@ -154,7 +154,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 	/// </summary>
 	public int NearestIslandDistanceWithinRange(int x, int y, int range)
 	{
-		int nid = range+1;
+		int nearestDistance = range+1;
 
 		for (int i = x-range; i <= x+range; i++)
 		{
@@ -165,15 +165,15 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 					int ydist = Mathf.Abs(j-y);
 					int xdist =Mathf.Abs(i-x);
 					int dist = Mathf.Max(ydist, xdist);
-					if (dist < nid)
+					if (dist < nearestDistance)
 					{
-						nid = dist;
+						nearestDistance = dist;
 					}
 				}
 			}
 		}
 
-		return nid;
+		return nearestDistance;
 	}
 	
 
@@ -183,8 +183,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 	/// </summary>
 	public GridPosition NearestIslandGridPosition(int x, int y, int range)
 	{
-		int nid = range+1;
-		GridPosition gpos = GridPosition.zero;
+		int nearestDistance = range+1;
+		GridPosition nearestPos = GridPosition.zero;
 		
 		for (int i = x-range; i <= x+range; i++)
 		{
@@ -195,16 +195,16 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 					int ydist = Mathf.Abs(j-y);
 					int xdist =Mathf.Abs(i-x);
 					int dist = Mathf.Max(ydist, xdist);
-					if (dist < nid)
+					if (dist < nearestDistance)
 					{
-						nid = dist;
-						gpos = new GridPosition(i, j);
+						nearestDistance = dist;
+						nearestPos = new GridPosition(i, j);
 					}
 				}
 			}
 		}
 		
-		return gpos;
+		return nearestPos;
 	}
 
 	/// <summary>
@@ -227,10 +227,10 @@ public class IslandPlacement : MonoBehaviour, ISavable {
             if (Mathf.Abs(x) > maxSpawnDistance || Mathf.Abs(y) > maxSpawnDistance) return false;
         }
 
-		float r = RandomLibrary.Rand(x, y);
+		float roll = RandomLibrary.Rand(x, y);
 		// Higher threshold means fewer islands. It rises with distance from the origin, so islands
 		// thin out farther away.
-		if (r > Threshhold(x, y)) 
+		if (roll > Threshhold(x, y)) 
 		{
 			GridPosition curGridPos = new GridPosition(x, y);
 			IslandSpawnConstraints cons = GetConstraintsForGridLoc(curGridPos);
@@ -246,8 +246,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
             if (IsIslandSpawnOrigin(x - 1, y))
 		    {
 				GridPosition gpos = new GridPosition(x - 1, y); 
-                IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-                if (cons2 != null && cons2.size > 1)
+                IslandSpawnConstraints neighbourCons = GetConstraintsForGridLoc(gpos);
+                if (neighbourCons != null && neighbourCons.size > 1)
                 {
                     return false;
                 }
@@ -257,8 +257,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 		    {
 				GridPosition gpos = new GridPosition(x - 1, y - 1); 
 
-                IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-                if (cons2 != null && cons2.size > 1)
+                IslandSpawnConstraints neighbourCons = GetConstraintsForGridLoc(gpos);
+                if (neighbourCons != null && neighbourCons.size > 1)
                 {
                     return false;
                 }
@@ -267,8 +267,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 		    if (IsIslandSpawnOrigin(x, y - 1))
 		    {
 				GridPosition gpos = new GridPosition(x , y -1); 
-                IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-				if (cons2 != null && cons2.size > 1)
+                IslandSpawnConstraints neighbourCons = GetConstraintsForGridLoc(gpos);
+				if (neighbourCons != null && neighbourCons.size > 1)
                 {
                     return false;
                 }
@@ -285,8 +285,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 				{
 					GridPosition gpos = new GridPosition(x + 1, y - 1); 
 
-					IslandSpawnConstraints cons2 = GetConstraintsForGridLoc(gpos);
-					if (cons2 != null && cons2.size > 1)
+					IslandSpawnConstraints neighbourCons = GetConstraintsForGridLoc(gpos);
+					if (neighbourCons != null && neighbourCons.size > 1)
 					{
 						return false;
 					}
@@ -296,8 +296,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 				{
 					GridPosition gpos = new GridPosition(x - 1, y + 1); 
 
-					IslandSpawnConstraints cons3 = GetConstraintsForGridLoc(gpos);
-					if (cons3 != null && cons3.size > 1)
+					IslandSpawnConstraints neighbourCons = GetConstraintsForGridLoc(gpos);
+					if (neighbourCons != null && neighbourCons.size > 1)
 					{
 						return false;
 					}
@@ -333,10 +333,8 @@ public class IslandPlacement : MonoBehaviour, ISavable {
         float totalW = sel.GetTotalWeight();
         // Returns null when no enabled constraint has positive weight here; callers must handle
         // that.
-        float r = RandomLibrary.Range(gridLoc.x + 419, gridLoc.y + 31, 0, totalW);
-        IslandSpawnConstraints rval = sel.Select(r);
-
-        return rval;
+        float pick = RandomLibrary.Range(gridLoc.x + 419, gridLoc.y + 31, 0, totalW);
+        return sel.Select(pick);
 	}
 
 
@@ -739,7 +737,7 @@ public class IslandPlacement : MonoBehaviour, ISavable {
 	// y = 1 - u * exp( -b * pow( x, k ) );
 	float Threshhold(int x, int y)
 	{
-		Vector2 v = new Vector2((float)x, (float)y);
+		Vector2 v = new Vector2(x, y);
 		float dist = v.magnitude;
 
 		float threshhold = (1f - Mathf.Exp(-dropoffFactor * Mathf.Pow(dist, squish)))
