@@ -30,10 +30,10 @@ public class PerlinNoise : MonoBehaviour
         {
             for (int j = 0; j < size; j++)
             {
-                float fpersistance = SampleNoise(((float)j / zoom) + xOrg, ((float)i / zoom) + yOrg, persistance, octaves);
+                float noise = SampleNoise((j / zoom) + xOrg, (i / zoom) + yOrg, persistance, octaves);
                 //Normalize the range so that it fits on the terrain without us having to do it
-                fpersistance = (fpersistance + 1.0f) / 2.0f;
-                grid[j, i] = fpersistance;
+                noise = (noise + 1.0f) / 2.0f;
+                grid[j, i] = noise;
             }
         }
 
@@ -52,18 +52,16 @@ public class PerlinNoise : MonoBehaviour
     public static float SampleNoise(float x, float y, float persistance, int octaves)
     {
         float total = 0.0f;
-        float p = persistance;
-        int n = octaves;
         x += seed.x;
         y += seed.y;
 
         // For the number of octaves we are viewing, add up the smooth noise at that octave and frequency
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < octaves; i++)
         {
             // Each octave doubles frequency and scales amplitude by persistance; with 0.5 and 3
             // octaves the weights are 1, 0.5, 0.25.
             float frequency = Mathf.Pow(2, i);
-            float amplitude = Mathf.Pow(p, i);
+            float amplitude = Mathf.Pow(persistance, i);
 
             // At each successive layer, smoothness becomes the same multiplier that frequency does.
             // Increasing smoothness and decreasing persistance keeps the topology in check.
@@ -121,8 +119,7 @@ public class PerlinNoise : MonoBehaviour
         // 1 in 4 or 25% weight
         float mainVal = RandomLibrary.Rand(x, y) / 4;
 
-        float smoothNoise = diagVal + adjVal + mainVal;
-        return smoothNoise;
+        return diagVal + adjVal + mainVal;
     }
 
     /// <summary>
@@ -148,15 +145,15 @@ public class PerlinNoise : MonoBehaviour
         float remainderY = y - intY;
 
         //Gather the noise from the floored x and y and their adjacent smooth noise.
-        float vec1 = SmoothNoise(intX, intY);
-        float vec2 = SmoothNoise(intX + 1, intY);
-        float vec3 = SmoothNoise(intX, intY + 1);
-        float vec4 = SmoothNoise(intX + 1, intY + 1);
+        float bottomLeft = SmoothNoise(intX, intY);
+        float bottomRight = SmoothNoise(intX + 1, intY);
+        float topLeft = SmoothNoise(intX, intY + 1);
+        float topRight = SmoothNoise(intX + 1, intY + 1);
 
         //Interpolate them as to keep everything smooth. 
-        float i1 = Interpolate(vec1, vec2, remainderX);
-        float i2 = Interpolate(vec3, vec4, remainderX);
-        return Interpolate(i1, i2, remainderY);
+        float bottom = Interpolate(bottomLeft, bottomRight, remainderX);
+        float top = Interpolate(topLeft, topRight, remainderX);
+        return Interpolate(bottom, top, remainderY);
     }
 
     /// <summary>
@@ -167,7 +164,7 @@ public class PerlinNoise : MonoBehaviour
     /// <param name="x">Point in between to find.</param>
     private static float Interpolate(float a, float b, float x)
     {
-        float ft = x * 3.1415927f;
+        float ft = x * Mathf.PI;
         // Cosine easing: at x = 0.5 f is 0.5, with zero slope at both ends.
         float f = (1 - Mathf.Cos(ft)) * 0.5f;
 
