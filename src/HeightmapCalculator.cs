@@ -20,8 +20,7 @@ public static class HeightmapCalculator
         {
             // The ray starts at the full terrain height, so height is that top minus the distance
             // travelled down.
-            float height = (gridDimensions.y - enter);
-            return height;
+            return gridDimensions.y - enter;
         }
         // -1 is returned when the ray misses the plane, including the default plane from an
         // out-of-range location.
@@ -37,18 +36,17 @@ public static class HeightmapCalculator
     public static float GetSlope(Plane plane)
     {
         // Angle in degrees between the plane normal and up; 0 means flat.
-        float angle = Vector3.Angle(Vector3.up, plane.normal);
-        return angle;
+        return Vector3.Angle(Vector3.up, plane.normal);
     }
 
     public static float GetSlope(TerrainDataWrapper terrainDataWrapper, float x, float y)
     {
-        return GetSlope(terrainDataWrapper.heightMap, terrainDataWrapper.dimensions, (float)terrainDataWrapper.alphamapResolution, x, y);
+        return GetSlope(terrainDataWrapper.heightMap, terrainDataWrapper.dimensions, terrainDataWrapper.alphamapResolution, x, y);
     }
 
     public static Vector3 GetNormal(TerrainDataWrapper terrainDataWrapper, float x, float y)
     {
-        return GetNormal(terrainDataWrapper.heightMap, terrainDataWrapper.dimensions, (float)terrainDataWrapper.alphamapResolution, x, y);
+        return GetNormal(terrainDataWrapper.heightMap, terrainDataWrapper.dimensions, terrainDataWrapper.alphamapResolution, x, y);
     }
 
     public static Vector3 GetNormal(float[,] grid, Vector3 gridDimensions, float gridResolution, float x, float y)
@@ -68,7 +66,7 @@ public static class HeightmapCalculator
 
     public static Vector2 GetLocalHeightAndSlope(TerrainDataWrapper tDataWrapper, float x, float y)
     {
-        return GetLocalHeightAndSlope(tDataWrapper.heightMap, tDataWrapper.dimensions, (float)tDataWrapper.alphamapResolution, x, y);
+        return GetLocalHeightAndSlope(tDataWrapper.heightMap, tDataWrapper.dimensions, tDataWrapper.alphamapResolution, x, y);
     }
 
     public static Vector2 LocalToGrid(Vector3 localPos, Vector3 gridDimensions, float gridResolution)
@@ -84,11 +82,11 @@ public static class HeightmapCalculator
     }
     public static Vector2 LocalToGrid(Vector3 localPos, TerrainDataWrapper tDataWrapper)
     {
-        return LocalToGrid(localPos, tDataWrapper.dimensions, (float)tDataWrapper.alphamapResolution);
+        return LocalToGrid(localPos, tDataWrapper.dimensions, tDataWrapper.alphamapResolution);
     }
     public static Vector2 LocalToGrid(Vector2 localPos, TerrainDataWrapper tDataWrapper)
     {
-        return LocalToGrid(new Vector3(localPos.x, 0, localPos.y), tDataWrapper.dimensions, (float)tDataWrapper.alphamapResolution);
+        return LocalToGrid(new Vector3(localPos.x, 0, localPos.y), tDataWrapper.dimensions, tDataWrapper.alphamapResolution);
     }
 
     public static Vector2 GridToLocal(float x, float y, TerrainDataWrapper tDataWrapper)
@@ -112,7 +110,7 @@ public static class HeightmapCalculator
     }
     public static Vector3 GridWithNormalizedHeightToLocal(Vector3 point, TerrainDataWrapper tDataWrapper)
     {
-        return GridWithNormalizedHeightToLocal(point, tDataWrapper.dimensions, (float)tDataWrapper.alphamapResolution);
+        return GridWithNormalizedHeightToLocal(point, tDataWrapper.dimensions, tDataWrapper.alphamapResolution);
     }
 
     public static Vector2 DetailToAlpha(int x, int y, TerrainDataWrapper terrainDataWrapper)
@@ -123,8 +121,7 @@ public static class HeightmapCalculator
         // 100).
         float xRatio = x / dRes;
         float yRatio = y / dRes;
-        Vector2 aPos = new Vector2(xRatio * aRes, yRatio * aRes);
-        return aPos;
+        return new Vector2(xRatio * aRes, yRatio * aRes);
     }
 
     public static int GridSize(float[,] grid)
