@@ -29,9 +29,8 @@ public class AddTreesAddon : Addon
 
     public void OnIslandDespawn()
     {
-        var tempD = _details;
         // Destroys from a copied array so the list is never enumerated while it is being cleared.
-        foreach (var tree in tempD.ToArray())
+        foreach (var tree in _details.ToArray())
             Destroy(tree);
         _details.Clear();
     }
@@ -87,8 +86,8 @@ public class AddTreesAddon : Addon
                     Vector2 randShift = new Vector2(_rand.Next() * treeScatter, _rand.Next() * treeScatter);      
                     // Cell origin plus up to treeScatter of jitter; with 20 rows over 100 units,
                     // cell 3 starts at 15 and can land anywhere up to 17.
-                    float xLoc = (float)x / (float)rowCount * tdataWrapper.dimensions.x + randShift.x;     //x coordinate within the terrain data
-                    float zLoc = (float)y / (float)rowCount * tdataWrapper.dimensions.x + randShift.y;     //z coordinate within the terrain data
+                    float xLoc = (float)x / rowCount * tdataWrapper.dimensions.x + randShift.x;     //x coordinate within the terrain data
+                    float zLoc = (float)y / rowCount * tdataWrapper.dimensions.x + randShift.y;     //z coordinate within the terrain data
 
                     Vector2 gridLoc = HeightmapCalculator.LocalToGrid(new Vector2(xLoc, zLoc), tdataWrapper);
                     Vector2 heightSlope = HeightmapCalculator.GetLocalHeightAndSlope(tdataWrapper, gridLoc.x, gridLoc.y);

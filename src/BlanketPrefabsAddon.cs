@@ -186,8 +186,8 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
                 for (int i = 0; i < _rowCount; i++)
                 {
                     Vector2 randShift = new Vector2(_rand.Next() * scatter, _rand.Next() * scatter);      
-                    float xLoc = (float)i / (float)_rowCount * _tDataWrapper.dimensions.x + randShift.x;     //x coordinate within the terrain data
-                    float zLoc = (float)j / (float)_rowCount * _tDataWrapper.dimensions.x + randShift.y;     //z coordinate within the terrain data
+                    float xLoc = (float)i / _rowCount * _tDataWrapper.dimensions.x + randShift.x;     //x coordinate within the terrain data
+                    float zLoc = (float)j / _rowCount * _tDataWrapper.dimensions.x + randShift.y;     //z coordinate within the terrain data
 
                     Vector2 gridLoc = HeightmapCalculator.LocalToGrid(new Vector2(xLoc, zLoc), _tDataWrapper);
                     Vector2 heightSlope = HeightmapCalculator.GetLocalHeightAndSlope(_tDataWrapper, gridLoc.x, gridLoc.y);
@@ -242,8 +242,8 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
             for (int i = 0; i < _rowCount; i++)
             {
                 Vector2 randShift = new Vector2(_rand.Next() * scatter, _rand.Next() * scatter);      
-                float xLoc = (float)i / (float)_rowCount * _tDataWrapper.dimensions.x + randShift.x;     //x coordinate within the terrain data
-                float zLoc = (float)j / (float)_rowCount * _tDataWrapper.dimensions.x + randShift.y;     //z coordinate within the terrain data
+                float xLoc = (float)i / _rowCount * _tDataWrapper.dimensions.x + randShift.x;     //x coordinate within the terrain data
+                float zLoc = (float)j / _rowCount * _tDataWrapper.dimensions.x + randShift.y;     //z coordinate within the terrain data
 
                 Vector2 gridLoc = HeightmapCalculator.LocalToGrid(new Vector2(xLoc, zLoc), _tDataWrapper);
                 Vector2 heightSlope = HeightmapCalculator.GetLocalHeightAndSlope(_tDataWrapper, gridLoc.x, gridLoc.y);
@@ -305,8 +305,7 @@ public class BlanketPrefabsAddon : IslandGenPossibleNode
         int ymin = Mathf.Clamp(Mathf.FloorToInt(tdPositionTransform.y - checkRadTransformed), 0, _rowCount - 1);
         int ymax = Mathf.Clamp(Mathf.FloorToInt(tdPositionTransform.y + checkRadTransformed) + 1, 0, _rowCount - 1);
 
-        var returnRect = new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-        return returnRect;          //Note: Need to use localPosition when doing operations involving actual world position
+        return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);          //Note: Need to use localPosition when doing operations involving actual world position
     }
 
     protected virtual IEnumerator DespawnCoroutine(GameObject[] gameObjects)
