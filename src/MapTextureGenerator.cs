@@ -45,8 +45,8 @@ public class MapTextureGenerator : MonoBehaviour {
                 // constraints and drawing below use the raw grid index.
                 if (IslandPlacement.instance.IsIslandSpawnOrigin(x + startX, y + startY))
                 {
-                    IslandSpawnConstraints s = IslandPlacement.instance.GetConstraintsForGridLoc(new GridPosition(x, y));
-                    DrawIsland(x, y, s.size);
+                    IslandSpawnConstraints constraints = IslandPlacement.instance.GetConstraintsForGridLoc(new GridPosition(x, y));
+                    DrawIsland(x, y, constraints.size);
                 }
             }
         }
@@ -87,22 +87,22 @@ public class MapTextureGenerator : MonoBehaviour {
         x *= islandResolution;
         y *= islandResolution;
 
-        for (int _x = 0; _x < islandResolution * size; _x++)
+        for (int dx = 0; dx < islandResolution * size; dx++)
         {
-            for (int _y = 0; _y < islandResolution * size; _y++)
+            for (int dy = 0; dy < islandResolution * size; dy++)
             {
-                int __x = x + _x;
-                int __y = y + _y;
+                int pixelX = x + dx;
+                int pixelY = y + dy;
 
                 // A pixel already drawn as island is painted red, so overlapping islands show up
                 // red on the map.
-                if (GetColor(__x, __y) == islandColor)
+                if (GetColor(pixelX, pixelY) == islandColor)
                 {
-                    DrawPixel(__x, __y, Color.red);
+                    DrawPixel(pixelX, pixelY, Color.red);
                 }
                 else
                 {
-                    DrawPixel(__x, __y, islandColor);
+                    DrawPixel(pixelX, pixelY, islandColor);
                 }
             }
         }
@@ -120,7 +120,7 @@ public class MapTextureGenerator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Draws an x/y gradient into its own local pixel array; nothing shown here calls it.
+    /// Draws an x/y gradient into its own local pixel array; nothing calls it.
     /// </summary>
     Texture2D SetTexture(int width, int height)
     {
