@@ -128,8 +128,7 @@ public class IslandSpawnConstraints : MonoBehaviour {
 		{
 			return false;
 		}
-		// _spawnCount is never incremented in the code shown, so this cap never blocks a spawn as
-		// written.
+		// _spawnCount is never incremented, so this cap never blocks a spawn.
 		if (maxCount > 0 && _spawnCount >= maxCount)
 		{
 			return false;
