@@ -20,17 +20,17 @@ public class RecycleBinManager : MonoBehaviour
 		if(!instance._recyclingBinFolder){
 			CreateRecycleBinFolder();
 		}
-		foreach(RecycleBin ec in instance._objectCollections)
+		foreach(RecycleBin bin in instance._objectCollections)
 		{
-			if(ec.prefab == prefab)
+			if(bin.prefab == prefab)
 			{
-				return ec;
+				return bin;
 			}
 		}
-		RecycleBin nec = new RecycleBin(prefab);
-		nec.folder.parent = instance._recyclingBinFolder;
-		instance._objectCollections.Add(nec);
-		return nec;
+		RecycleBin newBin = new RecycleBin(prefab);
+		newBin.folder.parent = instance._recyclingBinFolder;
+		instance._objectCollections.Add(newBin);
+		return newBin;
 	}
 
 	public void Awake()
