@@ -14,18 +14,18 @@ public class ReplacePrefab : MonoBehaviour {
 	{
         print("replacing");
         // Read the pose and parent before the original is destroyed.
-        Transform p = original.parent;
+        Transform parent = original.parent;
 		Vector3 pos = original.position;
 		Quaternion rot = original.rotation;
 		
 		Destroy (original.gameObject);
 
 		// Without sameParent the replacement is created at the scene root.
-		GameObject ret = Instantiate(replacementPrefab, pos, rot) as GameObject;
+		GameObject replacement = Instantiate(replacementPrefab, pos, rot) as GameObject;
 		if(sameParent)
 		{
-			ret.transform.parent = p;
+			replacement.transform.parent = parent;
 		}
-		return ret;
+		return replacement;
 	}
 }
