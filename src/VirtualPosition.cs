@@ -49,11 +49,11 @@ public class VirtualPosition : Conditional, ISavable
 	
 	public static GameObject InstantiateGlobal(GameObject go, Vector3 position, Quaternion rotation)
 	{
-		GameObject rObj = Instantiate(go) as GameObject;
-		rObj.transform.parent = instance.transform;
-		rObj.transform.position = position;
-		rObj.transform.rotation = rotation;
-		return rObj;
+		GameObject copy = Instantiate(go) as GameObject;
+		copy.transform.parent = instance.transform;
+		copy.transform.position = position;
+		copy.transform.rotation = rotation;
+		return copy;
 	}
 	
 	public static GameObject InstantiateGlobal(GameObject go)
