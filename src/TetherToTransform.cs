@@ -20,9 +20,9 @@ public class TetherToTransform : MonoBehaviour {
         }
 
 		Vector3 diff = targetTransform.position - transform.position;
-		float a = diff.sqrMagnitude;
+		float sqrDistance = diff.sqrMagnitude;
         // Excess in squared meters, so the pull grows fast once past the limit.
-        difference = a - maxSqrDistance;
+        difference = sqrDistance - maxSqrDistance;
         if (difference > 0)
         {
             // At 30 meters with defaults: 900 - 625 = 275 units of force toward the target.
