@@ -29,12 +29,10 @@ public class MathLibrary
         }
         // With minDistance 2 and distance 4 the result is 16π / 64π, or 0.25.
         float denominator = 4 * Mathf.PI * minDistance * minDistance;
-        float res = denominator;
 
         //calculate the surface area of the sphere we've traveled
-        float pStat = 4 * Mathf.PI * distance * distance;
-        res = denominator / pStat;
-        return res;
+        float travelledArea = 4 * Mathf.PI * distance * distance;
+        return denominator / travelledArea;
     }
 
     /// <summary>
