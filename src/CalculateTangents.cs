@@ -19,15 +19,15 @@ public class CalculateTangents : MonoBehaviour {
         Vector3[] normals = mesh.normals;
 		
         // Read once into locals because each mesh property getter returns a fresh array copy.
-        int Length = triangles.Length;
-        int uLength = vertices.Length;
+        int indexCount = triangles.Length;
+        int vertexCount = vertices.Length;
  
         //variable definitions
-        Vector3[] tan1 = new Vector3[uLength];
-        Vector3[] tan2 = new Vector3[uLength];
-        Vector4[] tangents = new Vector4[uLength];
+        Vector3[] tan1 = new Vector3[vertexCount];
+        Vector3[] tan2 = new Vector3[vertexCount];
+        Vector4[] tangents = new Vector4[vertexCount];
 		
-        for (long i = 0; i < Length; i += 3) {
+        for (long i = 0; i < indexCount; i += 3) {
             //get the triangle indices for each triangle
             long i1 = triangles[i + 0];
             long i2 = triangles[i + 1];
@@ -77,7 +77,7 @@ public class CalculateTangents : MonoBehaviour {
         }
 		
         //throw the values into the tangents[] array.
-        for (long i = 0; i < uLength; i++) {
+        for (long i = 0; i < vertexCount; i++) {
             Vector3 n = normals[i];
             Vector3 t = tan1[i];
  
