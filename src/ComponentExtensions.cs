@@ -8,10 +8,10 @@ public static class ComponentExtensions
 		// Searches from this object up to the root and returns the nearest match, or null.
 		for (Transform t = component.transform; t; t = t.parent) 
 		{
-			var val = t.GetComponent<T>();
+			var match = t.GetComponent<T>();
 
-			if (val)
-				return val;
+			if (match)
+				return match;
 		}
 
 		return null;
@@ -24,8 +24,8 @@ public static class ComponentExtensions
 		for (; t; t = t.parent) 
 		{
 			// Order runs nearest ancestor first, this object's own components leading.
-			var val = t.GetComponents<T>();
-			list.AddRange( val );
+			var matches = t.GetComponents<T>();
+			list.AddRange( matches );
 		}
 		
 		return list.ToArray();
