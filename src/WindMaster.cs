@@ -39,13 +39,13 @@ public class WindMaster : MonoBehaviour {
 			// Time wraps at 315360000 seconds so the float cast keeps enough precision for the
 			// noise input.
 			float time = (float)(TimeMaster.primaryTime % 315360000d);
-			// Noise in 0..1 times 3 spans up to three full turns. Example: val 0.25 gives
+			// Noise in 0..1 times 3 spans up to three full turns. Example: turns 0.25 gives
 			// direction (1,0,0) and 90 degrees.
-			float val = 3 * Mathf.PerlinNoise (time * directionTransitionVolatility, 0);
-			float x = Mathf.Sin (val * 2 * Mathf.PI);
-			float z = Mathf.Cos (val * 2 * Mathf.PI);
+			float turns = 3 * Mathf.PerlinNoise (time * directionTransitionVolatility, 0);
+			float x = Mathf.Sin (turns * 2 * Mathf.PI);
+			float z = Mathf.Cos (turns * 2 * Mathf.PI);
 			_windDirection = Vector3.Normalize (new Vector3 (x, 0, z));
-			_windDirectionDegrees = val * 360;
+			_windDirectionDegrees = turns * 360;
 			// Slow base strength plus a faster gust term; the 100 and 200 offsets sample separate
 			// noise rows so the terms do not move together.
 			_strength = windStrengthMultiplier * Mathf.PerlinNoise (time * strengthTransitionVolatility, 100) + gustMultiplier * Mathf.PerlinNoise(time * gustVolatility, 200);
