@@ -48,12 +48,12 @@ public class IslandGenerator : MonoBehaviour, ISavable {
 		_spawning = true;
 		spawned = true;
 
-		var ov = transform.GetVirtualPosition();
+		var virtualPos = transform.GetVirtualPosition();
 		// Rounded so that tiny float drift in the position still gives the same seed, and the same
 		// island, every time.
-		ov = new Vector3(Mathf.Round(ov.x),Mathf.Round(ov.y),Mathf.Round(ov.z));
+		virtualPos = new Vector3(Mathf.Round(virtualPos.x),Mathf.Round(virtualPos.y),Mathf.Round(virtualPos.z));
 
-		randomIterator = new RandomLibraryIterator(ov.x,ov.z);
+		randomIterator = new RandomLibraryIterator(virtualPos.x,virtualPos.z);
 
 		// Must come before terrain data is made, since it changes terrainDimensions.y.
 		if (randomize) {
