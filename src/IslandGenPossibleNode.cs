@@ -11,9 +11,9 @@ public class IslandGenPossibleNode : IslandGenTreeNode {
 	/// run, otherwise the node reports itself finalized to its parent at once.
 	/// </summary>
 	public override void Run() {
-		var r = rand.NextNormalized();
+		var roll = rand.NextNormalized();
 
-		if (r <= runChance) {
+		if (roll <= runChance) {
 			_runChanceMet = true;
 			base.Run();
 		}
