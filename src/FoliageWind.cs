@@ -31,8 +31,8 @@ public class FoliageWind : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		if (!masterInstance) {
-			GameObject obj = new GameObject();
-			masterInstance = obj.AddComponent<FoliageWind> ();
+			GameObject masterObject = new GameObject();
+			masterInstance = masterObject.AddComponent<FoliageWind> ();
 			masterInstance.StartCoroutine(masterInstance.UpdateSharedMaterials());
 		}
 		// The master has no renderer, so only non-master instances register a material; duplicates
