@@ -22,8 +22,8 @@ public class SpawnPrefabAddon : LocationChooserAddon {
         if(scaleNormalDistScalar != 0f) {
           // Scale is multiplied by 1 plus a normal draw, so a scalar of 0.1 with a draw of 2 gives
           // 1.2 times the prefab scale.
-          float modder = 1f + rand.NextNormalDistribution() * scaleNormalDistScalar;
-          scale *= modder;
+          float scaleFactor = 1f + rand.NextNormalDistribution() * scaleNormalDistScalar;
+          scale *= scaleFactor;
         }
         // Objects go under _prefabFolder, which OnUnRun empties.
         InstantiateQueue.Enqueue(prefab, _prefabFolder, locRot.location, locRot.rotation, scale, Space.Self);
