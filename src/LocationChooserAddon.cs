@@ -129,7 +129,7 @@ public class LocationChooserAddon : IslandGenPossibleNode {
     SaltLoom.RunAsync(()=> {
       for(int i = 0; i < spawnPointCount; i++) {
         // how far out in the random direction it is
-        for(int omega = 0; omega < _spawnAttemptsBeforeFailure; omega++) {
+        for(int attempt = 0; attempt < _spawnAttemptsBeforeFailure; attempt++) {
           Vector3 spawnPoint;
           Vector2 locAxisLocal = rand.NextInUnitCircle() * radiusFromCenter;  // bounded by circle
           locAxisLocal += center;

@@ -70,7 +70,7 @@ public class SpawnPrefabInWaterAddon : IslandGenPossibleNode {
     
     SaltLoom.RunAsync(()=> {
       for(int i = 0; i < spawnPointCount; i++) {
-        for(int omega = 0; omega < _spawnAttemptsBeforeFailure; omega++) {
+        for(int attempt = 0; attempt < _spawnAttemptsBeforeFailure; attempt++) {
           // at least actualDistanceFromCenter, no more than gridSize
           Vector2 unitCircularVec = rand.NextInUnitCircle();
           Vector2 justMagnitude = unitCircularVec * validSpawnDistance;
