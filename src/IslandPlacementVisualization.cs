@@ -63,7 +63,7 @@ public class IslandPlacementVisualization : MonoBehaviour {
 	void MarkIsland(int x, int y, Color col)
 	{
 		// Row-major index; x = width on the right edge wraps to the next row's first pixel.
-		int indexOfPix = (int)(y * width + x);
+		int indexOfPix = y * width + x;
 		// Only checks the upper bound; a negative index is not rejected.
 		if (indexOfPix >= pix.Length) return;
 		
@@ -86,7 +86,7 @@ public class IslandPlacementVisualization : MonoBehaviour {
 		{	
 			for (int j = 0; j < width; j++)
 			{	
-				int ndx = (int)(i * width + j);
+				int ndx = i * width + j;
 				pix[ndx] = oceanColor;				
 			}
 		}
@@ -102,7 +102,7 @@ public class IslandPlacementVisualization : MonoBehaviour {
 	
 		// The pixel buffer must exist and be filled with ocean before SetTexture marks islands on
 		// it.
-		pix = new Color[(int)(width * height)];
+		pix = new Color[width * height];
 		
 		InitializeBlue();
 		
