@@ -42,7 +42,7 @@ public class CountVisualizationTexture : MonoBehaviour
         rnd = new RandomLibraryIterator(0, 0);
         // Example: 512 * 512 * 0.02 gives 5242 stars, so the inspector value of starCount is
         // always overwritten.
-        starCount = Mathf.FloorToInt((float)texSize * (float)texSize * density);
+        starCount = Mathf.FloorToInt((float)texSize * texSize * density);
 
         SetTexture2(starCount);
     }

@@ -40,7 +40,7 @@ public class StarfieldTexture : MonoBehaviour
         rnd = new RandomLibraryIterator(0, 0);
         // Example: 512 * 512 * 0.02 gives 5242 stars; the inspector value of starCount is always
         // overwritten.
-        starCount = Mathf.FloorToInt((float)texSize * (float)texSize * density);
+        starCount = Mathf.FloorToInt((float)texSize * texSize * density);
 
         // In the noise-only view no stars are drawn, only the raw noise.
         if (perlinOnly)
