@@ -38,18 +38,18 @@ public class PrefabRefTable : MonoBehaviour
 	{
 		foreach ( GameObject prefab in prefabs2 )
 		{
-			Item it = prefab.GetComponent<Item>();
-			if ( it )
+			Item item = prefab.GetComponent<Item>();
+			if ( item )
 			{
 				// On a duplicate id the first prefab keeps the slot and later ones are only
 				// logged.
-				if ( dictionary.ContainsKey(it.id) )
+				if ( dictionary.ContainsKey(item.id) )
 				{
-					Debug.LogError("Reference table already has id: "+it.id+" "+it.name+" and "+dictionary[it.id].name);
+					Debug.LogError("Reference table already has id: "+item.id+" "+item.name+" and "+dictionary[item.id].name);
 				}
 				else 
 				{
-					dictionary.Add(it.id,prefab);
+					dictionary.Add(item.id,prefab);
 				}
 			}
 		}
