@@ -19,11 +19,11 @@ public class TerrainHeightSlopeTest : MonoBehaviour {
 		// Waits until a Terrain exists in the scene, then samples from the next frame.
 		if (!terrainData)
 		{
-			Terrain t = (Terrain)FindObjectOfType(typeof(Terrain));
+			Terrain terrain = (Terrain)FindObjectOfType(typeof(Terrain));
 			
-			if (t)
+			if (terrain)
 			{
-				terrainData = t.terrainData;
+				terrainData = terrain.terrainData;
 			}
 		
 			return;
@@ -49,16 +49,16 @@ public class TerrainHeightSlopeTest : MonoBehaviour {
 				terrainDataSize, 
 				terrainAlpahmapRes);
 			
-			var hs = HeightmapCalculator.GetLocalHeightAndSlope(heights, 
+			var heightSlope = HeightmapCalculator.GetLocalHeightAndSlope(heights, 
 			terrainDataSize, 
 			terrainAlpahmapRes,
 			grid.x, grid.y);
 			
-			// Moving the marker must happen back on the main thread; hs.x is used as the height.
+			// Moving the marker must happen back on the main thread; heightSlope.x is used as the height.
 			SaltLoom.QueueOnMainThread(() => 
 			{
 				var pos = new Vector3(transform.position.x, 
-						hs.x,
+						heightSlope.x,
 						transform.position.z);
 				
 				visualObject.transform.position = pos;
