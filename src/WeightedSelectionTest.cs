@@ -15,8 +15,8 @@ public class WeightedSelectionTest : MonoBehaviour {
 		// to one entry.
 		float pick = UnityEngine.Random.Range(0,totalWeight);
 		
-		string res =  selection.Select(pick);
+		string selected =  selection.Select(pick);
 		
-		print ("Random number was "+pick+"/"+totalWeight+" Selection is: "+res);
+		print ("Random number was "+pick+"/"+totalWeight+" Selection is: "+selected);
 	}
 }
