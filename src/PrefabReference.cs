@@ -15,9 +15,9 @@ public class PrefabReference : MonoBehaviour, IDescription
 			if (prefab) 
 			{
 				IDescription[] interfaces = prefab.GetInterfaces<IDescription>();
-				foreach (IDescription i in interfaces) 
+				foreach (IDescription part in interfaces) 
 				{ 
-					description += i.description; 
+					description += part.description; 
 				}
 				return description;
 			}
