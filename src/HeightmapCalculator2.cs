@@ -21,8 +21,7 @@ public class HeightmapCalculator2
     {
         Vector3 gridPos = LocalToGrid(localPos);
         float normalizedHeight = BilinearInterpolation(gridPos);
-        float height = normalizedHeight * dimensions.y + position.y;
-        return height;
+        return normalizedHeight * dimensions.y + position.y;
     }
     
     public Vector3 NormalAtGlobal(Vector3 globalPos)
