@@ -28,9 +28,9 @@ namespace BTree {
 				OnTerminate();
 				// The result is kept before the reset so callers see Success or Failure, never
 				// Invalid.
-				var tmp = status;
+				var result = status;
 				status = BTStatus.Invalid;
-				return tmp;
+				return result;
 			}
 			return status;
 		}

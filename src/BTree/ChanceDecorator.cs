@@ -6,10 +6,10 @@ namespace BTree {
 		[Range(0,1)]
 		public float chance = .5f;
 		
-		BTStatus _tmpStatus;
+		BTStatus _rolledStatus;
 		
 		protected override BTStatus BehaviorUpdate () {
-			if(_tmpStatus == BTStatus.Running) {
+			if(_rolledStatus == BTStatus.Running) {
 				if(child) {
 					return child.Tick();
 				}else {
@@ -23,9 +23,9 @@ namespace BTree {
 		protected override void OnIntialize () {
 			// Rolled once per activation, so the outcome holds until the node finishes.
 			if(RandomExtensions.Roll (chance)) {
-				_tmpStatus = BTStatus.Running;
+				_rolledStatus = BTStatus.Running;
 			}else {
-				_tmpStatus = BTStatus.Failure;
+				_rolledStatus = BTStatus.Failure;
 			}
 		}
 	}

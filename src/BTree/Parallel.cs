@@ -15,8 +15,8 @@ namespace BTree {
 		
 		protected override BTStatus BehaviorUpdate() {
 			// A copy is iterated because finished children are removed from toRun during the loop.
-			Behavior[] tmpChildren = toRun.ToArray();
-			foreach(Behavior child in tmpChildren) {
+			Behavior[] childrenToTick = toRun.ToArray();
+			foreach(Behavior child in childrenToTick) {
 				BTStatus childStatus = child.Tick();
 				if(childStatus != BTStatus.Running) {
 					// if the child completed, remove it from the run list

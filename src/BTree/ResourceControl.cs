@@ -17,8 +17,7 @@ namespace BTree {
 			}else if(resources[resourceKey] != this) {
 				return BTStatus.Failure;
 			}
-			var status = child.Tick();
-			return status;
+			return child.Tick();
 		}
 		
 		protected override void OnTerminate () {

@@ -8,12 +8,12 @@ namespace BTree {
 			// Re-evaluated from the first child every tick, so an earlier child can take over.
 			ResetChildIndex();
 			
-			foreach(Behavior b in children) {
-				var status = b.Tick();
+			foreach(Behavior child in children) {
+				var status = child.Tick();
 
 				if(status == BTStatus.Running) {
 					// Lower-priority children still running from earlier ticks are aborted.
-					TerminateOtherRunningChildren(b);
+					TerminateOtherRunningChildren(child);
 					return BTStatus.Running;
 				}
 				

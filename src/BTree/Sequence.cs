@@ -7,18 +7,18 @@ namespace BTree {
 		protected override BTStatus BehaviorUpdate() {
 
 			// Resumes at the child that was running last tick.
-			Behavior c = currentChild;
+			Behavior child = currentChild;
 
-			if(c == null) {
+			if(child == null) {
 				return BTStatus.Success;
 			}
-			var status = c.Tick();
+			var status = child.Tick();
 			if(status == BTStatus.Running) {
 				return BTStatus.Running;
 			}
 			if(status == BTStatus.Success) {
-				c = NextChild();
-				if(c == null) {
+				child = NextChild();
+				if(child == null) {
 					return BTStatus.Success;
 				}
 				// Recurses so later children that finish at once complete in the same tick.
