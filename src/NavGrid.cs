@@ -144,11 +144,11 @@ public class NavGrid : MonoBehaviour {
 
 					var gVirtualPos = VirtualToGridFloat(virtualPos);
 					var gridTilePos = new Vector2(gPos.x, gPos.y);
-					var sqrRad = radius / cellSize;
+					var radiusInCells = radius / cellSize;
 
 					// Squared distances are compared to avoid a square root; both sides are in
 					// grid units.
-					if(Vector2.SqrMagnitude(gridTilePos - gVirtualPos) < sqrRad * sqrRad) {
+					if(Vector2.SqrMagnitude(gridTilePos - gVirtualPos) < radiusInCells * radiusInCells) {
 						if(cells[x, y].walkable != walkable) {
 							cells[x, y].walkable = walkable;
 
@@ -353,7 +353,7 @@ public class NavGrid : MonoBehaviour {
 		var start	= VirtualToGrid(startPos);
 		var end 	= VirtualToGrid(endPos);
 
-		Vector3 worldPos = transform.GetVirtualPosition();
+		Vector3 gridVirtualPos = transform.GetVirtualPosition();
 
 		var endCell = GetCell(end);
 
@@ -390,19 +390,19 @@ public class NavGrid : MonoBehaviour {
 					}
 					
 					// find the node with the lowest fScore
-					var p = openSet.Aggregate((c, n) => c.Value.fScore < n.Value.fScore ? c : n);
+					var current = openSet.Aggregate((c, n) => c.Value.fScore < n.Value.fScore ? c : n);
 					
 					// remove it from the open set
-					openSet.Remove(p.Key);
+					openSet.Remove(current.Key);
 					
 					// add it to the closed set
-					closedSet[p.Key] = p.Value;
+					closedSet[current.Key] = current.Value;
 					
 					// return the path if this is the end node
-					if(p.Key == end ) {
+					if(current.Key == end ) {
 						var path = new List<Vector3>();
 						
-						var node = p.Value;
+						var node = current.Value;
 						
 						// add the destination
 						path.Add(endPos);
@@ -411,7 +411,7 @@ public class NavGrid : MonoBehaviour {
 						// the start position itself is therefore not added to the path.
 						while(node != null && (node.cameFrom != GridPosition.zero)) {
 							// insert the position at the front of the list
-							path.Insert(0, GridToVirtual(node.cameFrom, worldPos));
+							path.Insert(0, GridToVirtual(node.cameFrom, gridVirtualPos));
 
 							// step backwards
 							node = allNodes[node.cameFrom];
@@ -424,7 +424,7 @@ public class NavGrid : MonoBehaviour {
 					}
 					
 					// get the walkable neighbors
-					var neighborPositions = GetNeighborPositions(p.Key).Where(c => GetCell(c).walkable);
+					var neighborPositions = GetNeighborPositions(current.Key).Where(c => GetCell(c).walkable);
 
 					foreach(var neighborPosition in neighborPositions) {
 						
@@ -434,7 +434,7 @@ public class NavGrid : MonoBehaviour {
 						}
 
 						// calculate the length of this potential path
-						var competitiveScore = p.Value.gScore + p.Key.GetNeighborDistance(neighborPosition);
+						var competitiveScore = current.Value.gScore + current.Key.GetNeighborDistance(neighborPosition);
 						
 						// if this is a position we have not explored before
 						NavGridNode neighborNode;
@@ -452,7 +452,7 @@ public class NavGrid : MonoBehaviour {
 
 							// make the path to this node through the current position
 							neighborNode.gScore = competitiveScore;
-							neighborNode.cameFrom = p.Key;
+							neighborNode.cameFrom = current.Key;
 							neighborNode.fScore = competitiveScore + neighborPosition.Distance(end);
 						}
 					}
@@ -558,10 +558,10 @@ public class NavGrid : MonoBehaviour {
 		_activePostProcesses++;
 
 
-		foreach(var p in postProcessors) {
+		foreach(var component in postProcessors) {
 			_activePostProcesses++;
 				
-			var processor = p as IProcessGrid;
+			var processor = component as IProcessGrid;
 			processor.ProcessGrid(this);
 		}
 
@@ -578,9 +578,9 @@ public class NavGrid : MonoBehaviour {
 			return Vector3.zero;
 		}
 
-		var r = UnityEngine.Random.Range(0, walkableGridPositions.Count);
+		var index = UnityEngine.Random.Range(0, walkableGridPositions.Count);
 
-		return GridToVirtual (walkableGridPositions [r], transform.GetVirtualPosition());
+		return GridToVirtual (walkableGridPositions [index], transform.GetVirtualPosition());
 	}
 
 	public Vector3 GetRandomWalkableLocation(Vector3 center, float radius) {

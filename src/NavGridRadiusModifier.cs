@@ -20,23 +20,23 @@ public class NavGridRadiusModifier : MonoBehaviour, IProcessGrid {
 				for (int x = 0; x < navGrid.width; x++) {
 					var position = new GridPosition(x, y);
 					
-					var neighbors = navGrid.GetNeighborPositions(position).Select(cell => navGrid.GetCell(cell));
-					bool allWalkable = neighbors.Any( gc => !gc.walkable);
+					var neighbors = navGrid.GetNeighborPositions(position).Select(neighborPosition => navGrid.GetCell(neighborPosition));
+					bool anyUnwalkable = neighbors.Any( neighbor => !neighbor.walkable);
 
 					// if an unwalkable marker is adjacent to this cell ,
-					if(allWalkable) {
+					if(anyUnwalkable) {
 						// mark it unwalkable
 						cellsToRemove.Add(position);
 					}
 				}
 			}
 
-			foreach(var c in cellsToRemove) {
+			foreach(var cellPosition in cellsToRemove) {
 
-				var cell = navGrid.GetCell(c);
+				var cell = navGrid.GetCell(cellPosition);
 
 				if(cell != null) {
-					navGrid.GetCell(c).walkable = false;
+					navGrid.GetCell(cellPosition).walkable = false;
 				}
 			}
 
