@@ -13,10 +13,10 @@ public class AIBehaviorTreePrefab : MonoBehaviour
     {
         if (behaviorTree)
         {
-            GameObject b = Instantiate(behaviorTree, transform.position, Quaternion.identity) as GameObject;
+            GameObject treeObject = Instantiate(behaviorTree, transform.position, Quaternion.identity) as GameObject;
             // Parented so the tree follows the unit and is destroyed with it.
-            b.transform.parent = transform;
-            BehaviorTreeRoot bTreeRoot = b.GetComponent<BehaviorTreeRoot>();
+            treeObject.transform.parent = transform;
+            BehaviorTreeRoot bTreeRoot = treeObject.GetComponent<BehaviorTreeRoot>();
             if (bTreeRoot)
             {
                 // aiTransform must be set before Run so the tree acts on this unit.

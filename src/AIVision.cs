@@ -43,10 +43,10 @@ public class AIVision : MonoBehaviour, IDisableable
 				// One timestamp is shared by all visibles, so checking one pushes back the checks
 				// of the rest.
 				_lastCheckTime = Time.time;
-				float distance, maxVisibleDistance;
-				if(CheckVisibility(visible, out distance, out maxVisibleDistance))
+				float sqrDistance, maxVisibleDistance;
+				if(CheckVisibility(visible, out sqrDistance, out maxVisibleDistance))
 				{
-					float interpolatedChance = GetInterpolatedChance(distance, maxVisibleDistance);
+					float interpolatedChance = GetInterpolatedChance(sqrDistance, maxVisibleDistance);
 					// Returns on the first successful roll, so later visibles are not checked this
 					// frame.
 					if(UnityEngine.Random.value <= interpolatedChance)

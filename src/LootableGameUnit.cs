@@ -98,8 +98,8 @@ public class LootableGameUnit : NonPlayerGameUnit
 		foreach(Collider lootableCollider in lootableColliders)
 		{
 			// Attach lootable component
-			WorldInteractable lootable = lootableCollider.gameObject.AddComponent<WorldInteractable>();
-			lootable.interactEvent += OnInteract;
+			WorldInteractable interactable = lootableCollider.gameObject.AddComponent<WorldInteractable>();
+			interactable.interactEvent += OnInteract;
 		}
 		
 		// Open death GUI if the player is close enough

@@ -11,9 +11,9 @@ public class RigidOnDeath : MonoBehaviour {
 
     void Start()
     {
-        UnitStats s = GetComponent<UnitStats>();
+        UnitStats unitStats = GetComponent<UnitStats>();
         // Requires a UnitStats on the same object.
-        s.onHealthEqualsZero.Register(OnDeath);
+        unitStats.onHealthEqualsZero.Register(OnDeath);
     }
 	
 }

@@ -21,9 +21,9 @@ public class SoundOnDeath : MonoBehaviour {
 	
 	void OnDeath() {
 		//Play all the simultaneous sounds specified
-		foreach(AudioClip a in simultaneousDeathSounds) {
+		foreach(AudioClip clip in simultaneousDeathSounds) {
 			// These play at this position independently of the random clip below.
-			SoundMaster.PlayAtLoc(a, transform.position);
+			SoundMaster.PlayAtLoc(clip, transform.position);
 		}
 
 		//check for sounds to play then play

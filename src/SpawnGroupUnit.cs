@@ -19,10 +19,10 @@ public class SpawnGroupUnit : MonoBehaviour
 
 	void Start()
 	{
-		GameUnit g = GetComponentInChildren<GameUnit>();
-		if ( g )
+		GameUnit gameUnit = GetComponentInChildren<GameUnit>();
+		if ( gameUnit )
 		{
-			g.deathEvent += OnDeath;
+			gameUnit.deathEvent += OnDeath;
 		}
 		else 
 		{

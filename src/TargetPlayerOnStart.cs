@@ -10,7 +10,7 @@ public class TargetPlayerOnStart : MonoBehaviour {
 	/// never refreshed.
 	/// </summary>
 	void Start () {
-		AITarget t = GetComponent<AITarget>();
-		t.target = Player.instance.transform;
+		AITarget aiTarget = GetComponent<AITarget>();
+		aiTarget.target = Player.instance.transform;
 	}
 }
