@@ -41,17 +41,17 @@ public class Conditional : MonoBehaviour
 	public bool CheckConditions( object o, Transform conditionsTransform )
 	{
 		// Checks against another transform for one call only, then restores the old one.
-		var temp = this.conditionsTransform;
-		var tempConditions = _conditions;
+		var savedTransform = this.conditionsTransform;
+		var savedConditions = _conditions;
 		this.conditionsTransform = conditionsTransform;
 		_conditions = null;
 
-		var ret = CheckConditions( o );
+		var result = CheckConditions( o );
 
-		this.conditionsTransform = temp;
-		_conditions = tempConditions;
+		this.conditionsTransform = savedTransform;
+		_conditions = savedConditions;
 
-		return ret;
+		return result;
 	}
 
 	public Transform conditionsTransform;

@@ -7,9 +7,9 @@ public class SavedIntFromListCondition : Condition {
   public bool not;		// inverts the result if true
 
   public override bool OnCheckCondition(object o) {
-    int f = SaveFlags.instance.ListContainsInt(key, val) ? 1 : 0;
+    int result = SaveFlags.instance.ListContainsInt(key, val) ? 1 : 0;
     // XOR with not flips the membership result, so not=true passes only when the value is absent.
-    f = not ^ (f == 1) ? 1 : 0;
-    return f == 1;
+    result = not ^ (result == 1) ? 1 : 0;
+    return result == 1;
   }
 }

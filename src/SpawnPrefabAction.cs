@@ -33,11 +33,11 @@ public class SpawnPrefabAction : MonoBehaviour, IAction {
 		return true;
 	}
 	public void PlaceOnSolidGround(Transform t) {
-		RaycastHit h;
+		RaycastHit hit;
 		// Casts down from 1000 units above, so the object snaps to the highest physical surface
 		// below that height; with no hit it stays where it is.
-		if(Physics.Raycast(t.position+new Vector3(0f,1000f,0f),-Vector3.up, out h, Mathf.Infinity, LayerMaskMaster.GetMask(LayerMaskType.Physical))) {
-			t.position = h.point;
+		if(Physics.Raycast(t.position+new Vector3(0f,1000f,0f),-Vector3.up, out hit, Mathf.Infinity, LayerMaskMaster.GetMask(LayerMaskType.Physical))) {
+			t.position = hit.point;
 		}
 	}
 	

@@ -8,9 +8,9 @@ public class StatBuffedOnPlayerCondition : Condition {
   /// Only buffs on the player's immediate children are checked, not deeper descendants.
   /// </summary>
   public override bool OnCheckCondition(object o) {
-    var statuses = Player.instance.transform.GetComponentsInImmediateChildren<BuffStats>();
-    foreach (var s in statuses) {
-      if (s.HasStatBuff(stat)) {
+    var buffStats = Player.instance.transform.GetComponentsInImmediateChildren<BuffStats>();
+    foreach (var buff in buffStats) {
+      if (buff.HasStatBuff(stat)) {
         return !not;
       }
     }

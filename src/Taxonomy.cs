@@ -13,8 +13,7 @@ public static class Taxonomy {
 	public static IEnumerable<string> Intersect(IEnumerable<string> s1, IEnumerable<string> s2) {
 		// Lazy: s2 is scanned once per element of s1 each time the result is enumerated, and
 		// duplicates in s1 are kept.
-		IEnumerable<string> result = s1.Where(s => s2.Contains(s));
-		return result;
+		return s1.Where(s => s2.Contains(s));
 	}
 
     /// <summary>

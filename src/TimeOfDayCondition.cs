@@ -7,15 +7,15 @@ public class TimeOfDayCondition : Condition {
 	public override bool OnCheckCondition(object o)
 	{
 		// Converts to fractional hours, e.g. 18:30:00 gives 18.5.
-		float t = TimeMaster.GetTime().getHour() + (TimeMaster.GetTime().getMinute() / 60.0f) + (TimeMaster.GetTime().getSecond() / 3600.0f);
+		float hour = TimeMaster.GetTime().getHour() + (TimeMaster.GetTime().getMinute() / 60.0f) + (TimeMaster.GetTime().getSecond() / 3600.0f);
 		// A start above end wraps past midnight, e.g. 22 to 4 passes at 23 or 2 but not at 12.
 		if(startTime > endTime) {
-			if((t >= startTime && t >= endTime) || (t <= startTime && t < endTime)) {
+			if((hour >= startTime && hour >= endTime) || (hour <= startTime && hour < endTime)) {
 				return true;
 			} else{
 				return false;
 			}
-		} else if(t >= startTime && t < endTime) {
+		} else if(hour >= startTime && hour < endTime) {
 			return true;
 		} else {
 			return false;

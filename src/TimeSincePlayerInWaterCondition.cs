@@ -9,8 +9,8 @@ public class TimeSincePlayerInWaterCondition : Condition {
     /// </summary>
     public override bool OnCheckCondition(object o)
     {
-        PlayerSwim ps = Player.instance.GetComponent< PlayerSwim >();
-        if (ps && CompareHelper.Compare(ps.timeSinceInWater, threshold, compareType))
+        PlayerSwim playerSwim = Player.instance.GetComponent< PlayerSwim >();
+        if (playerSwim && CompareHelper.Compare(playerSwim.timeSinceInWater, threshold, compareType))
         {
             return true;
         }

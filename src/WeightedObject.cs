@@ -6,9 +6,9 @@ public class WeightedObject : MonoBehaviour {
     private float ApplyWeightModifiers(float baseWeight) {
         // Modifiers are looked up again on every read and applied in the order returned, each
         // receiving the previous result.
-        IWeightModifier[] found = gameObject.GetInterfacesInChildren<IWeightModifier>();
-        foreach (var f in found) {
-            baseWeight = f.ModifyWeight(baseWeight);
+        IWeightModifier[] modifiers = gameObject.GetInterfacesInChildren<IWeightModifier>();
+        foreach (var modifier in modifiers) {
+            baseWeight = modifier.ModifyWeight(baseWeight);
         }
 
         return baseWeight;

@@ -13,26 +13,26 @@ public class WorldGridDistanceCondition : Condition {
       go = gameObject;
     }
 
-    GridPosition gp = IslandPlacement.instance.WorldToGrid(go.transform.GetVirtualPosition());
+    GridPosition gridPos = IslandPlacement.instance.WorldToGrid(go.transform.GetVirtualPosition());
 
     int dist = 0;
     switch (direction) {
     case WorldDirection.North:
       // Directional cases give signed distance, so the opposite side yields negatives.
-      dist = gp.y;
+      dist = gridPos.y;
       break;
     case WorldDirection.South:
-      dist = -gp.y;
+      dist = -gridPos.y;
       break;
     case WorldDirection.East:
-      dist = gp.x;
+      dist = gridPos.x;
       break;
     case WorldDirection.West:
-      dist = -gp.x;
+      dist = -gridPos.x;
       break;
     default:
       // Any other direction uses the larger axis offset, e.g. grid (3,-5) gives 5.
-      dist = Mathf.Max(Mathf.Abs(gp.x), Mathf.Abs(gp.y));
+      dist = Mathf.Max(Mathf.Abs(gridPos.x), Mathf.Abs(gridPos.y));
       break;
     }
 
