@@ -44,7 +44,7 @@ public abstract class AIAttack : MonoBehaviour
 		OnAttack();
 		// The end timer only runs when there is a trigger and a target; the attack lasts until it ends.
 		_isAttacking = attackAnimationTrigger != string.Empty && target;
-		if(attackAnimationTrigger != string.Empty && target)
+		if(_isAttacking)
 		{			
 			if(attackAnimationTrigger != string.Empty)
 				anim.SetTrigger(attackAnimationTrigger);
